@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Collections;
+using IxlaTra.Fichier;
+using IxlaTra;
+using System.IO;
+using System.Text.RegularExpressions;
+
+namespace MyFinder
+{
+    public class CDuplicateFinderMotor
+    {
+        public delegate void DuplicateFileFound(object sender, string hash, List<string> duplicateFile);
+        private DuplicateFileFound dh;
+        public event DuplicateFileFound OnDuplicateFileFound
+        {
+            add { dh += value; }
+            remove { dh -= value; }
+        }
+
+        public delegate void ProgressCallback(object sender, string folder, int nbFile);
+        private ProgressCallback di;
+        public event ProgressCallback OnProgress
+        {
+            add { di += value; }
+            remove { di -= value; }
+        }
+
+        public delegate void WorkerCompletedCallback(Object sender);
+        private WorkerCompletedCallback dj;
+        public event WorkerCompletedCallback OnWorkCompleted
+        {
+            add { dj += value; }
+            remove { dj -= value; }
+        }
+
+        private List<string> lfile;
+        private List<string> lfileHash;
+        private Hashtable htDuplicateFile;
+        string folderActu = "";
+
+        /// <summary>
+        /// Must be set through Folders before Start; DoWork iterates it.
+        /// </summary>
+        List<string> folders;
+        DravolixFileMd5Sha hasher;
+        String filter = "";
+        public String Filter
+        {
+            get { return filter; }
+            set { filter = value; }
+        }
+
+        private int nbFileAnalysed;
+
+        private BackgroundWorker worker;
+
+        public void Folders(List<String> folders)
+        {
+            this.folders = folders;
+        }
+
+        public CDuplicateFinderMotor()
+        {
+            lfile = new List<string>();
+            lfileHash = new List<string>();
+            htDuplicateFile = new Hashtable();
+            hasher = new DravolixFileMd5Sha();
+            worker = new BackgroundWorker();
+            worker.WorkerReportsProgress = true;
+            worker.WorkerSupportsCancellation = true;
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
+            worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
+            worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+        }
+
+        void worker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // Each run starts from empty results, so output from a previous scan is not mixed in.
+            htDuplicateFile.Clear();
+            lfile.Clear();
+            lfileHash.Clear();
+            nbFileAnalysed = 0;
+            foreach (string folder in folders)
+            {
+                ExploreFolder(folder);
+            }
+        }
+
+        void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            if (di!=null)
+            {
+                di(this, folderActu, nbFileAnalysed);
+            }
+        }
+
+        void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            ClearNonDuplicate();
+            if (dj!=null)
+            {
+                dj(this);
+            }
+        }
+
+        public void Stop()
+        {
+            worker.CancelAsync();
+        }
+        public void Start()
+        {
+            if (worker.IsBusy)
+            {
+                Stop();
+            }
+            worker.RunWorkerAsync();
+        }
+
+        /// <summary>
+        /// Walks the folder depth-first. Cancellation is checked before each file and each
+        /// subfolder, so a stop request leaves partial results.
+        /// </summary>
+        private void ExploreFolder(string folder)
+        {
+            folderActu = folder;
+            worker.ReportProgress(0);
+            if (worker.CancellationPending) return;
+            foreach (string file in Directory.GetFiles(folder))
+            {
+                if (worker.CancellationPending) return;
+                FileInfo fInfo = new FileInfo(file);
+                // Empty files are skipped, so they are never reported as duplicates of each other.
+                if (fInfo != null && fInfo.Length > 0)
+                {
+                    string fileName = Path.GetFileName(file);
+                    if (TestFilter(file, filter) == true)
+                    {
+                        string hash = GetHash(file);
+                        SaveHashFile(file, hash);
+                    }
+                }
+            }
+
+            foreach (string folderSub in Directory.GetDirectories(folder))
+            {
+                if (worker.CancellationPending) break;
+                ExploreFolder(folderSub);
+            }
+        }
+
+
+        private string GetHash(string file)
+        {
+            string hash = hasher.GetMD5Hash(file);
+            // The "ERROR" result is turned into an empty hash, and the file is still recorded.
+            if (hash == "ERROR")
+            {
+                hash = "";
+            }
+            return hash;
+        }
+        /// <summary>
+        /// lfile and lfileHash are parallel lists and must always be added to and removed from
+        /// together.
+        /// </summary>
+        private void SaveHashFile(string file, string hash)
+        {
+            lfile.Add(file);
+            lfileHash.Add(hash);
+            nbFileAnalysed++;
+        }
+
+
+        /// <summary>
+        /// Files are grouped by comparing each remaining hash with every later one. i stays 0: each
+        /// pass consumes the head entry, and its matches are removed as they are found, so the loop
+        /// always ends.
+        /// </summary>
+        private void ClearNonDuplicate()
+        {
+            List<string> lsame = new List<string>();
+            int i = 0;
+            while (lfile.Count > 0)
+            {
+                lsame.Clear();
+                int j = i + 1;
+                // j advances only on a mismatch, because RemoveAt shifts the next entry into slot
+                // j.
+                while (j < lfile.Count)
+                {
+                    if (lfileHash[i] == lfileHash[j])
+                    {
+                        if (lsame.Count == 0) lsame.Add(lfile[i]);
+                        lsame.Add(lfile[j]);
+                        lfile.RemoveAt(j);
+                        lfileHash.RemoveAt(j);
+                    }
+                    else ++j;
+                }
+                // A single file with no match is never reported. This runs from
+                // RunWorkerCompleted, after the scan has finished.
+                if (dh!=null && lsame.Count>1) dh(this, lfileHash[i], lsame);
+                lfile.RemoveAt(0);
+                lfileHash.RemoveAt(0);
+            }
+        }
+
+        /// <summary>
+        /// The name is tested against the full path passed in, not just the file name. An empty
+        /// filter or "*.*" accepts everything. A filter starting with "^" is used as a
+        /// case-insensitive regex. Anything else is a ';' list of wildcards where '&gt;' marks an
+        /// exclusion.
+        /// </summary>
+        public Boolean TestFilter(string nom, string filtres)
+        {
+            if (filtres.Length == 0 || filtres == "*.*")
+                return true;
+
+            RegexOptions options = RegexOptions.IgnoreCase;
+            if (filtres.StartsWith("^"))
+            {
+                Regex reg = new Regex(filtres, options);
+                if (reg.IsMatch(nom)) return true;
+            }
+            else
+            {
+                Boolean retour = false;
+                foreach (string part in filtres.Split(';'))
+                {
+                    string nompart = part;
+                    Boolean Exclus = nompart.IndexOf(">") >= 0;
+                    nompart = nompart.Replace(">", "");
+                    // Wildcards become an anchored regex: '*' becomes ".*" and '?' becomes ".";
+                    // other characters match literally.
+                    string rfiltes = "^" + Regex.Escape(nompart).Replace("\\*", ".*").Replace("\\?", ".") + "$";
+                    Regex reg = new Regex(rfiltes, options);
+                    Boolean retp = reg.IsMatch(nom);
+                    // Any included pattern that does not match rejects the file at once, and any
+                    // matching exclusion rejects it. For "*.txt;>*old*", "a.txt" is accepted and
+                    // "old.txt" is rejected.
+                    if (retp) { if (Exclus) return false; retour = true; } else { if (Exclus) retour = true; else return false; }
+                }
+                return retour;
+            }
+            return false;
+        }
+    }
+}
