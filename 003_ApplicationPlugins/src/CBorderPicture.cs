@@ -1,6 +1,6 @@
 using System;
 using DravolixPluginInterface;
-using DravolixPluginInterface.Utilities;
+using Progress = DravolixPluginInterface.Utilities.Progress;
 using System.Collections;
 using System.IO;
 using System.Drawing;
@@ -10,7 +10,7 @@ using System.Drawing.Imaging;
 
 namespace ApplicationPlugins
 {
-    [PluginAttribute(PluginType.Filter)] 
+    [PluginAttribute(PluginType.Unknown)] 
     public class CBorderPicture : IDravolixPlugin
     {
         #region Events
@@ -92,18 +92,18 @@ namespace ApplicationPlugins
                 this.progress.CurrentTask = 0;
                 this.progress.CurrentItem = 0;
                 // Cleared before each run so a Cancel from an earlier run does not turn this one
-                // into ExecuteResult.Cancel. The file loop never reads this flag, so every file is
+                // into ExecuteResult.Cancelled. The file loop never reads this flag, so every file is
                 // processed and Cancel only changes the returned result.
                 this.cancel = false;
                 // Traitement
                 DoWork(param);
                 if (this.cancel)
                 {
-                    return ExecuteResult.Cancel;
+                    return ExecuteResult.Cancelled;
                 }
                 else
                 {
-                    return ExecuteResult.Sucess;
+                    return ExecuteResult.Ok;
                 }
             }
             catch (Exception exc)
@@ -115,7 +115,7 @@ namespace ApplicationPlugins
                 {
                     this.EventExceptionOccurred(this, new PluginEventArgs(this.progress, "", "Une erreur s'est produite : " + exc.Message, exc));
                 }
-                return ExecuteResult.Error;
+                return ExecuteResult.Exception;
             }
         }
         /// <summary>
@@ -281,7 +281,7 @@ namespace ApplicationPlugins
             {
                 this.CreateBorder(file);
             }
-            return ExecuteResult.Sucess;
+            return ExecuteResult.Ok;
         }
         /// <summary>
         /// Permet de charger une image sans lock le fichier

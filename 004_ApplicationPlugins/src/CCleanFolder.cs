@@ -5,11 +5,11 @@ using System.Reflection;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using DravolixPluginInterface;
-using DravolixPluginInterface.Utilities;
+using Progress = DravolixPluginInterface.Utilities.Progress;
 
 namespace ApplicationPlugins
 {
-	[Plugin(PluginType.ApplicationSpecific)]
+	[Plugin(PluginType.Unknown)]
 	public class CCleanFolder : IDravolixPlugin
 	{
 		#region Private attributes
@@ -119,7 +119,7 @@ namespace ApplicationPlugins
 				// returns to choose Cancel over Ok.
 				if( cancel )
 				{
-					return ExecuteResult.Cancel;
+					return ExecuteResult.Cancelled;
 				}
 
 				return ExecuteResult.Ok;
@@ -284,7 +284,7 @@ namespace ApplicationPlugins
 
 			if( cancel )
 			{
-				return ExecuteResult.Cancel;
+				return ExecuteResult.Cancelled;
 			}
 			return ExecuteResult.Ok;
 		}

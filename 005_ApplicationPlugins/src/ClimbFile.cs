@@ -2,12 +2,12 @@ using System;
 using System.IO;
 using System.Collections;
 using DravolixPluginInterface;
-using DravolixPluginInterface.Utilities;
+using Progress = DravolixPluginInterface.Utilities.Progress;
 using System.Drawing;
 
 namespace ApplicationPlugins
 {
-    [Plugin(PluginType.Action)]
+    [Plugin(PluginType.Unknown)]
     public class ClimbFile : IDravolixPlugin
     {
         #region Variables
@@ -116,11 +116,11 @@ namespace ApplicationPlugins
                 // result, and DoWork also uses it to pick each folder's end message.
                 if (cancel)
                 {
-                    return ExecuteResult.Cancel;
+                    return ExecuteResult.Cancelled;
                 }
                 else
                 {
-                    return ExecuteResult.Success;
+                    return ExecuteResult.Ok;
                 }         
             }
             catch (Exception ex)
@@ -224,11 +224,11 @@ namespace ApplicationPlugins
 
             if (cancel)
             {
-                return ExecuteResult.Cancel;
+                return ExecuteResult.Cancelled;
             }
             else
             {
-                return ExecuteResult.Success;
+                return ExecuteResult.Ok;
             }
         }
 

@@ -5,9 +5,9 @@ namespace ApplicationPlugins
     using System.Globalization;
     using System.Windows.Forms;
     using DravolixPluginInterface;
-    using DravolixPluginInterface.Utilities;
+    using Progress = DravolixPluginInterface.Utilities.Progress;
 
-    [Plugin(PluginType.DATETIME)]
+    [Plugin(PluginType.Performance)]
     public class CCompleteDate : IDravolixPluginPerf
     {
         private delegate void SetStatusPanelValueCallBack(ToolStripStatusLabel label);
@@ -22,7 +22,7 @@ namespace ApplicationPlugins
 
         #region IPlugin Members
 
-        public ETypeOfControl TypeOfControl { get { return ETypeOfControl.INTERFACE_TOOLSTRIPSTATUSLABEL; } }
+        public ETypeOfControl TypeOfControl { get { return ETypeOfControl.ToolStripLabel; } }
         public string Name { get { return "CompleteDate"; } }
         public string Description { get { return "Affiche la date/heure complète"; } }
         public string Extension { get { return ""; } }
@@ -45,7 +45,7 @@ namespace ApplicationPlugins
                 this.SetStatusPanelValue(param as ToolStripLabel);
                 // cancel was cleared just above and only Cancel() sets it, so CANCEL means
                 // Cancel() ran while the label was being updated.
-                return this.cancel == true ? ExecuteResult.CANCEL : ExecuteResult.OK;
+                return this.cancel == true ? ExecuteResult.Cancelled : ExecuteResult.Ok;
             }
             catch (Exception e)
             {
@@ -53,7 +53,7 @@ namespace ApplicationPlugins
                 // ERROR result.
                 if (this.OnEventExceptionOccurred != null)
                     this.OnEventExceptionOccurred(this, new PluginEventArgs(this.progress, "", "Une erreur s'est produite : " + e.Message, e));
-                return ExecuteResult.ERROR;
+                return ExecuteResult.Exception;
             }
         }
 
@@ -148,7 +148,7 @@ namespace ApplicationPlugins
         {
             // A hard cast here throws InvalidCastException where Execute would get null.
             this.SetStatusPanelValue((ToolStripLabel)param);
-            return ExecuteResult.OK;
+            return ExecuteResult.Ok;
         }
 
         /// <summary>
@@ -168,13 +168,13 @@ namespace ApplicationPlugins
                 return;
             }
 
-            info.Text = "test";
             CultureInfo ci = new CultureInfo("fr-FR");
             Calendar cal = ci.Calendar;
             // Weeks start on Monday, and week 1 is the first week holding at least four days of
             // the new year. If January 1 falls on a Thursday, it is in week 1; if it falls on a
             // Friday, it still belongs to the last week of the previous year.
-            cal.GetWeekOfYear(DateTime.Now, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            DateTime now = DateTime.Now;
+            info.Text = now.ToString("F", ci) + " - semaine " + cal.GetWeekOfYear(now, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
         }
 
         private void LoadConfiguration()

@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using DravolixPluginInterface;
-using DravolixPluginInterface.Utilities;
+using Progress = DravolixPluginInterface.Utilities.Progress;
 
 namespace ApplicationPlugins {
-	[PluginAttribute(PluginType.OPERATION)]
+	[PluginAttribute(PluginType.Unknown)]
 	public class CConcatFile: DravolixPluginInterface.IDravolixPlugin {
 
 		// EVENTS
@@ -60,15 +60,15 @@ namespace ApplicationPlugins {
 				DoWork(param);
 
 				if (cancel) {
-					return ExecuteResult.RESULT_ERROR;
+					return ExecuteResult.Cancelled;
 				} else {
-					return ExecuteResult.RESULT_OK;
+					return ExecuteResult.Ok;
 				}
 			} catch (Exception e) {
 				if(EventExceptionOccurred!=null) {
 					EventExceptionOccurred(this, new PluginEventArgs(progress, "", "Une erreur s'est produite : "+e.Message, e));
 				}
-				return ExecuteResult.RESULT_ERROR_FATAL;
+				return ExecuteResult.Exception;
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace ApplicationPlugins {
 				if(EventEnd != null) {
 					EventEnd(this, new PluginEventArgs(progress, "", "Traitement annulé.", null));
 				}
-				return ExecuteResult.RESULT_ERROR;
+				return ExecuteResult.Cancelled;
 			}
 			string	fileSave					= saveFileDialog.FileName;
 			saveFileDialog.Dispose();
@@ -150,9 +150,9 @@ namespace ApplicationPlugins {
 			if(outputFileWrite != null) { outputFileWrite.Close(); }
 
 			if(cancel == true) {
-				return ExecuteResult.RESULT_ERROR;
+				return ExecuteResult.Cancelled;
 			} else {
-				return ExecuteResult.RESULT_OK;
+				return ExecuteResult.Ok;
 			}
 		}
 

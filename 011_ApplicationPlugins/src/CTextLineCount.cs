@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Collections;
 using System.IO;
 using DravolixPluginInterface;
-using DravolixPluginInterface.Utilities;
+using Progress = DravolixPluginInterface.Utilities.Progress;
 
 namespace ApplicationPlugins
 {
-	[Plugin(PluginType.Text)]
+	[Plugin(PluginType.Unknown)]
 	public class CTextLineCount : IDravolixPlugin
 	{
 		private Progress progress;
@@ -70,11 +70,11 @@ namespace ApplicationPlugins
 				// The result comes from the cancel flag, not from DoWork's return value.
 				if(cancel == true)
 				{
-					return ExecuteResult.Cancel;
+					return ExecuteResult.Cancelled;
 				}
 				else
 				{
-					return ExecuteResult.Success;
+					return ExecuteResult.Ok;
 				}
 			}
 			catch(Exception e)
@@ -82,7 +82,7 @@ namespace ApplicationPlugins
 				// Errors raised outside CountLine end up here, such as a param that is not an
 				// ArrayList of strings. The host then receives Error.
 				if(EventExceptionOccurred != null) EventExceptionOccurred(this, new PluginEventArgs(progress, "", "Une erreur s'est produite : " + e.Message, e));
-				return ExecuteResult.Error;
+				return ExecuteResult.Exception;
 			}
 		}
 		
@@ -159,9 +159,9 @@ namespace ApplicationPlugins
 			}
 
 			if(cancel == true)
-				return ExecuteResult.Cancel;
+				return ExecuteResult.Cancelled;
 			else
-				return ExecuteResult.Success;
+				return ExecuteResult.Ok;
 		}
 
 		/// <summary>
