@@ -330,7 +330,7 @@ namespace AutoUpdater
             bool result = false;
             try
             {
-                applicationVersionInfo = FileVersionInfo.GetVersionInfo(Properties.Settings.Default.applicationFile);
+                applicationVersionInfo = FileVersionInfo.GetVersionInfo(Path.Combine(Application.StartupPath, Properties.Settings.Default.applicationFile));
                 result = true;
             }
             catch

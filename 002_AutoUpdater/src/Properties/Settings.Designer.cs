@@ -42,7 +42,7 @@ namespace AutoUpdater.Properties
             }
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://updates.example/xml/myfinder2.xml")]
         public string serveurUrl1
@@ -57,7 +57,7 @@ namespace AutoUpdater.Properties
             }
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://updates.example/xml/myfinder3.xml")]
         public string serveurUrl2

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IxlaTra.PreviewHandler;
-using MyFinder.DRAVOLIXPlayer;
 using System.Drawing;
 using IxlaTra.Fichier;
 using IxlaTra.Mobile;
-using IxlaTra.WPF;
-using IxlaTra.Log.LogView;
 
 namespace MyFinder
 {

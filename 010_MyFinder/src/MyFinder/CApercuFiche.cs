@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using IxlaTra.Mobile;
 using IxlaTra.Preview;
-using IxlaTra.Computer;
 using Microsoft.Win32;
 using Shell32;
 using IxlaTra.Picture;
 using IxlaTra.Fichier;
-using IxlaTra.Video;
 using AxWMPLib;
 
 namespace MyFinder

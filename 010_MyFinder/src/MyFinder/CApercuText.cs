@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 
-using IxlaTra.Divers;
 using IxlaTra.Fichier;
 using IxlaTra.Mobile;
 

@@ -1,5 +1,4 @@
 using IxlaTra.Fichier;
-using IxlaTra.Misc;
 using IxlaTra.Mobile;
 using IxlaTra.Win32;
 using System;

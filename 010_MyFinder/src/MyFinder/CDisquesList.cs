@@ -12,14 +12,12 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Runtime.InteropServices.ComTypes;
 
-using ServerEnum;
+using static ServerEnum;
 using NotifyDevice;
 
 using IxlaTra;
 using IxlaTra.Fichier;
-using IxlaTra.Tab;
 using IxlaTra.Win32;
-using IxlaTra.Interface.Drive;
 using IxlaTra.Mobile;
 
 using DravolixPluginInterface;
@@ -103,6 +101,12 @@ namespace MyFinder
 			notify = new DeviceNotify();
 			notify.DeviceArrival += new DeviceNotifyHandler(notify_DeviceArrival);
 			notify.DeviceRemoveComplete += new DeviceNotifyHandler(notify_DeviceRemoveComplete);
+
+			// *********  Alerte espace disque faible
+			_timerAlerte = new System.Windows.Forms.Timer();
+			_timerAlerte.Interval = 300000; // 5 minutes
+			_timerAlerte.Tick += new EventHandler(_timerAlerte_Tick);
+			_timerAlerte.Start();
 		}
 		public void Dispose()
 		{
@@ -583,7 +587,7 @@ namespace MyFinder
 		{
 			get
 			{
-                return 0;
+                return _timerAlerte.Interval;
 			}
 			set
 			{
@@ -591,7 +595,60 @@ namespace MyFinder
 				{
 					value = 10;
 				}
+				_timerAlerte.Interval = value;
 			}
+		}
+		/// <summary>
+		/// A threshold of 0 or less switches the periodic check off without stopping the timer.
+		/// </summary>
+		void _timerAlerte_Tick(object sender, EventArgs e)
+		{
+			if (_param.disqueAlertePercent > 0)
+			{
+				DisqueAlerte();
+			}
+		}
+		/// <summary>
+		/// Runs on the UI thread from the timer. It re-queries the root of every Disque entry and,
+		/// unlike a refresh, also clears the colour once space has recovered.
+		/// </summary>
+		public void DisqueAlerte()
+		{
+			if (control as ListView != null)
+			{
+				foreach (ListViewItem item in ((ListView)control).Items)
+					item.BackColor = CouleurAlerte((TDisques)item.Tag, item.BackColor);
+			}
+			else
+				DisqueAlerte(((TreeView)control).Nodes);
+		}
+		private void DisqueAlerte(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				if (node.Tag is TDisques)
+					node.BackColor = CouleurAlerte((TDisques)node.Tag, node.BackColor);
+				DisqueAlerte(node.Nodes);
+			}
+		}
+		private Color CouleurAlerte(TDisques itemCDisques, Color couleur)
+		{
+			if (itemCDisques._type == (int)TTypeDisques.Disque && (string.Compare(itemCDisques._path, @"A:\", true) != 0 && string.Compare(itemCDisques._path, @"B:\", true) != 0))
+			{
+				CWinApi.TVolInfo ldInfo = new CWinApi.TVolInfo();
+				ldInfo.lecteur = Path.GetPathRoot(itemCDisques._path);
+				try
+				{
+					if (CWinApi.GetDiskAllInfos(ref ldInfo) && ldInfo.format != "CDFS" && ldInfo.format != "UDF")
+					{
+						if ((ldInfo.lpFreeBytesAvailable * 100) / ldInfo.lpTotalNumberOfBytes < _param.disqueAlertePercent)
+							return Color.LightCoral;
+						return control.BackColor;
+					}
+				}
+				catch { }
+			}
+			return couleur;
 		}
 		//------------------------------------------------------------------------------------------
 		private void disque_MouseClick(object sender, MouseEventArgs e, bool doubleClic)

@@ -6,11 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using MyFinder.interfaces;
 using Microsoft.Win32;
-using IxlaTra.Assemblies;
 using IxlaTra.Control;
 using IxlaTra.Fichier;
-using IxlaTra.tools.lang;
-using MyFinder.icons;
 
 namespace MyFinder
 {

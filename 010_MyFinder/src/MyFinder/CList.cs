@@ -10,7 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
-using ServerEnum;
+using static ServerEnum;
 using IxlaTra.Fichier;
 using IxlaTra.Toolbox;
 using IxlaTra.Mobile;
@@ -267,7 +267,10 @@ public class CList : object, IDisposable
     public void ClearListView()
     {
         Monitor.Enter(this.Listview);
-        this.Listview.Items.Clear();
+        // A virtual list is emptied by its backend through VirtualListSize; Mono throws on
+        // Items.Clear in virtual mode, where Windows does nothing.
+        if (!this.Listview.VirtualMode)
+            this.Listview.Items.Clear();
         if (!this.Listview.VirtualMode)
         {
             this.Listview.Groups.Clear();
@@ -547,7 +550,7 @@ public class CList : object, IDisposable
         if (this.Listview.SelectedCount > 0)
         {
             this._isListBusy = true;
-            for (int i = 0; i < this.Listview.Items.Count; i++)
+            for (int i = this.Listview.Items.Count - 1; i >= 0; i--)
             {
                 ListViewItem item = this.Listview.Items[i];
                 if ((item.Text != "..") && (!item.Selected && !item.Checked))

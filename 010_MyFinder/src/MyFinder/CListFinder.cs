@@ -4,8 +4,6 @@ using System.Windows.Forms;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using UltraID3Lib;
-using ExifMetadata;
 
 namespace MyFinder
 {
@@ -14,7 +12,7 @@ namespace MyFinder
         private List<ListViewXP> listviews = new List<ListViewXP>();
         private List<Splitter> splitters = new List<Splitter>();
 		
-		public CListFinder(TabPage page, CParam param,CFileCopy copy,ComboBox cb,CFileList.TOnglet type,int tabIndex,CApercu apercu,
+		public CListFinder(TabPage page, CParam param,CFileCopy copy,ComboBox cb,CFileList.TOnglet type,int tabIndex,CApercuEx apercu,
 			StatusStrip sb ,CFileList fl, CParamFtp paramftp) : base(page, param, copy, cb, type, tabIndex, apercu, sb, fl, paramftp)
         {
         }		 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using System.Drawing;
-using UltraID3Lib;
 using Exif;
 using MyFinder.interfaces;
 

@@ -6,13 +6,11 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using IxlaTra.LvColSort;
 using IxlaTra.Win32;
 using IxlaTra.Fichier;
 using MyFinder.interfaces;
 using Shell32;
 
-using FileSysInfo;
 using System.ComponentModel;
 
 
@@ -397,7 +395,7 @@ namespace MyFinder
         string car = Path.GetPathRoot(tfic.path).Substring(0, 1).ToUpper(System.Globalization.CultureInfo.CurrentCulture);
         // SHFormatDrive takes a zero-based drive index, where 'A' is 0 and 'D' is 3.
         uint num = Convert.ToUInt32(car[0]) - Convert.ToUInt32('A');
-        int res = DravolixWinApi.SHFormatDrive(_param.mainFormHandle.ToInt32(), num, 0, 0);
+        int res = (int)DravolixWinApi.SHFormatDrive(_param.mainFormHandle.ToInt32(), num, 0, 0);
       }
     }
 

@@ -56,9 +56,9 @@ namespace MyFinder
                 FileAttributes.Hidden);
         }
         //------------------------------------------------------------------------
-        public void SaveToRegistre(string numero, string cle, string subCle)
+        public bool SaveToRegistre(string numero, string cle, string subCle)
         {
-            SetRegKey(subCle, cle, numero);
+            return SetRegKey(subCle, cle, numero);
         }
         //------------------------------------------------------------------------
         public string LoadFromRegistre(string cle, string subCle)

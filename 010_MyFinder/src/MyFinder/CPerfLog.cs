@@ -83,8 +83,8 @@ namespace MyFinder
         }
         public void Save()
         {   
-            Fichier.DravolixLog fpclog = new Fichier.DravolixLog(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "perflog.txt"));
-            fpclog.TypeOfRotation = Fichier.DravolixLog.TypeRotation.Taille;
+            IxlaTra.Fichier.DravolixLog fpclog = new IxlaTra.Fichier.DravolixLog(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "perflog.txt"));
+            fpclog.TypeOfRotation = IxlaTra.Fichier.DravolixLog.TypeRotation.Taille;
             // 1 << 30 = 1073741824 bytes.
             fpclog.LenghtMax = (1<<30);             // 1Go
             fpclog.Add("----------------------------------------------------");

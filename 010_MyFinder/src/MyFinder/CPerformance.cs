@@ -193,13 +193,13 @@ namespace MyFinder
 					break;
 
 				case "perf":
-					panel = this.AddStatusPanel(DravolixPluginInterface.ETypeOfControl.LABEL);
+					panel = this.AddStatusPanel(DravolixPluginInterface.ETypeOfControl.ToolStripLabel);
 					TCompteur comptPerf = new TCompteur(type, libelle, panel, parametre, plugin, labelAnterior);
 					lcompteur.Add(comptPerf);
 					break;
 
 				case "date":
-					panel = this.AddStatusPanel(DravolixPluginInterface.ETypeOfControl.LABEL);
+					panel = this.AddStatusPanel(DravolixPluginInterface.ETypeOfControl.ToolStripLabel);
 					TCompteur comptDate = new TCompteur(type, libelle, panel, parametre, plugin, labelAnterior);
 					lcompteur.Add(comptDate);
 					break;
@@ -349,7 +349,7 @@ namespace MyFinder
 
 				// Only LABEL and TEXTBOX create an item; any other type returns null and nothing
 				// is added.
-				if (type == DravolixPluginInterface.ETypeOfControl.LABEL)
+				if (type == DravolixPluginInterface.ETypeOfControl.ToolStripLabel)
 				{
 
 					comptador = new ToolStripLabel();
@@ -360,7 +360,7 @@ namespace MyFinder
 				}
 
 
-				if (type == DravolixPluginInterface.ETypeOfControl.TEXTBOX)
+				if (type == DravolixPluginInterface.ETypeOfControl.ToolStripTextBox)
 				{
 					comptador = new ToolStripTextBox("");
 					comptador.AutoSize = true;

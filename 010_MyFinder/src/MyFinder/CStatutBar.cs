@@ -27,13 +27,13 @@ namespace MyFinder {
             TCompteur compteur;
             foreach (IDravolixPluginPerf plugin in this.param._lpluginsPerf) {
                 item = null;
-                if (plugin.TypeOfControl == ETypeOfControl.Label) {
+                if (plugin.TypeOfControl == ETypeOfControl.ToolStripLabel) {
                     item = new ToolStripLabel();
                     item.AutoSize = true;
                     item.AutoToolTip = true;
                     item.BackColor = Color.Transparent;
                     this.sb.Items.Add(item);
-                } else if (plugin.TypeOfControl == ETypeOfControl.TextBox) {
+                } else if (plugin.TypeOfControl == ETypeOfControl.ToolStripTextBox) {
                     item = new ToolStripTextBox("");
                     item.AutoSize = true;
                     item.AutoToolTip = true;

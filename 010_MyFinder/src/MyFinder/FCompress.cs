@@ -121,6 +121,7 @@ namespace MyFinder
                             Unace(items, archive, destination);
                             break;
                         case TypeArchive.Cab:
+                            Uncab(items, archive, destination);
                             break;
                     }
                     break;

@@ -8,7 +8,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Text;
 using System.Diagnostics;
-
+using IxlaTra;
 using MyFinder.Properties;
 using System.Runtime.CompilerServices;
 
@@ -986,7 +986,7 @@ namespace MyFinder
 			this.move = copyinfoSource.modeDeplacement;
 
 			if (undo != null)
-				undo.Action = (move ? CUndo.TypeOfAction.RenameTo : CUndo.TypeOfAction.CopyTo);
+				undo.Action = (move ? CUndo.TypeOfAction.Rename : CUndo.TypeOfAction.Copy);
 
 			if (copyinfoSource.typeObject == CFileList.TOnglet.Disque && copyInfoDestination.typeObject == CFileList.TOnglet.Disque)
 			{
@@ -2219,7 +2219,7 @@ namespace MyFinder
 						listSource.Add(item);
 						listDestination.Add(dest);
 						listAppend.Add((test == 2 ? true : false));
-						tailleTotale += ((TFIC)item).taille;
+						tailleTotale += (long)((TFIC)item).taille;
 					}
 				}
 			}
@@ -2369,7 +2369,7 @@ namespace MyFinder
 
 					listSource.Add(item);
 					listDestination.Add(dest);
-					tailleTotale += ((TFIC)item).taille;
+					tailleTotale += (long)((TFIC)item).taille;
 				}
 			}
 		}
@@ -2500,7 +2500,7 @@ namespace MyFinder
 
 					listSource.Add(item);
 					listDestination.Add(dest);
-					tailleTotale += ((TFIC)item).taille;
+					tailleTotale += (long)((TFIC)item).taille;
 				}
 			}
 		}
@@ -3144,7 +3144,7 @@ namespace MyFinder
 					{
 						listSource.Add(item);
 						listDestination.Add(dest);
-						tailleTotale += ((TFIC)item).taille;
+						tailleTotale += (long)((TFIC)item).taille;
 					}
 				}
 			}
@@ -4158,7 +4158,7 @@ namespace MyFinder
 				{
 					listSource.RemoveAt(i);
 					listDestination.RemoveAt(i);
-					this.tailleTotale -= fic.taille;
+					this.tailleTotale -= (long)fic.taille;
 					item.Remove();
 				}
 			}

@@ -84,7 +84,7 @@ namespace MyFinder
       _param.skin.SkinApply(this);
       _param._trad.TraducApply(this);
       this.Text = _param._trad.Get("EditTag");
-      bdd = new Id3Bdd();
+      bdd = new Id3Bdd(param);
       bdd.LoadData();
       chkTagRename.Checked = _param._editTagRenommeChk;
       tbRename.Text = _param._editTagRenomme;

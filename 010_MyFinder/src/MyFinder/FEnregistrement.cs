@@ -216,18 +216,18 @@ namespace MyFinder
 				parametres=new CParam();
 				// The name is saved first. If that save fails, the error is shown and none of the
 				// other values are written.
-				if (!parametres.serie.Fct_SaveToRegistre(tbNom.Text,"data2","SOFTWARE\\solneria\\myfinder")) {
-					MessageBox.Show(this,parametres.serie.LastError);
+				if (!parametres.serie.SaveToRegistre(tbNom.Text,"data2","SOFTWARE\\solneria\\myfinder")) {
+					MessageBox.Show(this,param._trad.Get("ErrorUnknown"));
 				} else {
-					parametres.serie.Fct_SaveToRegistre(txt,"data","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("BZDED4FEDFDDVNFA2FVM2FY7V","data3","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("FD483FC4DHV5DZ44FQOD48D1V","data4","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("FDIABNV39N723BLS93NFKJ3KC","data5","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("V3923FDK723BLVNFECNFKJ3KC","data6","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("2FY7VDKVNFECDDFBZDED4PF7F","data7","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("AZECD3FEDDDFVDFSDFVF37TYF","data8","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("2007-10-25","data9","SOFTWARE\\solneria\\myfinder");
-					parametres.serie.Fct_SaveToRegistre("EYE73FND343DFD4FEOA1DFEZE","data10","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre(txt,"data","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("BZDED4FEDFDDVNFA2FVM2FY7V","data3","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("FD483FC4DHV5DZ44FQOD48D1V","data4","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("FDIABNV39N723BLS93NFKJ3KC","data5","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("V3923FDK723BLVNFECNFKJ3KC","data6","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("2FY7VDKVNFECDDFBZDED4PF7F","data7","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("AZECD3FEDDDFVDFSDFVF37TYF","data8","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("2007-10-25","data9","SOFTWARE\\solneria\\myfinder");
+					parametres.serie.SaveToRegistre("EYE73FND343DFD4FEOA1DFEZE","data10","SOFTWARE\\solneria\\myfinder");
 					MessageBox.Show(this,param._trad.Get("msgLicence"));
 				}
 			}

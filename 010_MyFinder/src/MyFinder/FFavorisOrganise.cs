@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.IO;
 using Shell32;
-using ExifMetadata;
 
 namespace MyFinder
 {

@@ -108,12 +108,12 @@ namespace MyFinder
             string dir = Application.StartupPath + @"\plugins\";
 
             //Charger les plugins d'action.
-            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.ActionPlugin))
+            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.Unknown))
             {
                 //Le plugin est-il déjà actif ?
                 bool pluginActif = param.lPluginsActive.IndexOf(finfoPlugin.Name) >= 0;
                 //Charger la liste des plugins se trouvant dans l'Assembly
-                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.ActionPlugin))
+                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.Unknown))
                 {
                     try
                     {
@@ -141,12 +141,12 @@ namespace MyFinder
             }
 
             //Charger les plugins de lecteur
-            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.DriveListPlugin))
+            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.DrivesList))
             {
                 //Le plugin est-il déjà actif ?
                 bool pluginActif = param.lPluginsActive.IndexOf(finfoPlugin.Name) >= 0;
                 //Charger la liste des plugins se trouvant dans l'Assembly
-                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.DriveListPlugin))
+                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.DrivesList))
                 {
                     try
                     {
@@ -174,13 +174,13 @@ namespace MyFinder
             }
 
             //Charger les plugins informatifs
-            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.PerfPlugin))
+            foreach (FileInfo finfoPlugin in DravolixPluginInterface.Utilities.GetPluginFileList(dir, PluginType.Performance))
             {
                 //Le plugin est-il déjà actif ?
                 bool pluginActif = param.lPluginsActive.IndexOf(finfoPlugin.Name) >= 0;
 
                 //Charger la liste des plugins se trouvant dans l'Assembly
-                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.PerfPlugin))
+                foreach (string pluginName in DravolixPluginInterface.Utilities.GetPlugins(finfoPlugin.FullName, PluginType.Performance))
                 {
                     try
                     {

@@ -137,7 +137,7 @@ namespace MyFinder
                                                             else
                                                             {
                                                                 int n = 0;
-                                                                // A numeric tag is cast to TAG_INFO. A tag that is
+                                                                // A numeric tag is cast to InfoFic. A tag that is
                                                                 // neither a known key nor a number leaves result at
                                                                 // 0.
                                                                 if (int.TryParse(col, out n) == true)
@@ -146,8 +146,8 @@ namespace MyFinder
                                                                     string strColY = "";
                                                                     // An entry without finfo compares as an empty
                                                                     // string.
-                                                                    if (ficX.finfo != null) strColX = ficX.finfo.GetInfo((IxlaTra.Fichier.FileInfoIcon.TAG_INFO)n);
-                                                                    if (ficY.finfo != null) strColY = ficY.finfo.GetInfo((IxlaTra.Fichier.FileInfoIcon.TAG_INFO)n);
+                                                                    if (ficX.finfo != null) strColX = ficX.finfo.GetInfo((IxlaTra.Fichier.DravolixFileInfo.InfoFic)n);
+                                                                    if (ficY.finfo != null) strColY = ficY.finfo.GetInfo((IxlaTra.Fichier.DravolixFileInfo.InfoFic)n);
 
                                                                     result = StringLogicalComparer.Compare(strColX, strColY);
                                                                 }

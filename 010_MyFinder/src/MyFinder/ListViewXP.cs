@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Collections;
-using IxlaTra.Fichier.DravolixFileContextMenu;
+using static IxlaTra.Fichier.DravolixFileContextMenu;
 using System.IO;
 
 namespace MyFinder

@@ -2,9 +2,8 @@ using System;
 using System.Web;
 using System.IO;
 using IxlaTra.Fichier;
-using IxlaTra.Mobile.DravolixPocketPc;
+using static IxlaTra.Mobile.DravolixPocketPc;
 using IxlaTra.Ftp;
-using IxlaTra.Archive;
 
 namespace MyFinder
 {

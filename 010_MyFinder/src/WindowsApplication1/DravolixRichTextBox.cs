@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-
+using MyFinder;
 
 namespace WindowsApplication1
 {

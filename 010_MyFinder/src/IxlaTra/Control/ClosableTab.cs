@@ -177,8 +177,8 @@ namespace IxlaTra.Control
 		/// <summary>
 		/// Evenement avant la fermeture d'un onglet
 		/// </summary>
-		/// <param name="page">Page à fermer</param>
-		public delegate void OnBeforeCloseTab(TabPage page);
+		/// <param name="index">Index de l'onglet à fermer</param>
+		public delegate bool OnBeforeCloseTab(int index);
 		/// <summary>
 		/// Evenement au droppe d'onglet d'un control à l'autre
 		/// </summary>

@@ -570,7 +570,7 @@ namespace IxlaTra.Ftp
             {
                 try
                 {
-                    url = BuildUrl(url);
+                    url = AddSlashes(BuildUrl(url));
                     // Ajout du 10/09/2013 pour la gestion des opérations de transfert
                     adresseActu = url;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 
 using System.Runtime.InteropServices;
-using UltraID3;
 
 namespace IxlaTra.Toolbox
 {

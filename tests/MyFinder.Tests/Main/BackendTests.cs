@@ -1,0 +1,174 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MyFinder.Tests
+{
+    /// <summary>
+    /// Disk and FTP tabs as the main window builds them: two panes "Gauche" and "Droite", each a
+    /// CFileList whose tabs create their backend (CFile, CFtp) through CList.SetListType.
+    /// </summary>
+    public class BackendTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "backtest_" + Guid.NewGuid().ToString("N"));
+        private readonly CParam param = new CParam();
+        private Process serveur;
+
+        public BackendTests()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "src", "sub"));
+            Directory.CreateDirectory(Path.Combine(dir, "dst"));
+            File.WriteAllText(Path.Combine(dir, "src", "a.txt"), "hello");
+            File.WriteAllText(Path.Combine(dir, "src", "b.log"), "log");
+            // What FMain's Load does before it creates the panes
+            param._mainFrm = new FMain();
+            FMain.folderSizeCache = new CFolderSizeCache();
+            param._listCol.ColonneAdd(vFileListView.COL_NOM, "", null);
+            param._listCol.ColonneAdd(vFileListView.COL_TAILLE, "", null);
+        }
+
+        public void Dispose()
+        {
+            if (serveur != null && !serveur.HasExited)
+                serveur.Kill();
+            try { Directory.Delete(dir, true); } catch { }
+        }
+
+        private CList Panneau(string nom, string path, CFileList.TOnglet type, CParamFtp ftp)
+        {
+            Panel panel = new Panel();
+            panel.Name = nom;
+            CFileList fl = new CFileList(panel, param, new CFileCopy(IntPtr.Zero, param), null, 0, null, null, new FilterControl());
+            panel.Tag = fl;
+            param._lPanel.Add(panel);
+            if (ftp == null)
+                fl.OngletAdd(path, type, true);
+            else
+                fl.OngletFtpAdd(ftp.nom, type, ftp, true);
+            CList l = fl.GetListOngletActif();
+            l.SetPath(path, true);
+            return l;
+        }
+
+        private static void Attendre(Func<bool> condition)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!condition() && sw.Elapsed.TotalSeconds < 30)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        private static string Noms(CList l)
+        {
+            string s = "";
+            for (int i = 0; i < l.Listview.Items.Count; i++)
+                s += l.Listview.Items[i].Text + ";";
+            return s;
+        }
+
+        private static void Selectionne(CList l, string nom)
+        {
+            for (int i = 0; i < l.Listview.Items.Count; i++)
+                l.Listview.Items[i].Selected = l.Listview.Items[i].Text == nom;
+        }
+
+        [Fact]
+        public void DiskTab_ListsTheFolder_WithSizesAndCounts_ThenFilters()
+        {
+            CList l = Panneau("Gauche", Path.Combine(dir, "src"), CFileList.TOnglet.Disque, null);
+
+            Assert.IsType<CFile>(l._clist);
+            Assert.Equal("..;sub;a.txt;b.log;", Noms(l));
+            Assert.Equal(CConversion.TailleFormat(5, ""), l.Listview.Items[2].SubItems[1].Text);
+            Assert.Equal("", l.Listview.Items[1].SubItems[1].Text);
+            Assert.Equal(2, l._clist._stat.nbFichier);
+            Assert.Equal(1, l._clist._stat.nbDossier);
+            Assert.Equal(8, l._clist._stat.tailleFichier);
+
+            l.SetFiltre("*.txt");
+            l.RefreshList();
+
+            Assert.Equal("..;sub;a.txt;", Noms(l));
+            Assert.Equal(1, l._clist._stat.nbFichier);
+        }
+
+        [Fact]
+        public void DiskTab_CopyToTheOtherPane_Lands_AndTheOtherListShowsIt()
+        {
+            CList gauche = Panneau("Gauche", Path.Combine(dir, "src"), CFileList.TOnglet.Disque, null);
+            CList droite = Panneau("Droite", Path.Combine(dir, "dst"), CFileList.TOnglet.Disque, null);
+            Selectionne(gauche, "a.txt");
+
+            gauche.CopyToOtherPanel("Gauche", "Droite", false);
+
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && Noms(droite).Contains("a.txt"));
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
+            Assert.True(File.Exists(Path.Combine(dir, "src", "a.txt")));
+        }
+
+        [Fact]
+        public void FtpTab_ListsTheServer_AndDownloadsToTheOtherPane()
+        {
+            int port = PortLibre();
+            string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
+            serveur = Process.Start(new ProcessStartInfo(python, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -u u -P p -d \"" + Path.Combine(dir, "src") + "\"") { UseShellExecute = false });
+            Attendre(() => PortOuvert(port));
+            CParamFtp ftp = new CParamFtp();
+            ftp.nom = "local";
+            ftp.serveur = "ftp://127.0.0.1:" + port;
+            ftp.login = "u";
+            ftp.motdepasse = "p";
+            ftp.modePassif = true;
+
+            CList gauche = Panneau("Gauche", ftp.serveur, CFileList.TOnglet.Ftp, ftp);
+            CList droite = Panneau("Droite", Path.Combine(dir, "dst"), CFileList.TOnglet.Disque, null);
+            Attendre(() => gauche.Listview.Items.Count == 4);
+
+            Assert.IsType<CFtp>(gauche._clist);
+            Assert.Equal("local", gauche._page.Text);
+            Assert.Contains("a.txt;", Noms(gauche));
+            Assert.Contains("sub;", Noms(gauche));
+            Assert.Equal(2, gauche._clist._stat.nbFichier);
+            Assert.Equal(8, gauche._clist._stat.tailleFichier);
+
+            Selectionne(gauche, "a.txt");
+            gauche.CopyToOtherPanel("Gauche", "Droite", false);
+
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && Noms(droite).Contains("a.txt"));
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
+        }
+
+        private static int PortLibre()
+        {
+            TcpListener t = new TcpListener(IPAddress.Loopback, 0);
+            t.Start();
+            int port = ((IPEndPoint)t.LocalEndpoint).Port;
+            t.Stop();
+            return port;
+        }
+
+        private static bool PortOuvert(int port)
+        {
+            try
+            {
+                using (TcpClient c = new TcpClient())
+                {
+                    c.Connect(IPAddress.Loopback, port);
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+    }
+}
