@@ -395,13 +395,14 @@ int SHFileOperation(SHFILEOPSTRUCT *op)
 			}
 			else
 				cible = strdup(vers[0]);
-			if (cible && access(cible, F_OK) == 0 && (op->fFlags & FOF_RENAMEONCOLLISION)) {
+			if (cible && access(cible, F_OK) == 0 && (op->fFlags & FOF_RENAMEONCOLLISION)
+				&& !(op->wFunc == FO_MOVE && strcmp(cible, de[i]) == 0)) {
 				char *autre = nouveau_nom(cible);
 				free(cible);
 				cible = autre;
 			}
 			if (cible && strcmp(cible, de[i]) == 0)
-				r = op->wFunc == FO_COPY ? EEXIST : 0;
+				r = op->wFunc == FO_COPY ? EEXIST : 0;	/* moved where it already is */
 			else if (cible && strncmp(cible, de[i], strlen(de[i])) == 0 && cible[strlen(de[i])] == '/')
 				r = EINVAL;		/* a folder into itself */
 			else if (cible && op->wFunc == FO_COPY)

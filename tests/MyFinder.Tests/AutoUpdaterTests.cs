@@ -8,6 +8,8 @@ using Xunit;
 
 namespace MyFinder.Tests
 {
+    using FMain = AutoUpdater.FMain;
+
     /// <summary>
     /// FMain's step 2 (worker_DoWork): reads the version file and decides whether it is newer than the
     /// installed program, here AutoUpdater.exe itself.

@@ -117,9 +117,6 @@ namespace MyFinder
 				GetItemInDirectory(path, ok);
 			}
 			catch { }
-			// Raised on the worker thread once the listing is shown.
-			if (bs != null)
-				bs(path, false);
 		}
 
 		private delegate void GetDirectoriesCallback(string path, bool ok);
@@ -155,6 +152,9 @@ namespace MyFinder
 			_clist.RestoreSelection(path);
 			if (!ok)
 				FMessageBox.Show(ftp.GetError(), _param.delayMessage, MessageBoxIcon.Error);
+			// Raised on the list view's thread once the listing is shown.
+			if (bs != null)
+				bs(path, false);
 		}
 
 		/// <summary>

@@ -1324,7 +1324,12 @@ public class CList : object, IDisposable
     public   void LvSelectNone()
     {
         this._isListBusy = true;
-        foreach (int num in this.Listview.selectedItems)
+        // Mono forbids changing the selection while its index collection is enumerated, so the
+        // indexes are copied first.
+        ArrayList sel = new ArrayList();
+        foreach (int n in this.Listview.selectedItems)
+            sel.Add(n);
+        foreach (int num in sel)
         {
             ListViewItem item = this.Listview.Items[num];
             if (this._param.LvSelectionCase)

@@ -150,6 +150,25 @@ namespace MyFinder
                 ColonneDel(pos, _lv);
         }
 
+        //code lu par les listes dans le Tag de la colonne, suivi de "$format" s'il y en a un
+        private string ColonneTagGet(int type, string format)
+        {
+            string tag;
+            switch (type)
+            {
+                case vFileListView.COL_NOM: tag = "NAME"; break;
+                case vFileListView.COL_TAILLE: tag = "TAILLE"; break;
+                case vFileListView.COL_TYPE: tag = "TYPE"; break;
+                case vFileListView.COL_MODIF: tag = "MODIFDATE"; break;
+                case vFileListView.COL_CREAT: tag = "CREATEDATE"; break;
+                case vFileListView.COL_ACCES: tag = "LASTACCESS"; break;
+                case vFileListView.COL_ATTR: tag = "ATTRIBS"; break;
+                // les autres sont des colonnes du shell, lues par leur numéro
+                default: tag = type.ToString(); break;
+            }
+            return string.IsNullOrEmpty(format) ? tag : tag + "$" + format;
+        }
+
         //ajout d'une colonne
         public void ColonneAdd(int type, string format, ListView _lv)
         {
@@ -159,7 +178,7 @@ namespace MyFinder
             if (_lv!=null)
                 _lv.Columns.Add(ColonneTexteGet(type),
                     ColonneWidthGet(type),
-                    ColonneAlignementGet(type));
+                    ColonneAlignementGet(type)).Tag = ColonneTagGet(type, format);
             else
             {
                 _lcol.Add(type);

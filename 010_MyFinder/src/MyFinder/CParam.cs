@@ -151,8 +151,8 @@ namespace MyFinder
         {
             _listCol = new CListCol(this);
 
-            // Premier démarrage : barre d'outils et infobulles par défaut, remplacées par le
-            // fichier de réglages s'il existe
+            // Premier démarrage : barre d'outils, infobulles et colonnes par défaut, remplacées
+            // par le fichier de réglages s'il existe
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Dossier précédent", "", MyFinder.interfaces.ActionMenu.AllerDossierPrecedent));
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Dossier suivant", "", MyFinder.interfaces.ActionMenu.AllerDossierSuivant));
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Dossier parent", "", MyFinder.interfaces.ActionMenu.AllerDossierParent));
@@ -170,6 +170,11 @@ namespace MyFinder
             ltooltipsLabel.Add("Taille :");
             ltooltips.Add((int)DravolixFileInfo.InfoFic.DateModified);
             ltooltipsLabel.Add("Modifié le :");
+            // Colonnes des listes de fichiers
+            _listCol.ColonneAdd(vFileListView.COL_NOM, "", null);
+            _listCol.ColonneAdd(vFileListView.COL_TAILLE, "", null);
+            _listCol.ColonneAdd(vFileListView.COL_TYPE, "", null);
+            _listCol.ColonneAdd(vFileListView.COL_MODIF, "", null);
 
             Load();
 

@@ -263,8 +263,10 @@ namespace MyFinder
 			perf = new CPerformance(sbStatut, param);
 			perf.Start();
 
-			// Surveillances à relancer au démarrage, raccourcis des menus
-			foreach (CParam.TSpy spy in param.lSpy.ToArray())
+			// Surveillances à relancer au démarrage (chaque fenêtre se réinscrit), raccourcis des menus
+			List<CParam.TSpy> espions = new List<CParam.TSpy>(param.lSpy);
+			param.lSpy.Clear();
+			foreach (CParam.TSpy spy in espions)
 				new FEspion(param, spy).Show();
 			foreach (ToolStripMenuItem menu in new ToolStripMenuItem[] { miFichier, miEdition, miNavigation, miAffichage, miOutils })
 				MenuMaj(menu);
@@ -301,6 +303,9 @@ namespace MyFinder
 			param.Save("");
 			panier.Dispose();
 			perf.Stop();
+			// Les panneaux libèrent leurs onglets ici plutôt que dans leur finaliseur
+			foreach (Panel panel in param._lPanel)
+				((CFileList)panel.Tag).Dispose();
 			notifyIcon1.Visible = false;
 		}
 
@@ -379,7 +384,8 @@ namespace MyFinder
 			}
 			droite.Dock = DockStyle.Fill;
 			gauche.Dock = param.NbPanneau == 1 ? DockStyle.Fill : param.NbPanneau == 12 ? DockStyle.Top : DockStyle.Left;
-			splitPanneau.Dock = gauche.Dock;
+			if (param.NbPanneau != 1)
+				splitPanneau.Dock = gauche.Dock;
 			pnDroite.ResumeLayout();
 			Separateur(ratio);
 		}
@@ -459,7 +465,12 @@ namespace MyFinder
 		{
 			CList lv = param.lvActif;
 			CFileList tab = param.tabActif;
-			string fichier;
+			// Le fichier sélectionné (le dossier pour Aplatir) : sans lui ces actions ne font rien
+			string fichier = lv.GetPathOfFirstElementSel(action == ActionMenu.Aplatir, action != ActionMenu.Aplatir);
+			ActionMenu[] surFichier = { ActionMenu.Aplatir, ActionMenu.ExploreArchive, ActionMenu.Decompresser, ActionMenu.ExtraireDans,
+				ActionMenu.Fractionner, ActionMenu.Recomposer, ActionMenu.ExecuterAvecParametre };
+			if (fichier.Length == 0 && Array.IndexOf(surFichier, action) >= 0)
+				return;
 
 			switch (action)
 			{
@@ -532,12 +543,10 @@ namespace MyFinder
 					tab.DoAction(action);
 					break;
 				case ActionMenu.Aplatir:
-					fichier = lv.GetPathOfFirstElementSel(true, false);
 					tab.OngletAdd(fichier, CFileList.TOnglet.Aplat, true);
 					tab.GetListOngletActif().SetPath(fichier, true);
 					break;
 				case ActionMenu.ExploreArchive:
-					fichier = lv.GetPathOfFirstElementSel(false, true);
 					tab.OngletAdd(fichier, CFileList.TOnglet.Zip, true);
 					((CZip)tab.GetListOngletActif()._clist).SetZipFile(fichier);
 					tab.GetListOngletActif().SetPath(fichier, true);
@@ -604,7 +613,7 @@ namespace MyFinder
 					using (FInputDialog dlg = new FInputDialog("Paramètres :", miOuvrir.Text, ""))
 					{
 						if (dlg.ShowDialog(this) == DialogResult.OK)
-							copy.Execute(lv.GetPathOfFirstElementSel(false, true), dlg._text);
+							copy.Execute(fichier, dlg._text);
 					}
 					break;
 				case ActionMenu.Imprimer:
@@ -631,14 +640,13 @@ namespace MyFinder
 					fc.Compress(items, fc.GenerateArchiveName(items));
 					break;
 				case ActionMenu.Decompresser:
-					fichier = lv.GetPathOfFirstElementSel(false, true);
 					new FCompress(param).Uncompress(fichier, Path.GetDirectoryName(fichier));
 					break;
 				case ActionMenu.ExtraireDans:
 					using (FolderBrowserDialog dlg = new FolderBrowserDialog())
 					{
 						if (dlg.ShowDialog(this) == DialogResult.OK)
-							new FCompress(param).Uncompress(lv.GetPathOfFirstElementSel(false, true), dlg.SelectedPath);
+							new FCompress(param).Uncompress(fichier, dlg.SelectedPath);
 					}
 					break;
 				case ActionMenu.Crypter:
@@ -654,10 +662,9 @@ namespace MyFinder
 					new FVerifCrc(param, lv.GetArrayListOfItemSel(false)).ShowDialog(this);
 					break;
 				case ActionMenu.Fractionner:
-					new FSpit(param, lv.GetPathOfFirstElementSel(false, true), "").ShowDialog(this);
+					new FSpit(param, fichier, "").ShowDialog(this);
 					break;
 				case ActionMenu.Recomposer:
-					fichier = lv.GetPathOfFirstElementSel(false, true);
 					new FSpit(param, fichier, "").Recomposer(fichier);
 					lv.RefreshList();
 					break;
@@ -675,7 +682,7 @@ namespace MyFinder
 					break;
 				case ActionMenu.ComparerContenu:
 					CList autre = tab.GetListOtherOnglet();
-					new FCompareContenu(lv.GetPathOfFirstElementSel(false, true), autre != null ? autre.GetPathOfFirstElementSel(false, true) : "", param).Show();
+					new FCompareContenu(fichier, autre != null ? autre.GetPathOfFirstElementSel(false, true) : "", param).Show();
 					break;
 				case ActionMenu.TraitementLot:
 					new FTraitementLot(lv.GetPathActu(), param).ShowDialog(this);
@@ -696,21 +703,8 @@ namespace MyFinder
 					copy.Execute(Path.Combine(Application.StartupPath, "AutoUpdater.exe"));
 					break;
 
-				// Rien dans le programme pour ces actions
-				case ActionMenu.Aide:
-				case ActionMenu.AproposDe:
-				case ActionMenu.Annuler:
-				case ActionMenu.ChangerIcone:
-				case ActionMenu.ComparaisonDossier:
-				case ActionMenu.Configuration:
-				case ActionMenu.Partager:
-				case ActionMenu.RedimensionnerColonnes:
-				case ActionMenu.SignalerBugs:
-				case ActionMenu.SynchroniserDossier:
-				case ActionMenu.VisiterSiteInternet:
-				case ActionMenu.Separator:
-					break;
-
+				// Les autres vont à la liste active, qui ignore celles que rien ne fait (Aide,
+				// AproposDe, Configuration, SynchroniserDossier ...)
 				default:
 					lv.DoAction(action);
 					break;

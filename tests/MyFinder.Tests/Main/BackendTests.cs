@@ -25,11 +25,10 @@ namespace MyFinder.Tests
             Directory.CreateDirectory(Path.Combine(dir, "dst"));
             File.WriteAllText(Path.Combine(dir, "src", "a.txt"), "hello");
             File.WriteAllText(Path.Combine(dir, "src", "b.log"), "log");
+            File.WriteAllText(Path.Combine(dir, "src", "sub", "c.txt"), "in sub");
             // What FMain's Load does before it creates the panes
             param._mainFrm = new FMain();
             FMain.folderSizeCache = new CFolderSizeCache();
-            param._listCol.ColonneAdd(vFileListView.COL_NOM, "", null);
-            param._listCol.ColonneAdd(vFileListView.COL_TAILLE, "", null);
         }
 
         public void Dispose()
@@ -77,7 +76,10 @@ namespace MyFinder.Tests
         private static void Selectionne(CList l, string nom)
         {
             for (int i = 0; i < l.Listview.Items.Count; i++)
-                l.Listview.Items[i].Selected = l.Listview.Items[i].Text == nom;
+            {
+                if (l.Listview.Items[i].Text == nom)
+                    l.Listview.Items[i].Selected = true;
+            }
         }
 
         [Fact]
@@ -115,7 +117,7 @@ namespace MyFinder.Tests
         }
 
         [Fact]
-        public void FtpTab_ListsTheServer_AndDownloadsToTheOtherPane()
+        public void FtpTab_ListsTheServer_EntersAFolder_AndDownloadsToTheOtherPane()
         {
             int port = PortLibre();
             string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
@@ -139,11 +141,18 @@ namespace MyFinder.Tests
             Assert.Equal(2, gauche._clist._stat.nbFichier);
             Assert.Equal(8, gauche._clist._stat.tailleFichier);
 
-            Selectionne(gauche, "a.txt");
+            gauche.LvSelectNone();
+            Selectionne(gauche, "sub");
+            gauche.DoAction(MyFinder.interfaces.ActionMenu.Ouvrir);
+            Attendre(() => Noms(gauche) == "..;c.txt;");
+            Assert.Equal("sub", gauche._page.Text);
+
+            gauche.LvSelectNone();
+            Selectionne(gauche, "c.txt");
             gauche.CopyToOtherPanel("Gauche", "Droite", false);
 
-            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && Noms(droite).Contains("a.txt"));
-            Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && Noms(droite).Contains("c.txt"));
+            Assert.Equal("in sub", File.ReadAllText(Path.Combine(dir, "dst", "c.txt")));
         }
 
         private static int PortLibre()

@@ -60,9 +60,18 @@ namespace MyFinder.Tests
             string arc = Ecrit(nom, Convert.FromBase64String(archive));
             string dest = Path.Combine(dir, "out");
             FCompress f = new FCompress(new CParam());
-
-            f.Uncompress(arc, dest);
-            Attend(() => f.IsDisposed);
+            // The worker reports its end to the window's thread, as in the program.
+            SynchronizationContext avant = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                f.Uncompress(arc, dest);
+                Attend(() => f.IsDisposed);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(avant);
+            }
 
             // The window closes by itself only when no error was recorded.
             Assert.True(f.IsDisposed);
@@ -136,6 +145,7 @@ namespace MyFinder.Tests
         public void CFileCopy_Raccourci_WritesAShortcutToTheTarget()
         {
             string cible = Ecrit("doc.txt", new byte[] { 1 });
+            Directory.CreateDirectory(Path.Combine(dir, "liens"));
 
             string lnk = new CFileCopy(IntPtr.Zero, new CParam()).Raccourci(cible, Path.Combine(dir, "liens"));
 

@@ -1664,9 +1664,10 @@ namespace IxlaTra.Ftp
             url = url.Replace("ftp:\\\\", "ftp://");
             url = url.Replace("ftp:\\", "ftp://");
             url = url.Replace("\\", "/");
-            // A URL that already starts with the server address is kept as is, which makes this
-            // method safe to call twice on the same value.
-            if (url.StartsWith(this.ftpAdress.AbsoluteUri))
+            // A URL that already starts with the server address, or is that address without its
+            // final slash, is kept as is, which makes this method safe to call twice on the same
+            // value.
+            if (AddSlashes(url).StartsWith(this.ftpAdress.AbsoluteUri))
                 surl = url;
             else if (url == "/")
                 surl = this.ftpAdress.AbsoluteUri;
