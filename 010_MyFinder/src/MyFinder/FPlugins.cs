@@ -17,7 +17,7 @@ namespace MyFinder
         /// <summary>
         /// Url XML permettant de récupérer la liste des plugins.
         /// </summary>
-        private string urlXml = "http://www.plugins-server.example/xml/myfinderplugins.xml";
+        private string urlXml = System.Configuration.ConfigurationManager.AppSettings["pluginsServerUrl"] ?? "http://www.plugins-server.example/xml/myfinderplugins.xml";
 
         /// <summary>
         /// Donnée iml brute téléchargée.

@@ -14,7 +14,10 @@ namespace MyFinder.Tests
     /// Jobs that rest on the stand-ins of stubs/: archives (CUnrar over SharpCompress, CabLib),
     /// tags (UltraID3 over TagLibSharp), shortcuts, and the Windows API library (copy with
     /// progress, shell file operations, starting a program).
+    /// Run alone: under Mono, windows pumped by other test threads at the same time hold up
+    /// FCompress's worker.
     /// </summary>
+    [Collection("StubTests")]
     public class StubTests : IDisposable
     {
         // docs/ and docs/a.txt ("Bonjour RAR\n"), stored (RAR 2.0 format, made for these tests)
@@ -196,5 +199,10 @@ namespace MyFinder.Tests
                 Assert.Equal("1999", item.SubItems[4].Text);
             }
         }
+    }
+
+    [CollectionDefinition("StubTests", DisableParallelization = true)]
+    public class StubTestsCollection
+    {
     }
 }
