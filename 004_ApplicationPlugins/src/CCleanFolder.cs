@@ -116,7 +116,7 @@ namespace ApplicationPlugins
 				DoWork(param);
 
 				// Cancel may set the flag at any time during DoWork. It is read after DoWork
-				// returns to choose Cancel over Ok.
+				// returns to choose Cancelled over Ok.
 				if( cancel )
 				{
 					return ExecuteResult.Cancelled;

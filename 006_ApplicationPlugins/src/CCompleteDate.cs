@@ -41,16 +41,16 @@ namespace ApplicationPlugins
                 this.progress.CurrentItem = 0;
                 this.cancel = false;
                 // The target comes from param, not label. If param is not a ToolStripLabel, "as"
-                // yields null, the Owner access throws, and the catch returns ERROR.
+                // yields null, the Owner access throws, and the catch returns Exception.
                 this.SetStatusPanelValue(param as ToolStripLabel);
-                // cancel was cleared just above and only Cancel() sets it, so CANCEL means
+                // cancel was cleared just above and only Cancel() sets it, so Cancelled means
                 // Cancel() ran while the label was being updated.
                 return this.cancel == true ? ExecuteResult.Cancelled : ExecuteResult.Ok;
             }
             catch (Exception e)
             {
                 // Reporting is optional; with no subscriber the exception is only reflected by the
-                // ERROR result.
+                // Exception result.
                 if (this.OnEventExceptionOccurred != null)
                     this.OnEventExceptionOccurred(this, new PluginEventArgs(this.progress, "", "Une erreur s'est produite : " + e.Message, e));
                 return ExecuteResult.Exception;

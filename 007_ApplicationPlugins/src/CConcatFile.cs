@@ -85,7 +85,7 @@ namespace ApplicationPlugins {
 		#region PRIVATE METHODS
 		private ExecuteResult DoWork(Object param) {
 			// The parameter must be an ArrayList of paths. Anything else throws
-			// InvalidCastException, which Execute turns into RESULT_ERROR_FATAL.
+			// InvalidCastException, which Execute turns into Exception.
 			ArrayList	files			= (ArrayList)param;
 
 			progress.CurrentItem	= 0;

@@ -80,7 +80,7 @@ namespace ApplicationPlugins
 			catch(Exception e)
 			{
 				// Errors raised outside CountLine end up here, such as a param that is not an
-				// ArrayList of strings. The host then receives Error.
+				// ArrayList of strings. The host then receives Exception.
 				if(EventExceptionOccurred != null) EventExceptionOccurred(this, new PluginEventArgs(progress, "", "Une erreur s'est produite : " + e.Message, e));
 				return ExecuteResult.Exception;
 			}
@@ -196,7 +196,7 @@ namespace ApplicationPlugins
 								EventProcessing(this, e);
 
 								// A handler cancels by setting Cancel on the event args. That sets
-								// the shared flag, which Execute and DoWork turn into a Cancel
+								// the shared flag, which Execute and DoWork turn into a Cancelled
 								// result.
 								if(e.Cancel == true)
 								{

@@ -78,8 +78,8 @@ namespace MyFinder
             public Color aFolder = Color.Black;
         }
 
-        // Page d'achat ouverte par GoBuyingPage
-        public static string urlAchat = "http://127.0.0.1/myfinder/achat.html";
+        // Page d'achat ouverte par GoBuyingPage (réglage urlAchat du fichier de configuration)
+        public static string urlAchat = System.Configuration.ConfigurationManager.AppSettings["urlAchat"];
 
         // Services
         public CTraduction _trad = new CTraduction();

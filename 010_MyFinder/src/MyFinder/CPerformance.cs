@@ -347,7 +347,7 @@ namespace MyFinder
 			{
 				ToolStripItem comptador = null;
 
-				// Only LABEL and TEXTBOX create an item; any other type returns null and nothing
+				// Only ToolStripLabel and ToolStripTextBox create an item; any other type returns null and nothing
 				// is added.
 				if (type == DravolixPluginInterface.ETypeOfControl.ToolStripLabel)
 				{

@@ -39,7 +39,7 @@ namespace MyFinder {
                     item.AutoToolTip = true;
                     this.sb.Items.Add(item);
                 }
-                // Plugins whose control type is neither Label nor TextBox get no item and are
+                // Plugins whose control type is neither ToolStripLabel nor ToolStripTextBox get no item and are
                 // never refreshed.
                 if (item != null) {
                     // TCompteur is a struct, so the list keeps a copy of it; fill it in before

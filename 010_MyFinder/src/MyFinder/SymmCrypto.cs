@@ -6,30 +6,19 @@ using System.Text;
 namespace MyFinder
 {
     /// <summary>
-    /// Chiffrement symétrique d'une chaîne (DES, RC2 ou Rijndael). Le texte chiffré est rendu en base 64.
+    /// Chiffrement symétrique d'une chaîne (DES). Le texte chiffré est rendu en base 64.
     /// La clé est ramenée à la taille de clé de l'algorithme (complétée par des espaces ou coupée);
     /// le vecteur d'initialisation est tiré de la même clé.
     /// </summary>
     public class SymmCrypto
     {
-        public enum SymmProvEnum : int { DES, RC2, Rijndael }
+        public enum SymmProvEnum : int { DES }
 
         private SymmetricAlgorithm mobjCryptoService;
 
         public SymmCrypto(SymmProvEnum NetSelected)
         {
-            switch (NetSelected)
-            {
-                case SymmProvEnum.DES:
-                    mobjCryptoService = new DESCryptoServiceProvider();
-                    break;
-                case SymmProvEnum.RC2:
-                    mobjCryptoService = new RC2CryptoServiceProvider();
-                    break;
-                case SymmProvEnum.Rijndael:
-                    mobjCryptoService = new RijndaelManaged();
-                    break;
-            }
+            mobjCryptoService = new DESCryptoServiceProvider();
         }
 
         private byte[] GetLegalKey(string Key, int bits)

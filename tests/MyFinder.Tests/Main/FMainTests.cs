@@ -37,6 +37,9 @@ namespace MyFinder.Tests
             string sous = Path.Combine(dir, "sous");
             Directory.CreateDirectory(sous);
             File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            // Closing saves param.xml and panier.xml: into a temporary folder, not the user's ~/.config
+            string ancien = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "_config");
             FMain f = new FMain();
             try
             {
@@ -60,7 +63,9 @@ namespace MyFinder.Tests
             finally
             {
                 f.Close();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancien);
                 Directory.Delete(dir, true);
+                if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
             }
         }
     }

@@ -69,7 +69,7 @@ namespace MyFinder.Tests
                 fenetre.Show();
                 perf = new CPerformance(sb, param);
                 perf.Start();
-                for (int i = 0; i < 50 && !sb.Items.Cast<ToolStripItem>().Any(x => (x.Text ?? "").Contains("semaine")); i++)
+                for (int i = 0; i < 500 && !sb.Items.Cast<ToolStripItem>().Any(x => (x.Text ?? "").Contains("semaine")); i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(20);

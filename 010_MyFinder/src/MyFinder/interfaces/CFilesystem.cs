@@ -61,16 +61,6 @@ namespace MyFinder.interfaces
 		}
 
 		/// <summary>
-		/// Pour les dérivées : remonte une action vers CList puis la fenêtre principale.
-		/// </summary>
-		protected void OnEventDoAction(ActionMenu action)
-		{
-			DelegateAction ev = EventDoAction;
-			if (ev != null)
-				ev(this, action);
-		}
-
-		/// <summary>
 		/// L'utilisateur a choisi une action que CList ne traite pas. Elle est exécutée ici par les
 		/// membres virtuels ; une action inconnue est ignorée et jamais renvoyée vers le haut
 		/// (CList -> CFileList -> fenêtre principale, qui la redonnerait ici).
