@@ -111,7 +111,7 @@ namespace MyFinder.Tests
 
             gauche.CopyToOtherPanel("Gauche", "Droite", false);
 
-            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && Noms(droite).Contains("a.txt"));
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && new FileInfo(Path.Combine(dir, "dst", "a.txt")).Length == 5 && Noms(droite).Contains("a.txt"));
             Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
             Assert.True(File.Exists(Path.Combine(dir, "src", "a.txt")));
         }
@@ -151,7 +151,7 @@ namespace MyFinder.Tests
             Selectionne(gauche, "c.txt");
             gauche.CopyToOtherPanel("Gauche", "Droite", false);
 
-            Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && Noms(droite).Contains("c.txt"));
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && new FileInfo(Path.Combine(dir, "dst", "c.txt")).Length == 6 && Noms(droite).Contains("c.txt"));
             Assert.Equal("in sub", File.ReadAllText(Path.Combine(dir, "dst", "c.txt")));
         }
 
