@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using ApplicationPlugins;
 using DravolixPluginInterface;
@@ -77,6 +78,42 @@ namespace MyFinder.Tests
                 Assert.Equal(ExecuteResult.Ok, res);
                 Assert.Contains(DateTime.Now.Year.ToString(), label.Text);
                 Assert.Contains("semaine", label.Text);
+            }
+        }
+
+        [Fact]
+        public void ConcatFile_JoinsTheFilesInListOrder_IntoTheFileChosenInTheDialog()
+        {
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "un");
+            File.WriteAllText(Path.Combine(dir, "b.txt"), "deux");
+            string sortie = Path.Combine(dir, "sortie.txt");
+            // The plug-in asks for the output file: the name is typed in the dialog and Open is clicked
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    timer.Stop();
+                    Tous(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = sortie;
+                    Tous(f).OfType<Button>().First(b => b.DialogResult == DialogResult.OK || b.Text == "Open").PerformClick();
+                }
+            };
+            timer.Start();
+
+            ExecuteResult res = new CConcatFile().Execute(new ArrayList { Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.txt") });
+
+            Assert.Equal(ExecuteResult.Ok, res);
+            Assert.Equal("deuxun", File.ReadAllText(sortie));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Tous(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control enfant in Tous(c))
+                    yield return enfant;
             }
         }
 
