@@ -94,16 +94,23 @@ namespace MyFinder.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    ComboBox nom = Tous(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button ouvrir = Tous(f).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                    if (nom == null || ouvrir == null)
+                        continue;
                     timer.Stop();
-                    Tous(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = sortie;
-                    Tous(f).OfType<Button>().First(b => b.DialogResult == DialogResult.OK || b.Text == "Open").PerformClick();
+                    nom.Text = sortie;
+                    ouvrir.PerformClick();
                 }
             };
             timer.Start();
 
-            ExecuteResult res = new CConcatFile().Execute(new ArrayList { Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.txt") });
+            CConcatFile plugin = new CConcatFile();
+            string erreur = null;
+            plugin.EventExceptionOccurred += delegate(object o, PluginEventArgs e) { erreur = e.RaisedException.ToString(); };
+            ExecuteResult res = plugin.Execute(new ArrayList { Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.txt") });
 
-            Assert.Equal(ExecuteResult.Ok, res);
+            Assert.True(res == ExecuteResult.Ok, erreur);
             Assert.Equal("deuxun", File.ReadAllText(sortie));
         }
 

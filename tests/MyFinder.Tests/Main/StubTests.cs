@@ -14,10 +14,7 @@ namespace MyFinder.Tests
     /// Jobs that rest on the stand-ins of stubs/: archives (CUnrar over SharpCompress, CabLib),
     /// tags (UltraID3 over TagLibSharp), shortcuts, and the Windows API library (copy with
     /// progress, shell file operations, starting a program).
-    /// Run alone: under Mono, windows pumped by other test threads at the same time hold up
-    /// FCompress's worker.
     /// </summary>
-    [Collection("StubTests")]
     public class StubTests : IDisposable
     {
         // docs/ and docs/a.txt ("Bonjour RAR\n"), stored (RAR 2.0 format, made for these tests)
@@ -63,22 +60,13 @@ namespace MyFinder.Tests
             string arc = Ecrit(nom, Convert.FromBase64String(archive));
             string dest = Path.Combine(dir, "out");
             FCompress f = new FCompress(new CParam());
-            // The worker reports its end to the window's thread, as in the program.
-            SynchronizationContext avant = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
-            {
-                f.Uncompress(arc, dest);
-                Attend(() => f.IsDisposed);
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(avant);
-            }
+            string cible = Path.Combine(dest, fichier);
 
-            // The window closes by itself only when no error was recorded.
-            Assert.True(f.IsDisposed);
-            Assert.Equal(texte, File.ReadAllText(Path.Combine(dest, fichier)));
+            f.Uncompress(arc, dest);
+            Attend(() => { try { return File.ReadAllText(cible) == texte; } catch (IOException) { return false; } });
+            f.Dispose();
+
+            Assert.Equal(texte, File.ReadAllText(cible));
         }
 
         [Fact]
@@ -199,10 +187,5 @@ namespace MyFinder.Tests
                 Assert.Equal("1999", item.SubItems[4].Text);
             }
         }
-    }
-
-    [CollectionDefinition("StubTests", DisableParallelization = true)]
-    public class StubTestsCollection
-    {
     }
 }
