@@ -56,7 +56,7 @@ namespace MyFinder
 		/// <summary>
 		/// LightCoral si l'espace libre est sous le seuil (en pourcent), sinon Transparent.
 		/// </summary>
-		protected Color EspaceFaible(double seuilPercent, double free, double total)
+		protected internal Color EspaceFaible(double seuilPercent, double free, double total)
 		{
 			if ((free * 100) / total < seuilPercent)
 				return Color.LightCoral;

@@ -641,9 +641,8 @@ namespace MyFinder
 				{
 					if (CWinApi.GetDiskAllInfos(ref ldInfo) && ldInfo.format != "CDFS" && ldInfo.format != "UDF")
 					{
-						if ((ldInfo.lpFreeBytesAvailable * 100) / ldInfo.lpTotalNumberOfBytes < _param.disqueAlertePercent)
-							return Color.LightCoral;
-						return control.BackColor;
+						Color alerte = disque.EspaceFaible(_param.disqueAlertePercent, ldInfo.lpFreeBytesAvailable, ldInfo.lpTotalNumberOfBytes);
+						return alerte == Color.Transparent ? control.BackColor : alerte;
 					}
 				}
 				catch { }
