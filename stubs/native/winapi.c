@@ -212,11 +212,6 @@ BOOL MoveFileWithProgress(const char *src, const char *dst, PROGRESS_ROUTINE rap
 	return ok;
 }
 
-int GetLastError(void)
-{
-	return 0;
-}
-
 /* The error codes read here come from errno (Marshal.GetLastWin32Error under Mono). */
 int FormatMessage(int flags, const char *source, int id, int langue, char *buf, int taille, void *args)
 {
@@ -243,7 +238,6 @@ typedef struct {
 #define FO_COPY 2
 #define FO_DELETE 3
 #define FO_RENAME 4
-#define FOF_MULTIDESTFILES 0x0001
 #define FOF_RENAMEONCOLLISION 0x0008
 #define FOF_ALLOWUNDO 0x0040
 
@@ -292,6 +286,19 @@ static int copie_arbre(const char *src, const char *dst)
 		return err;
 	}
 	return copie_fichier(src, dst, NULL, NULL, NULL, 0) ? 0 : errno;
+}
+
+/* Renames; across file systems, copies the tree then deletes the source. */
+static int deplace(const char *src, const char *dst)
+{
+	int err;
+	if (rename(src, dst) == 0)
+		return 0;
+	if (errno != EXDEV)
+		return errno;
+	if ((err = copie_arbre(src, dst)) != 0)
+		return err;
+	return supprime_arbre(src);
 }
 
 /* "Copie de x", then "Copie (2) de x", ... in the same folder. */
@@ -344,11 +351,9 @@ static int corbeille(const char *p)
 	}
 	fprintf(f, "\nDeletionDate=%s\n", date);
 	fclose(f);
-	if (rename(abs, dest) == 0)
-		return 0;
-	err = errno == EXDEV ? copie_arbre(abs, dest) : errno;
-	if (!err) return supprime_arbre(abs);
-	unlink(info);
+	/* The info goes with a move that left nothing in the trash. */
+	if ((err = deplace(abs, dest)) != 0 && access(dest, F_OK) != 0)
+		unlink(info);
 	return err;
 }
 
@@ -370,23 +375,14 @@ int SHFileOperation(SHFILEOPSTRUCT *op)
 		else if (op->wFunc == FO_RENAME) {
 			if (vers[0] == NULL) r = EINVAL;
 			else {
-				/* A bare name stays in the folder of the source. */
-				if (strchr(vers[0], '/') == NULL) {
-					char *dossier = strdup(de[i]), *s = strrchr(dossier, '/');
-					if (s) { *s = 0; cible = joint(dossier, vers[0]); }
-					else cible = strdup(vers[0]);
-					free(dossier);
-				}
-				else cible = strdup(vers[0]);
+				cible = strdup(vers[0]);
 				if (access(cible, F_OK) == 0 && strcasecmp(cible, de[i]) != 0) r = EEXIST;
 				else if (rename(de[i], cible) != 0) r = errno;
 			}
 			i = n;
 		}
 		else if (op->wFunc == FO_COPY || op->wFunc == FO_MOVE) {
-			if ((op->fFlags & FOF_MULTIDESTFILES) && vers[i])
-				cible = strdup(vers[i]);
-			else if (vers[0] == NULL)
+			if (vers[0] == NULL)
 				r = EINVAL;
 			else if (n > 1 || est_dossier(vers[0])) {
 				/* Into the destination folder, created when missing. */
@@ -413,11 +409,8 @@ int SHFileOperation(SHFILEOPSTRUCT *op)
 					r = copie_arbre(de[i], cible);
 					if (!r) r = supprime_arbre(de[i]);
 				}
-				else if (rename(de[i], cible) != 0) {
-					r = errno;
-					if (r == EXDEV && !(r = copie_arbre(de[i], cible)))
-						r = supprime_arbre(de[i]);
-				}
+				else
+					r = deplace(de[i], cible);
 			}
 		}
 		else
@@ -609,4 +602,4 @@ void *CreatePopupMenu(void) { return NULL; }
 int TrackPopupMenu(void *menu, int flags, int x, int y, int reserve, void *hwnd, void *rect) { return 0; }
 int WNetConnectionDialog(void *hwnd, int type) { return -1; }		/* cancelled */
 int WNetDisconnectDialog(void *hwnd, int type) { return -1; }
-int WNetAddConnection2A(void *ressource, const char *motDePasse, const char *utilisateur, int flags) { return ERROR_NO_NETWORK; }
+int WNetOpenEnum(int portee, int type, int usage, void *ressource, void **enumeration) { *enumeration = NULL; return ERROR_NO_NETWORK; }

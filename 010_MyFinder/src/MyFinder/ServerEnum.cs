@@ -43,7 +43,7 @@ public enum ResourceDisplayType : int
 
 /// <summary>
 /// Ressources réseau contenues dans une ressource (null : la racine du réseau), lues par
-/// WNetOpenEnum / WNetEnumResource de mpr. Sans réseau (ou sans mpr) la liste est vide.
+/// WNetOpenEnum / WNetEnumResource de mpr. Sans réseau la liste est vide.
 /// </summary>
 public class ServerEnum : IEnumerable
 {
@@ -69,7 +69,6 @@ public class ServerEnum : IEnumerable
     [DllImport("mpr.dll")]
     private static extern int WNetCloseEnum(IntPtr hEnum);
 
-    private const int ERROR_NO_MORE_ITEMS = 259;
     private ArrayList ressources = new ArrayList();
 
     /// <summary>
@@ -101,8 +100,6 @@ public class ServerEnum : IEnumerable
                 }
             }
         }
-        catch (DllNotFoundException) { }
-        catch (EntryPointNotFoundException) { }
         finally
         {
             if (buffer != IntPtr.Zero)
