@@ -68,9 +68,10 @@ namespace Shell32
 		public FolderItem ParseName(string name)
 		{
 			string fic = System.IO.Path.Combine(chemin, name);
-			if (!File.Exists(fic) && !Directory.Exists(fic))
+			FileSystemInfo info = Directory.Exists(fic) ? (FileSystemInfo)new DirectoryInfo(fic) : new FileInfo(fic);
+			if (!info.Exists)
 				return null;
-			return new Element(this, fic);
+			return new Element(this, info);
 		}
 
 		public FolderItems Items()
@@ -99,8 +100,8 @@ namespace Shell32
 		public IEnumerator GetEnumerator()
 		{
 			ArrayList liste = new ArrayList();
-			foreach (string fic in Directory.GetFileSystemEntries(dossier.chemin))
-				liste.Add(new Element(dossier, fic));
+			foreach (FileSystemInfo info in new DirectoryInfo(dossier.chemin).GetFileSystemInfos())
+				liste.Add(new Element(dossier, info));
 			return liste.GetEnumerator();
 		}
 	}
@@ -112,13 +113,10 @@ namespace Shell32
 		private TagLib.File media;
 		private bool mediaLu;
 
-		public Element(Dossier dossier, string chemin)
+		public Element(Dossier dossier, FileSystemInfo info)
 		{
 			this.dossier = dossier;
-			if (Directory.Exists(chemin))
-				info = new DirectoryInfo(chemin);
-			else
-				info = new FileInfo(chemin);
+			this.info = info;
 		}
 
 		public string Path { get { return info.FullName; } }
