@@ -57,7 +57,7 @@ namespace AutoUpdater.Properties
             }
         }
 
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("http://updates.example/xml/myfinder3.xml")]
         public string serveurUrl2
