@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.Windows.Forms;
+using IxlaTra;
 
 namespace MyFinder
 {
@@ -502,8 +503,6 @@ namespace MyFinder
             string[] d = dest.Split(new char[] { '\0' });
             return (System.IO.Path.GetDirectoryName(s[0]) == d[0]);
         }
-
-        public delegate long CopyProgressDelegate(long fileSize, long bytesTsf, long streamSize, long streamBytesTsf, uint streamNumber, uint callReason, uint sourceFile, uint destFile, uint data);
 
         private CopyProgressDelegate az;
         public event CopyProgressDelegate OnCopyProgress
