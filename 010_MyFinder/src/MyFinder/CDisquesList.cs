@@ -620,15 +620,12 @@ namespace MyFinder
 					item.BackColor = CouleurAlerte((TDisques)item.Tag, item.BackColor);
 			}
 			else
-				DisqueAlerte(((TreeView)control).Nodes);
-		}
-		private void DisqueAlerte(TreeNodeCollection nodes)
-		{
-			foreach (TreeNode node in nodes)
 			{
-				if (node.Tag is TDisques)
-					node.BackColor = CouleurAlerte((TDisques)node.Tag, node.BackColor);
-				DisqueAlerte(node.Nodes);
+				// The drives sit directly under the group nodes; their expanded folders are left alone.
+				foreach (TreeNode groupe in ((TreeView)control).Nodes)
+					foreach (TreeNode node in groupe.Nodes)
+						if (node.Tag is TDisques)
+							node.BackColor = CouleurAlerte((TDisques)node.Tag, node.BackColor);
 			}
 		}
 		private Color CouleurAlerte(TDisques itemCDisques, Color couleur)

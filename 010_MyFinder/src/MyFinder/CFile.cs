@@ -58,12 +58,6 @@ namespace MyFinder
             SpyInit();
         }
 
-        public override void Dispose()
-        {
-            Dispose(true);
-            GC.SuppressFinalize(this);
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && _spy != null)
@@ -71,11 +65,6 @@ namespace MyFinder
                 _spy.Dispose();
                 _spy = null;
             }
-        }
-
-        ~CFile()
-        {
-            Dispose(false);
         }
 
         /// <summary>
@@ -95,7 +84,6 @@ namespace MyFinder
                 _clist.Listview.VirtualListSize = 0;
                 fileCache.Clear();
                 fileItemCache.Clear();
-                _stat.StatClear();
                 CreateUpItem(path);
                 foreach (string s in Directory.GetDirectories(path))
                     FileAdd(s, true);
@@ -114,7 +102,6 @@ namespace MyFinder
                 _clist.Listview.VirtualListSize = fileCache.Count;
                 _clist.Listview.EndUpdate();
             }
-            _stat.TexteGet();
             _clist.RestoreSelection(path);
             if (cf != null) cf(_clist.Listview);
             if (cg != null) cg(path, false);
@@ -214,7 +201,6 @@ namespace MyFinder
             }
             finfo.PopulateInfo(fic.path);
             string attrs = finfo.GetInfo(DravolixFileInfo.InfoFic.Attributs);
-            if (attrs == "$*") attrs = "";
             Color c = Color.Black;
             bool aff = true;
             _param.GetColorFromAttributes(attrs, fic.dossier, ref c, ref aff);

@@ -72,12 +72,6 @@ namespace MyFinder
 			this.worker.DoWork += new DoWorkEventHandler(this.worker_DoWork);
 		}
 
-		public override void Dispose()
-		{
-			Dispose(true);
-			GC.SuppressFinalize(this);
-		}
-
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.worker != null)
@@ -88,9 +82,6 @@ namespace MyFinder
 				this.worker = null;
 			}
 		}
-
-		~CFtp()
-		{ Dispose(false); }
 
 		public override bool SetPath(string path)
 		{

@@ -270,9 +270,8 @@ public class CList : object, IDisposable
         // A virtual list is emptied by its backend through VirtualListSize; Mono throws on
         // Items.Clear in virtual mode, where Windows does nothing.
         if (!this.Listview.VirtualMode)
-            this.Listview.Items.Clear();
-        if (!this.Listview.VirtualMode)
         {
+            this.Listview.Items.Clear();
             this.Listview.Groups.Clear();
         }
         Monitor.Exit(this.Listview);

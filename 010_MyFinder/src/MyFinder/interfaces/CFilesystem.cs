@@ -40,10 +40,6 @@ namespace MyFinder.interfaces
 		// dernier dossier ou fichier créé par DirNew / FileNew
 		protected string _lasCreated;
 
-		protected CFilesystem()
-		{
-		}
-
 		public abstract bool SetPath(string path);
 		/// <summary>
 		/// false : CList trie avec le comparateur générique
@@ -141,7 +137,7 @@ namespace MyFinder.interfaces
 		/// </summary>
 		private CFileList.TOnglet TypeCopie()
 		{
-			if ((_clist._type & (CFileList.TOnglet.Ftp | CFileList.TOnglet.Zip | CFileList.TOnglet.MobileDevice)) != 0)
+			if ((_clist._type & (CFileList.TOnglet.Ftp | CFileList.TOnglet.Zip)) != 0)
 				return _clist._type;
 			return CFileList.TOnglet.Disque;
 		}
@@ -158,7 +154,7 @@ namespace MyFinder.interfaces
 			try
 			{
 				Clipboard.Clear();
-				if (TypeCopie() == CFileList.TOnglet.Disque)
+				if (_param.copySource.typeObject == CFileList.TOnglet.Disque)
 				{
 					StringCollection sc = new StringCollection();
 					foreach (TFIC t in lfic)
