@@ -69,7 +69,6 @@ namespace MyFinder
 		private CParam param;
 		private CActionMenu actionMenu;
 		private CFileCopy copy;
-		private DravolixFileInfoIcon iconeList;
 		private CDisquesList disques;
 		private CToolbar toolbar;
 		private CPerformance perf;
@@ -84,7 +83,6 @@ namespace MyFinder
 			InitializeComponent();
 			MenuTagInit();
 			actionMenu = new CActionMenu();
-			miEnvoyerVersPanier.Click += new EventHandler(miDoAction_Click);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -124,7 +122,6 @@ namespace MyFinder
 			miEnvoyerVersSelectApp.Tag = ActionMenu.EnvoyerVersSelectApp;
 			miEnvoyerVersBureau.Tag = ActionMenu.EnvoyerVersBureau;
 			miEnvoyerVersMail.Tag = ActionMenu.EnvoyerVersMail;
-			miEnvoyerVersPanier.Tag = ActionMenu.PanierAdd;
 			miGenererCrc.Tag = ActionMenu.GenererCrc;
 			miControlerCrc.Tag = ActionMenu.ControlerCrc;
 			miCrypter.Tag = ActionMenu.Crypter;
@@ -237,13 +234,9 @@ namespace MyFinder
 			fcFilter.ButtonLeft.DropDown = cmFiltres;
 
 			// Liste des disques
-			ImageList imgDisques = new ImageList();
-			imgDisques.ColorDepth = ColorDepth.Depth32Bit;
-			imgDisques.ImageSize = new Size(16, 16);
-			iconeList = new DravolixFileInfoIcon(imgDisques);
 			tvDisques.Visible = false;
 			lv_gauche.ShowItemToolTips = true;
-			disques = new CDisquesList(lv_gauche, param, iconeList, copy);
+			disques = new CDisquesList(lv_gauche, param, new DravolixFileInfoIcon(), copy);
 			disques.OnSelectedItem += new CDisquesAbstract.DelegateSelectedItem(disques_OnSelectedItem);
 			disques.ListAff(false);
 
@@ -278,18 +271,18 @@ namespace MyFinder
 		/// </summary>
 		private void PluginsCharger()
 		{
-			foreach (FileInfo fichier in Utilities.GetPluginFileList(Path.Combine(Application.StartupPath, "plugins")))
+			string dossier = Path.Combine(Application.StartupPath, "plugins");
+			foreach (string actif in param.lPluginsActive)
 			{
-				if (param.lPluginsActive.IndexOf(fichier.Name) < 0)
-					continue;
 				try
 				{
-					foreach (string nom in Utilities.GetPlugins(fichier.FullName, PluginType.Unknown))
-						param._lplugins.Add(Utilities.GetPlugin(fichier.FullName, nom));
-					foreach (string nom in Utilities.GetPlugins(fichier.FullName, PluginType.DrivesList))
-						param._lpluginsDrive.Add(Utilities.GetPluginDriveList(fichier.FullName, nom));
-					foreach (string nom in Utilities.GetPlugins(fichier.FullName, PluginType.Performance))
-						param._lpluginsPerf.Add(Utilities.GetPluginPerf(fichier.FullName, nom));
+					string fichier = Path.Combine(dossier, actif);
+					foreach (string nom in Utilities.GetPlugins(fichier, PluginType.Unknown))
+						param._lplugins.Add(Utilities.GetPlugin(fichier, nom));
+					foreach (string nom in Utilities.GetPlugins(fichier, PluginType.DrivesList))
+						param._lpluginsDrive.Add(Utilities.GetPluginDriveList(fichier, nom));
+					foreach (string nom in Utilities.GetPlugins(fichier, PluginType.Performance))
+						param._lpluginsPerf.Add(Utilities.GetPluginPerf(fichier, nom));
 				}
 				catch
 				{
@@ -1012,7 +1005,6 @@ namespace MyFinder
 
 		private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
 		{
-			notifyIcon1_DoubleClick(sender, e);
 		}
 
 		private void miNotifyAlwaysontop_Click(object sender, EventArgs e)
