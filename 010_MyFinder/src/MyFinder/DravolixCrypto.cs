@@ -6,15 +6,16 @@ using System.Text;
 namespace MyFinder
 {
     /// <summary>
-    /// Chiffrement de fichiers en DES. La clé fait 8 caractères (FCrypt la complète); elle sert
-    /// aussi de vecteur d'initialisation. Seuls ses 8 premiers octets (UTF-8) comptent.
+    /// Chiffrement de fichiers en DES. La clé fait au moins 8 caractères (FCrypt complète une clé
+    /// courte par des 'x'); elle sert aussi de vecteur d'initialisation. Seuls ses 8 premiers
+    /// octets (UTF-8) comptent.
     /// </summary>
     public class DravolixCrypto
     {
         private static DESCryptoServiceProvider GetDes(string key)
         {
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-            byte[] k = Encoding.UTF8.GetBytes(key.PadRight(8, 'x'));
+            byte[] k = Encoding.UTF8.GetBytes(key);
             Array.Resize(ref k, 8);
             des.Key = k;
             des.IV = k;

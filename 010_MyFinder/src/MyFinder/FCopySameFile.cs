@@ -14,7 +14,6 @@ namespace MyFinder
     /// </summary>
     public class FCopySameFile : Form
     {
-        private CParam param;
         private FCopy owner;
         private Label labQuestion;
         private Label labSource;
@@ -26,7 +25,6 @@ namespace MyFinder
 
         public FCopySameFile(CParam param, FCopy owner)
         {
-            this.param = param;
             this.owner = owner;
 
             this.Text = Application.ProductName;

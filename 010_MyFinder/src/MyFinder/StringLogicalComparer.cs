@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace MyFinder
 {
@@ -33,7 +34,7 @@ namespace MyFinder
                 }
                 else
                 {
-                    int c = string.Compare(x[i].ToString(), y[j].ToString(), StringComparison.CurrentCultureIgnoreCase);
+                    int c = CultureInfo.CurrentCulture.CompareInfo.Compare(x, i, 1, y, j, 1, CompareOptions.IgnoreCase);
                     if (c != 0)
                         return c < 0 ? -1 : 1;
                     i++;

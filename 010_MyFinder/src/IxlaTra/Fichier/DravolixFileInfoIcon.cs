@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 using IxlaTra.Picture;
@@ -93,7 +92,7 @@ namespace IxlaTra.Fichier
             Icon ic = IconeGet(path, size);
             if (ic != null)
                 return ic;
-            using (Bitmap bmp = GetFileIcon(path, size, open, linkOverlay, width, height, true))
+            using (Bitmap bmp = ImageGet(path, size, width, height, false))
                 return Icon.FromHandle(bmp.GetHicon());
         }
 
@@ -101,6 +100,14 @@ namespace IxlaTra.Fichier
         /// Image de l'icône de path à la taille demandée (Small 16, Large 32, User width x height).
         /// </summary>
         public Bitmap GetFileIcon(string path, IconSize size, bool open, bool linkOverlay, int width, int height, bool useCache)
+        {
+            return ImageGet(path, size, width, height, true);
+        }
+
+        /// <summary>
+        /// chercherIcone false : IconeGet a déjà rendu null pour path, l'icône n'est pas relue.
+        /// </summary>
+        private Bitmap ImageGet(string path, IconSize size, int width, int height, bool chercherIcone)
         {
             Size cadre = TailleGet(size, width, height);
 
@@ -110,16 +117,17 @@ namespace IxlaTra.Fichier
                 try { miniature = new FileThumbnail(path, cadre.Width, cadre.Height).Thumbnail; }
                 catch { }
                 if (miniature != null)
-                    return Centrer(miniature, cadre);
+                    using (miniature)
+                        return FileThumbnail.Reduire(miniature, cadre, true);
             }
             if (Directory.Exists(path))
                 return IconeDossier(cadre);
 
-            Icon ic = IconeGet(path, size);
+            Icon ic = chercherIcone ? IconeGet(path, size) : null;
             if (ic != null)
             {
                 using (Bitmap b = ic.ToBitmap())
-                    return Centrer(b, cadre);
+                    return FileThumbnail.Reduire(b, cadre, true);
             }
             //clé spéciale non enregistrée ou fichier sans icône : icône vide
             return new Bitmap(cadre.Width, cadre.Height);
@@ -177,23 +185,6 @@ namespace IxlaTra.Fichier
                 try { File.Delete(temp); }
                 catch { }
             }
-        }
-
-        /// <summary>
-        /// Image réduite pour tenir dans le cadre (jamais agrandie), centrée sur un fond transparent.
-        /// </summary>
-        private static Bitmap Centrer(Image img, Size cadre)
-        {
-            double ratio = Math.Min(1.0, Math.Min((double)cadre.Width / img.Width, (double)cadre.Height / img.Height));
-            int w = Math.Max(1, (int)(img.Width * ratio));
-            int h = Math.Max(1, (int)(img.Height * ratio));
-            Bitmap bmp = new Bitmap(cadre.Width, cadre.Height);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                g.DrawImage(img, (cadre.Width - w) / 2, (cadre.Height - h) / 2, w, h);
-            }
-            return bmp;
         }
 
         /// <summary>
