@@ -11,7 +11,8 @@ using Xunit;
 namespace MyFinder.Tests
 {
     /// <summary>
-    /// Each plug-in run as the host runs it: Execute with an ArrayList of paths, then the result read back.
+    /// Each plug-in run as the host runs it: Execute with an ArrayList of paths, then the result read back
+    /// (TextLineCount: PluginHostTests, through FPluginLog).
     /// </summary>
     public class PluginTests : IDisposable
     {
@@ -122,19 +123,6 @@ namespace MyFinder.Tests
                 foreach (Control enfant in Tous(c))
                     yield return enfant;
             }
-        }
-
-        [Fact]
-        public void TextLineCount_ReportsTheLineCount()
-        {
-            string file = Path.Combine(dir, "t.txt");
-            File.WriteAllText(file, "un\ndeux\ntrois");
-            string message = null;
-            CTextLineCount plugin = new CTextLineCount();
-            plugin.EventEnd += delegate(object s, PluginEventArgs e) { message = e.Message; };
-
-            Assert.Equal(ExecuteResult.Ok, plugin.Execute(new ArrayList { file }));
-            Assert.Equal("Traitement terminé : 3 ligne(s)", message);
         }
     }
 }

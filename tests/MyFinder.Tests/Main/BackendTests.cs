@@ -3,9 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static MyFinder.Tests.Attente;
 
 namespace MyFinder.Tests
 {
@@ -52,25 +52,6 @@ namespace MyFinder.Tests
             CList l = fl.GetListOngletActif();
             l.SetPath(path, true);
             return l;
-        }
-
-        private static void Attendre(Func<bool> condition)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!condition() && sw.Elapsed.TotalSeconds < 30)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(condition());
-        }
-
-        private static string Noms(CList l)
-        {
-            string s = "";
-            for (int i = 0; i < l.Listview.Items.Count; i++)
-                s += l.Listview.Items[i].Text + ";";
-            return s;
         }
 
         private static void Selectionne(CList l, string nom)

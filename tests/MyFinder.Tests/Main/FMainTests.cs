@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using MyFinder.interfaces;
 using Xunit;
+using static MyFinder.Tests.Attente;
 
 namespace MyFinder.Tests
 {
@@ -13,23 +12,6 @@ namespace MyFinder.Tests
     /// </summary>
     public class FMainTests
     {
-        private static void Attendre()
-        {
-            for (int i = 0; i < 20; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
-        private static List<string> Noms(CList liste)
-        {
-            List<string> noms = new List<string>();
-            for (int i = 0; i < liste.Listview.Items.Count; i++)
-                noms.Add(liste.Listview.Items[i].Text);
-            return noms;
-        }
-
         [Fact]
         public void FMain_PaneListsAFolder_AndDoActionTakesTheActiveListUp()
         {
@@ -44,20 +26,20 @@ namespace MyFinder.Tests
             try
             {
                 f.Show();
-                Attendre();
+                Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
                 CFileList gauche = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
                 CList[] listes = { gauche.GetListOngletActif(), gauche.GetOtherPanel().GetListOngletActif() };
 
                 listes[0].SetPath(dir, true);
-                Attendre();
-                Assert.Contains("a.txt", Noms(listes[0]));
-                Assert.Contains("sous", Noms(listes[0]));
+                Attendre(() => Noms(listes[0]).Split(';').Contains("a.txt") && Noms(listes[0]).Split(';').Contains("sous"));
+                Assert.Contains("a.txt", Noms(listes[0]).Split(';'));
+                Assert.Contains("sous", Noms(listes[0]).Split(';'));
 
                 // Both panes in the sub-folder: the active one goes back up, the other stays
                 foreach (CList l in listes)
                     l.SetPath(sous, true);
                 f.DoAction(ActionMenu.AllerDossierParent);
-                Attendre();
+                Attendre(() => new[] { listes[0].GetPathActu(), listes[1].GetPathActu() }.OrderBy(p => p.Length).SequenceEqual(new[] { dir, sous }));
                 Assert.Equal(new[] { dir, sous }, new[] { listes[0].GetPathActu(), listes[1].GetPathActu() }.OrderBy(p => p.Length));
             }
             finally

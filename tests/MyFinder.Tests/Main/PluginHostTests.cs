@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DravolixPluginInterface;
 using Xunit;
+using static MyFinder.Tests.Attente;
 
 namespace MyFinder.Tests
 {
@@ -36,8 +37,6 @@ namespace MyFinder.Tests
             Assert.Equal("CompleteDate", perfs.Single().Name);
 
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            string ancien = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
             StatusStrip sb = new StatusStrip();
             CPerformance perf = null;
             try
@@ -69,11 +68,7 @@ namespace MyFinder.Tests
                 fenetre.Show();
                 perf = new CPerformance(sb, param);
                 perf.Start();
-                for (int i = 0; i < 500 && !sb.Items.Cast<ToolStripItem>().Any(x => (x.Text ?? "").Contains("semaine")); i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                Attendre(() => sb.Items.Cast<ToolStripItem>().Any(x => (x.Text ?? "").Contains("semaine")));
                 Assert.Contains(sb.Items.Cast<ToolStripItem>(), x => (x.Text ?? "").Contains("semaine"));
             }
             finally
@@ -81,7 +76,6 @@ namespace MyFinder.Tests
                 if (perf != null)
                     perf.Stop();
                 sb.FindForm()?.Close();
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancien);
                 Directory.Delete(dir, true);
             }
         }

@@ -4,9 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static MyFinder.Tests.Attente;
 
 namespace MyFinder.Tests
 {
@@ -42,16 +42,6 @@ namespace MyFinder.Tests
             return f;
         }
 
-        private static void Attend(Func<bool> fini)
-        {
-            DateTime limite = DateTime.Now.AddSeconds(20);
-            while (!fini() && DateTime.Now < limite)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         [Theory]
         [InlineData("a.rar", Rar, "docs/a.txt", "Bonjour RAR\n")]
         [InlineData("a.cab", Cab, "sous/un.txt", "fichier un\n")]
@@ -63,7 +53,7 @@ namespace MyFinder.Tests
             string cible = Path.Combine(dest, fichier);
 
             f.Uncompress(arc, dest);
-            Attend(() => { try { return File.ReadAllText(cible) == texte; } catch (IOException) { return false; } });
+            Attendre(() => { try { return File.ReadAllText(cible) == texte; } catch (IOException) { return false; } });
             f.Dispose();
 
             Assert.Equal(texte, File.ReadAllText(cible));
@@ -153,7 +143,7 @@ namespace MyFinder.Tests
             Assert.True(new CFileCopy(IntPtr.Zero, new CParam()).Execute(script, "bonjour"));
 
             string sortie = Path.Combine(dir, "lance.txt");   // written in the program's folder
-            Attend(() => File.Exists(sortie) && File.ReadAllText(sortie).Length > 0);
+            Attendre(() => File.Exists(sortie) && File.ReadAllText(sortie) == "bonjour\n");
             Assert.Equal("bonjour\n", File.ReadAllText(sortie));
         }
 
