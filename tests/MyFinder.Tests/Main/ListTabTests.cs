@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MyFinder.interfaces;
+using Xunit;
+using static MyFinder.Tests.Attente;
+
+namespace MyFinder.Tests
+{
+    /// <summary>
+    /// Jobs of the main window whose result shows in its lists: compress the selection and browse
+    /// the zip in a tab, folder sizes, flatten a folder. The left pane lists a folder the test makes:
+    /// docs\x.txt (2 bytes), docs\sub\y.txt (3 bytes) and a.txt.
+    /// </summary>
+    public class ListTabTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "listtab" + Guid.NewGuid().ToString("N"));
+        private readonly FMain f = new FMain();
+        private readonly CFileList tab;
+        private readonly CList l;
+
+        public ListTabTests()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "docs", "sub"));
+            File.WriteAllText(Path.Combine(dir, "docs", "x.txt"), "xx");
+            File.WriteAllText(Path.Combine(dir, "docs", "sub", "y.txt"), "yyy");
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
+            f.Show();
+            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
+            tab = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+            l = tab.GetListOngletActif();
+            l.lv_Enter(null, null);   // the active list, as when the user clicks in it
+            l.SetPath(dir, true);
+            Attendre(() => Noms(l) == "..;docs;a.txt;");
+        }
+
+        public void Dispose()
+        {
+            f.Close();
+            Directory.Delete(dir, true);
+        }
+
+        private static void Selectionne(CList liste, params string[] noms)
+        {
+            liste.LvSelectNone();
+            for (int i = 0; i < liste.Listview.Items.Count; i++)
+            {
+                if (noms.Contains(liste.Listview.Items[i].Text))
+                    liste.Listview.Items[i].Selected = true;
+            }
+        }
+
+        [Fact]
+        public void Compresser_ThenExploreArchive_ListsTheZipInANewTab()
+        {
+            Selectionne(l, "docs", "a.txt");
+            f.DoAction(ActionMenu.Compresser);
+            string zip = Path.Combine(dir, "docs.zip");   // named after the first selected item
+            Attendre(() => File.Exists(zip) && !Application.OpenForms.OfType<FCompress>().Any());
+
+            l.RefreshList();
+            Attendre(() => Noms(l).Contains("docs.zip;"));
+            Selectionne(l, "docs.zip");
+            f.DoAction(ActionMenu.ExploreArchive);
+            CList z = tab.GetListOngletActif();
+            Attendre(() => Noms(z) == "docs;a.txt;");
+            Assert.Equal(CFileList.TOnglet.Zip, z._type);
+
+            Selectionne(z, "docs");
+            z.DoAction(ActionMenu.Ouvrir);
+            Attendre(() => Noms(z) == "..;sub;x.txt;");
+            Assert.Equal("..;sub;x.txt;", Noms(z));
+        }
+
+        [Fact]
+        public void CalculerTailleDossier_ShowsTheSizeOfTheWholeTreeInTheFolderRow()
+        {
+            Selectionne(l, "docs");
+            Assert.Equal("", l.Listview.Items[1].SubItems[1].Text);
+
+            f.DoAction(ActionMenu.CalculerTailleDossier);
+
+            Attendre(() => l.Listview.Items[1].SubItems[1].Text == CConversion.TailleFormat(5, "") && !Application.OpenForms.OfType<FDirSize>().Any());
+            Assert.Equal(CConversion.TailleFormat(5, ""), l.Listview.Items[1].SubItems[1].Text);
+        }
+
+        [Fact]
+        public void Aplatir_ListsEveryFileAndFolderBelowTheFolderInANewTab()
+        {
+            Selectionne(l, "docs");
+            f.DoAction(ActionMenu.Aplatir);
+            CList p = tab.GetListOngletActif();
+
+            Attendre(() => Noms(p).Contains("y.txt;"));
+            Assert.Equal(CFileList.TOnglet.Aplat, p._type);
+            Assert.Equal(new[] { "..", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+        }
+    }
+}
