@@ -496,6 +496,7 @@ BOOL WritePrivateProfileString(const char *section, const char *cle, const char 
 /* -------------------------------------------------------- ShellExecute */
 
 #define SE_ERR_FNF 2
+#define ERROR_BAD_FORMAT 11
 #define SE_ERR_NOASSOC 31
 
 static int dans_path(const char *prog)
@@ -514,12 +515,14 @@ static int dans_path(const char *prog)
 	return ok;
 }
 
-/* Starts the program, or opens the file with the desktop's program (xdg-open); does not wait. */
+/* Starts the program (a .NET .exe with mono), or opens the file with the desktop's program
+   (xdg-open); does not wait. Answers an error code when the program or xdg-open cannot start. */
 static int lance(const char *verbe, const char *fichier, const char *params, const char *dossier)
 {
 	char *f, *d;
 	struct stat st;
-	int programme, existe;
+	int programme, existe, net, p[2], echec;
+	char c;
 	pid_t pid;
 
 	if (fichier == NULL || *fichier == 0)
@@ -529,8 +532,14 @@ static int lance(const char *verbe, const char *fichier, const char *params, con
 	f = strstr(fichier, "://") || strncasecmp(fichier, "mailto:", 7) == 0 ? strdup(fichier) : chemin(fichier);
 	d = chemin(dossier);
 	existe = stat(f, &st) == 0;
-	programme = existe ? (S_ISREG(st.st_mode) && access(f, X_OK) == 0) : (strchr(f, '/') == NULL && dans_path(f));
+	net = existe && S_ISREG(st.st_mode) && strlen(f) > 4 && strcasecmp(f + strlen(f) - 4, ".exe") == 0;
+	programme = net || (existe ? (S_ISREG(st.st_mode) && access(f, X_OK) == 0) : (strchr(f, '/') == NULL && dans_path(f)));
 	if (!existe && !programme && strchr(f, ':') == NULL) {
+		free(f); free(d);
+		return SE_ERR_FNF;
+	}
+	/* A failed exec writes to the pipe; a successful one closes it (close-on-exec). */
+	if (pipe2(p, O_CLOEXEC) != 0) {
 		free(f); free(d);
 		return SE_ERR_FNF;
 	}
@@ -539,22 +548,30 @@ static int lance(const char *verbe, const char *fichier, const char *params, con
 		/* The grandchild runs on its own, so nobody waits for it. */
 		if (fork() != 0) _exit(0);
 		setsid();
-		closefrom(3);
+		dup2(p[1], 3);
+		fcntl(3, F_SETFD, FD_CLOEXEC);
+		closefrom(4);
 		if (d && *d) { if (chdir(d) != 0) {} }
 		if (programme && params && *params) {
-			char *cmd = malloc(strlen(params) + 16);
-			sprintf(cmd, "exec \"$0\" %s", params);
+			char *cmd = malloc(strlen(params) + 24);
+			sprintf(cmd, net ? "exec mono \"$0\" %s" : "exec \"$0\" %s", params);
 			execl("/bin/sh", "sh", "-c", cmd, f, (char *)NULL);
 		}
+		else if (net)
+			execlp("mono", "mono", f, (char *)NULL);
 		else if (programme)
 			execlp(f, f, (char *)NULL);
 		else
 			execlp("xdg-open", "xdg-open", f, (char *)NULL);
+		if (write(3, "!", 1) != 1) {}
 		_exit(127);
 	}
+	close(p[1]);
 	if (pid > 0) waitpid(pid, NULL, 0);
+	echec = pid > 0 && read(p[0], &c, 1) > 0;
+	close(p[0]);
 	free(f); free(d);
-	return pid > 0 ? 42 : SE_ERR_FNF;
+	return pid <= 0 ? SE_ERR_FNF : echec ? (programme ? ERROR_BAD_FORMAT : SE_ERR_NOASSOC) : 42;
 }
 
 int ShellExecute(int hwnd, const char *operation, const char *fichier, const char *params, const char *dossier, int show)

@@ -693,7 +693,8 @@ namespace MyFinder
 					new FEnregistrement(param).ShowDialog(this);
 					break;
 				case ActionMenu.TestMaj:
-					copy.Execute(Path.Combine(Application.StartupPath, "AutoUpdater.exe"));
+					if (!copy.Execute(Path.Combine(Application.StartupPath, "AutoUpdater.exe")))
+						FMessageBox.Show(param._trad.Get("ErrorUnknown") + " AutoUpdater.exe", param.delayMessage, MessageBoxIcon.Error);
 					break;
 
 				// Les autres vont à la liste active, qui ignore celles que rien ne fait (Aide,
