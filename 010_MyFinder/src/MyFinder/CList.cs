@@ -3200,7 +3200,8 @@ public class CList : object, IDisposable
 
     /// <summary>
     /// On disk and flat-list tabs, opening a folder adds it to the history. Archive, FTP and mobile
-    /// folders are opened without history. Files are handed to the backend.
+    /// folders are opened without history. Files are handed to the backend, and so is every item
+    /// of a search, basket or duplicate tab.
     /// </summary>
     public virtual void lv_DoubleClick(object sender, EventArgs e)
     {
@@ -3317,6 +3318,11 @@ public class CList : object, IDisposable
                         }
                         this.ClearListView();
                         ((CComputerLan) this._clist).SetPath(tagOfFirstElementSel.netressource);
+                        return;
+                    case CFileList.TOnglet.Recherche:
+                    case CFileList.TOnglet.Panier:
+                    case CFileList.TOnglet.DuplicateFinder:
+                        this._clist.DoubleClic(this.Listview, xp.selectedItems[0]);
                         return;
                     default:
                         return;

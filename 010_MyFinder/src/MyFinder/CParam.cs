@@ -94,6 +94,8 @@ namespace MyFinder
         public CFileList tabActif;
         public FCopy.TCopyInfoSource copySource;
         public FCopy.TCopyInfoDestination copyDestination;
+        // Copies et déplacements faits par FCopy, que Edition > Annuler défait
+        public CUndoList undoList = new CUndoList();
         public List<Panel> _lPanel = new List<Panel>();
         public List<IDravolixPlugin> _lplugins = new List<IDravolixPlugin>();
         public List<IDravolixPluginDriveList> _lpluginsDrive = new List<IDravolixPluginDriveList>();

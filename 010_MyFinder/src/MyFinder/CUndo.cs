@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace MyFinder
 {
@@ -51,6 +52,42 @@ namespace MyFinder
 			undo.RemoveAt(undo.Count - 1);
 			return retval;
 
+		}
+
+		/// <summary>
+		/// Défait la dernière action, du dernier élément au premier : les copies sont effacées, les
+		/// fichiers déplacés reviennent, les dossiers créés sont retirés s'ils sont vides. Un élément
+		/// qui n'est plus là est passé.
+		/// </summary>
+		public void Annuler()
+		{
+			CUndo	last = GetLast();
+			string	oldFileState = "", newFileState = "";
+			CUndo.TypeOfAction	action = CUndo.TypeOfAction.None;
+
+			while (last != null && last.GetLast(ref oldFileState, ref newFileState, ref action))
+			{
+				try
+				{
+					switch (action)
+					{
+						case CUndo.TypeOfAction.Copy:
+							File.Delete(newFileState);
+							break;
+						case CUndo.TypeOfAction.Move:
+						case CUndo.TypeOfAction.Rename:
+							Directory.CreateDirectory(Path.GetDirectoryName(oldFileState));
+							File.Move(newFileState, oldFileState);
+							break;
+						case CUndo.TypeOfAction.CreateDirectory:
+							Directory.Delete(newFileState);
+							break;
+					}
+				}
+				catch
+				{
+				}
+			}
 		}
 
 	}

@@ -723,7 +723,7 @@ namespace MyFinder
 			worker.DoWork += worker_DoWork;
 			worker.WorkerSupportsCancellation = true;
 		}
-		public FCopy(CParam param) : this(param, null)
+		public FCopy(CParam param) : this(param, param.undoList)
 		{
 		}
 
@@ -3324,12 +3324,13 @@ namespace MyFinder
 					// neither retried nor reported.
 					if (resultat == true || this.stop == true)
 					{
-						if (this.param.copyKeepCreationDate)
+						// A move keeps its dates by itself; its source is gone by now.
+						if (this.param.copyKeepCreationDate && !move)
 						{
 							UpdateCreationDate(source, destination);
 						}
 						if (undo != null)
-							undo.Add(source, destination);
+							undo.Add(source, destination, move ? CUndo.TypeOfAction.Rename : CUndo.TypeOfAction.Copy);
 
 						sortie = true;
 					}
@@ -3889,6 +3890,7 @@ namespace MyFinder
 					if (undo != null)
 					{
 						undoList.Add(undo);
+						undo = null;
 					}
 				}
 				if (param._copyCloseAtEnd == true)

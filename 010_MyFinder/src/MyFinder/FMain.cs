@@ -122,6 +122,8 @@ namespace MyFinder
 			miEnvoyerVersSelectApp.Tag = ActionMenu.EnvoyerVersSelectApp;
 			miEnvoyerVersBureau.Tag = ActionMenu.EnvoyerVersBureau;
 			miEnvoyerVersMail.Tag = ActionMenu.EnvoyerVersMail;
+			miEnvoyerVersPanier.Tag = ActionMenu.PanierAdd;
+			miEnvoyerVersPanier.Click += new EventHandler(miDoAction_Click);
 			miGenererCrc.Tag = ActionMenu.GenererCrc;
 			miControlerCrc.Tag = ActionMenu.ControlerCrc;
 			miCrypter.Tag = ActionMenu.Crypter;
@@ -585,6 +587,9 @@ namespace MyFinder
 							lv._clist.Paste(dlg.SelectedPath, action == ActionMenu.DeplacerVers);
 						}
 					}
+					break;
+				case ActionMenu.Annuler:
+					param.undoList.Annuler();
 					break;
 				case ActionMenu.PanierAdd:
 					foreach (string p in lv.GetArrayListOfItemSel(true))

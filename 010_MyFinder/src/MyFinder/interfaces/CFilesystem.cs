@@ -398,7 +398,9 @@ namespace MyFinder.interfaces
 		/// </summary>
 		public virtual void SendToDesktop(ArrayList lpath)
 		{
-			string rep = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+			// Le bureau peut manquer : son chemin sans vérification (.NET rendrait ""), puis le dossier
+			string rep = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.DoNotVerify);
+			Directory.CreateDirectory(rep);
 			foreach (string s in lpath)
 				_copy.Raccourci(s, rep);
 		}
