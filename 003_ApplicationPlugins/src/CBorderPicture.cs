@@ -166,8 +166,9 @@ namespace ApplicationPlugins
                     // picture sits at offset 15,15.
                     imageTransform = new Bitmap(newWidth, newHeight);
                     // The source resolution is copied so the picture keeps its physical size and
-                    // DrawImage does not rescale it.
-                    imageTransform.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+                    // DrawImage does not rescale it. Mono reports 0 dpi for an image without a
+                    // density, which SetResolution refuses: the canvas then keeps its own.
+                    if (img.HorizontalResolution > 0 && img.VerticalResolution > 0) imageTransform.SetResolution(img.HorizontalResolution, img.VerticalResolution);
                     g = Graphics.FromImage(imageTransform);
                     g.FillRectangle(sb, 0, 0, newWidth, newHeight);
                     g.FillPath(pb, boder);

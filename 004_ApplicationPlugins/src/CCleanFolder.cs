@@ -112,6 +112,7 @@ namespace ApplicationPlugins
 				progress.CurrentTask = 0;
 				progress.CurrentItem = 0;
 				cancel = false;
+				nbFolderDeleted = 0;
 
 				DoWork(param);
 

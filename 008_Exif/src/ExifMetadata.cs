@@ -160,8 +160,9 @@ namespace Exif
 
 		/// <summary>
 		/// Reads each known tag from the file one by one. GDI+ GetPropertyItem throws
-		/// ArgumentException when a tag is absent, so each tag has its own try/catch. One missing
-		/// tag only leaves that entry unfilled and does not stop the rest. Exceptions from
+		/// ArgumentException when a tag is absent (Mono's libgdiplus a plain Exception), so each
+		/// tag has its own try/catch. One missing tag only leaves that entry unfilled and does
+		/// not stop the rest. Exceptions from
 		/// Image.FromFile (missing file, unreadable image) are not caught here and reach the
 		/// caller.
 		/// </summary>
@@ -186,7 +187,7 @@ namespace Exif
 				// subtype, which this catch also absorbs.
 				ExifOffset.DisplayValue = BitConverter.ToUInt32(img.GetPropertyItem(ExifOffset.Hex).Value, 0).ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// The offset of GPS IFD
 			try {
@@ -196,7 +197,7 @@ namespace Exif
 				GPSInfo.Type = img.GetPropertyItem(GPSInfo.Hex).Type.ToString();
 				GPSInfo.DisplayValue = BitConverter.ToUInt32(img.GetPropertyItem(GPSInfo.Hex).Value, 0).ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 			
 			// The offset of Interoperability IFD
 			try {
@@ -206,7 +207,7 @@ namespace Exif
 				InteroperabilityOffset.Type = img.GetPropertyItem(InteroperabilityOffset.Hex).Type.ToString();
 				InteroperabilityOffset.DisplayValue = BitConverter.ToUInt32(img.GetPropertyItem(InteroperabilityOffset.Hex).Value, 0).ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 			
 			// Image width
 			try {
@@ -216,7 +217,7 @@ namespace Exif
 				ImageWidth.Type = img.GetPropertyItem(ImageWidth.Hex).Type.ToString();
 				ImageWidth.DisplayValue = BitConverter.ToUInt32(img.GetPropertyItem(ImageWidth.Hex).Value, 0).ToString();
 
-			} catch (ArgumentException) { 
+			} catch (Exception) { 
 					// Without the tag, the width comes from the decoded bitmap, while Nom and Hex
 					// are still set and RawValue stays null.
 					ImageWidth.DisplayValue = img.Width.ToString();
@@ -230,7 +231,7 @@ namespace Exif
 				ImageLength.Type = img.GetPropertyItem(ImageLength.Hex).Type.ToString();
 				ImageLength.DisplayValue = BitConverter.ToUInt32(img.GetPropertyItem(ImageLength.Hex).Value, 0).ToString();
 
-				} catch (ArgumentException) { 
+				} catch (Exception) { 
 						// Without the tag, the height comes from the decoded bitmap.
 						ImageLength.DisplayValue = img.Height.ToString();
 				}
@@ -245,7 +246,7 @@ namespace Exif
 				// the later counts stay in RawValue.
 				BitsPerSample.DisplayValue = BitConverter.ToUInt16(img.GetPropertyItem(BitsPerSample.Hex).Value, 0).ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// Compression scheme
 			try {
@@ -271,7 +272,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// Pixel composition
 			try {
@@ -297,7 +298,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// Image orientation viewed in terms of rows and columns
 			try {
@@ -348,7 +349,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// Number of color components per pixels
 			try {
@@ -358,7 +359,7 @@ namespace Exif
 				SamplesPerPixel.Type = img.GetPropertyItem(SamplesPerPixel.Hex).Type.ToString();
 				SamplesPerPixel.DisplayValue = BitConverter.ToUInt16(SamplesPerPixel.RawValue, 0).ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// Image data arrangement
 			try {
@@ -382,7 +383,7 @@ namespace Exif
 						PlanarConfiguration.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// specifies sampling ratio of chrominance correspond to luminance
 			try {
@@ -410,7 +411,7 @@ namespace Exif
 					YCbCrSubSampling.DisplayValue = "reserved";
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// location of chrominance components in relation to luminanace component
 			try {
@@ -435,7 +436,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// number of pixel when printing
 			try {
@@ -450,7 +451,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(XResolution.RawValue, 4);
 				XResolution.DisplayValue = Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { 
+			} catch (Exception) { 
 					// Without the tag, the text "72/1" is used, and RawValue and Type stay unset.
 					XResolution.DisplayValue = "72/1";
 			}
@@ -465,7 +466,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(YResolution.RawValue, 4);
 				YResolution.DisplayValue = Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { 
+			} catch (Exception) { 
 					// Same default as XResolution, "72/1" with no raw bytes.
 					YResolution.DisplayValue = "72/1";
 			}
@@ -494,7 +495,7 @@ namespace Exif
 						break;
 
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -507,7 +508,7 @@ namespace Exif
 				// never set, so Type reports "Indéfini".
 				StripOffsets.DisplayValue = "PAS UTILISE";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -519,7 +520,7 @@ namespace Exif
 				// Decoded as a UInt32. An array shorter than 4 bytes throws, which the catch
 				// absorbs. Type is not set here.
 				RowsPerStrip.DisplayValue = BitConverter.ToUInt32(RowsPerStrip.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -531,7 +532,7 @@ namespace Exif
 				// The raw counts are kept with a fixed display marker, and Type stays "Indéfini".
 				StripByteCounts.DisplayValue = "PAS UTILISE";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -544,7 +545,7 @@ namespace Exif
 				JPEGInterchangeFormat.DisplayValue = BitConverter.ToUInt32(JPEGInterchangeFormat.RawValue, 0).ToString();
 				
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// Bytes of JPEG data
@@ -553,7 +554,7 @@ namespace Exif
 				JPEGInterchangeFormatLength.Hex = 0x202;
 				JPEGInterchangeFormatLength.RawValue = img.GetPropertyItem(JPEGInterchangeFormatLength.Hex).Value;
 				JPEGInterchangeFormatLength.DisplayValue = BitConverter.ToUInt32(JPEGInterchangeFormatLength.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			// transfert function
 			try {
@@ -563,7 +564,7 @@ namespace Exif
 				// The raw table is kept, and only a fixed marker is displayed.
 				TransferFunction.DisplayValue = "Pas utlise";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// values of coordinates of white points
@@ -577,7 +578,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(WhitePoint.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(WhitePoint.RawValue, 4);
 				WhitePoint.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) {;}
+			} catch (Exception) {;}
 
 			
 			// values of coordinates of chromaticities of primaries of the image
@@ -598,7 +599,7 @@ namespace Exif
 				Value2 = BitConverter.ToUInt32(PrimaryChromaticities.RawValue, 20);
 				PrimaryChromaticities.DisplayValue = PrimaryChromaticities.DisplayValue + " " + Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// constants to convert RGB to YcbCr
@@ -618,7 +619,7 @@ namespace Exif
 				Value2 = BitConverter.ToUInt32(YCbCrCoefficients.RawValue, 20);
 				YCbCrCoefficients.DisplayValue = YCbCrCoefficients.DisplayValue + " " + Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -637,7 +638,7 @@ namespace Exif
 													   + BitConverter.ToInt32(ReferenceBlackWhite.RawValue, 16).ToString() + ","
 													   + BitConverter.ToUInt32(ReferenceBlackWhite.RawValue, 24).ToString() + "]";
 
-			} catch (ArgumentException) {
+			} catch (Exception) {
 					// This fallback reads PhotometricInterpretation.DisplayValue, so the
 					// PhotometricInterpretation block must keep running before this one. If the
 					// tag is absent or its value is neither "RBG" nor "YCbCr",
@@ -662,7 +663,7 @@ namespace Exif
 				// Bytes above 127 become '?'.
 				DateTime.DisplayValue = ascii.GetString(DateTime.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// image title
@@ -673,7 +674,7 @@ namespace Exif
 				ImageDescription.Type = img.GetPropertyItem(ImageDescription.Hex).Type.ToString();
 				ImageDescription.DisplayValue = ascii.GetString(ImageDescription.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// image input equipment manufacturer
@@ -683,7 +684,7 @@ namespace Exif
 				Make.RawValue = img.GetPropertyItem(Make.Hex).Value;
 				Make.Type = img.GetPropertyItem(Make.Hex).Type.ToString();
 				Make.DisplayValue = ascii.GetString(Make.RawValue);
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// image input equipement model
@@ -694,7 +695,7 @@ namespace Exif
 				Model.Type = img.GetPropertyItem(Model.Hex).Type.ToString();
 				Model.DisplayValue = ascii.GetString(Model.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// software used
@@ -705,7 +706,7 @@ namespace Exif
 				Software.Type = img.GetPropertyItem(Software.Hex).Type.ToString();
 				Software.DisplayValue = ascii.GetString(Software.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// person who created the image
@@ -716,7 +717,7 @@ namespace Exif
 				Artist.Type = img.GetPropertyItem(Artist.Hex).Type.ToString();
 				Artist.DisplayValue = ascii.GetString(Artist.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// copyright holder
@@ -727,7 +728,7 @@ namespace Exif
 				Copyright.Type = img.GetPropertyItem(Copyright.Hex).Type.ToString();
 				Copyright.DisplayValue = ascii.GetString(Copyright.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// exif version
@@ -740,7 +741,7 @@ namespace Exif
 				// dots.
 				ExifVersion.DisplayValue = ascii.GetString(ExifVersion.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// supported flashpix version
@@ -761,7 +762,7 @@ namespace Exif
 					break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// Color Space
@@ -788,7 +789,7 @@ namespace Exif
 						ColorSpace.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -801,7 +802,7 @@ namespace Exif
 				// Only the low 16 bits at offset 0 are read. On a little-endian machine, a value
 				// stored as 32 bits above 65535 would show truncated.
 				PixelXDimension.DisplayValue= BitConverter.ToUInt16(PixelXDimension.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -813,7 +814,7 @@ namespace Exif
 				PixelYDimension.Type = img.GetPropertyItem(PixelYDimension.Hex).Type.ToString();
 				// Read the same way as PixelXDimension, 16 bits from offset 0.
 				PixelYDimension.DisplayValue = BitConverter.ToUInt16(PixelYDimension.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -841,7 +842,7 @@ namespace Exif
 				if(ComponentsConfiguration.DisplayValue == "1230")
 					ComponentsConfiguration.DisplayValue = "YCbCr";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// average compression ratio
@@ -853,7 +854,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(CompressedBitsPerPixel.RawValue, 4);
 				// Shown as an unreduced rational. Type is not set for this tag.
 				CompressedBitsPerPixel.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// manifacturer notes
@@ -866,7 +867,7 @@ namespace Exif
 				// bytes become '?' or control characters in the text.
 				MakerNote.DisplayValue = "CETTE VALEUR DEPEND DU CONSTRUCTEUR : " + ascii.GetString(img.GetPropertyItem(MakerNote.Hex).Value);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// user comments
@@ -879,7 +880,7 @@ namespace Exif
 				// appear in the text as they stand.
 				UserComment.DisplayValue = ascii.GetString(img.GetPropertyItem(UserComment.Hex).Value);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// date and time of original image data generation
@@ -892,7 +893,7 @@ namespace Exif
 				// parsed into a DateTime.
 				DateTimeOriginal.DisplayValue = ascii.GetString(img.GetPropertyItem(DateTimeOriginal.Hex).Value);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// Date and time image was made digital data
@@ -903,7 +904,7 @@ namespace Exif
 				DateTimeDigitized.Type = img.GetPropertyItem(DateTimeDigitized.Hex).Type.ToString();
 				DateTimeDigitized.DisplayValue = ascii.GetString(img.GetPropertyItem(DateTimeDigitized.Hex).Value);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -916,7 +917,7 @@ namespace Exif
 				// The fraction-of-second digits are kept as raw ASCII text.
 				SubsecTime.DisplayValue = ascii.GetString(SubsecTime.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// DateTimeOriginal subseconds
@@ -927,7 +928,7 @@ namespace Exif
 				SubsecTimeOriginal.Type = img.GetPropertyItem(SubsecTimeOriginal.Hex).Type.ToString();
 				SubsecTimeOriginal.DisplayValue = ascii.GetString(SubsecTimeOriginal.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// DateTimeDigitized subseconds
@@ -938,7 +939,7 @@ namespace Exif
 				SubsecTimeDigitized.Type = img.GetPropertyItem(SubsecTimeDigitized.Hex).Type.ToString();
 				SubsecTimeDigitized.DisplayValue = ascii.GetString(SubsecTimeDigitized.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// actual exposure time
@@ -950,7 +951,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(ExposureTime.RawValue, 4);
 				// For example, 1 and 250 show as "1/250". The value is not reduced to seconds.
 				ExposureTime.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 
@@ -966,7 +967,7 @@ namespace Exif
 				// For example, 28 and 10 show as "28/10", not "2.8".
 				FNumber.DisplayValue = Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// class of program used by camera to set exposure when picture was taken
@@ -1011,7 +1012,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// spectral characteristics of each channel of a film
@@ -1022,7 +1023,7 @@ namespace Exif
 				SpectralSensitivity.Type = img.GetPropertyItem(SpectralSensitivity.Hex).Type.ToString();
 				SpectralSensitivity.DisplayValue = ascii.GetString(img.GetPropertyItem(SpectralSensitivity.Hex).Value);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1034,7 +1035,7 @@ namespace Exif
 				ISOSpeedRatings.Type = img.GetPropertyItem(ISOSpeedRatings.Hex).Type.ToString();
 				// Only the first 16-bit speed is shown when several are stored.
 				ISOSpeedRatings.DisplayValue = BitConverter.ToUInt16(ISOSpeedRatings.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// OECF table
@@ -1046,7 +1047,7 @@ namespace Exif
 				// The table is binary but is decoded as ASCII text, so the display may hold '?'
 				// and control characters.
 				OECF.DisplayValue = ascii.GetString(OECF.RawValue);
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1060,7 +1061,7 @@ namespace Exif
 				Int32 Value = BitConverter.ToInt32(ShutterSpeedValue.RawValue, 0);
 				Int32 Value2 = BitConverter.ToInt32(ShutterSpeedValue.RawValue, 4);
 				ShutterSpeedValue.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1073,7 +1074,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(ApertureValue.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(ApertureValue.RawValue, 4);
 				ApertureValue.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// value of exposure in APEX value
@@ -1085,7 +1086,7 @@ namespace Exif
 				Int32 Value = BitConverter.ToInt32(BrightnessValue.RawValue, 0);
 				Int32 Value2 = BitConverter.ToInt32(BrightnessValue.RawValue, 4);
 				BrightnessValue.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// exposure bias
@@ -1097,7 +1098,7 @@ namespace Exif
 				Int32 Value = BitConverter.ToInt32(ExposureBiasValue.RawValue, 0);
 				Int32 Value2 = BitConverter.ToInt32(ExposureBiasValue.RawValue, 4);
 				ExposureBiasValue.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// smallest F number of lens
@@ -1110,7 +1111,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(MaxApertureValue.RawValue, 4);
 				MaxApertureValue.DisplayValue = Value.ToString() + "/" + Value2.ToString();
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// distance to focus point meter
@@ -1122,7 +1123,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(SubjectDistance.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(SubjectDistance.RawValue, 4);
 				SubjectDistance.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// metering mode
@@ -1168,7 +1169,7 @@ namespace Exif
 						MeteringMode.DisplayValue = "other";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// kind of light source
@@ -1227,7 +1228,7 @@ namespace Exif
 						LightSource.DisplayValue = "other";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// Strobe light/flash radiation
@@ -1263,7 +1264,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// focal length
@@ -1274,7 +1275,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(FocalLength.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(FocalLength.RawValue, 4);
 				FocalLength.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1286,7 +1287,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(FlashEnergy.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(FlashEnergy.RawValue, 4);
 				FlashEnergy.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// spatial frequency table and spatial frequency response values
@@ -1296,7 +1297,7 @@ namespace Exif
 				SpatialFrequencyResponse.RawValue = img.GetPropertyItem(SpatialFrequencyResponse.Hex).Value;
 				// The raw bytes are kept, and only a fixed marker is displayed.
 				SpatialFrequencyResponse.DisplayValue = "A refaire";
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			// X resolution on focal plane 
@@ -1307,7 +1308,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(FocalPlaneXResolution.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(FocalPlaneXResolution.RawValue, 4);
 				FocalPlaneXResolution.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1319,7 +1320,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(FocalPlaneYResolution.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(FocalPlaneYResolution.RawValue, 4);
 				FocalPlaneYResolution.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// unit of focal plane resolution
@@ -1331,7 +1332,7 @@ namespace Exif
 				// The unit code is shown as a plain number, not mapped to a name as ResolutionUnit
 				// is.
 				FocalPlaneResolutionUnit.DisplayValue = BitConverter.ToUInt16(FocalPlaneResolutionUnit.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1342,7 +1343,7 @@ namespace Exif
 				SubjectLocation.RawValue = img.GetPropertyItem(SubjectLocation.Hex).Value;
 				SubjectLocation.Type = img.GetPropertyItem(SubjectLocation.Hex).Type.ToString();
 				SubjectLocation.DisplayValue = BitConverter.ToUInt16(SubjectLocation.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1354,7 +1355,7 @@ namespace Exif
 				UInt32 Value = BitConverter.ToUInt32(ExposureIndex.RawValue, 0);
 				UInt32 Value2 = BitConverter.ToUInt32(ExposureIndex.RawValue, 4);
 				ExposureIndex.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1402,7 +1403,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// image source
@@ -1420,7 +1421,7 @@ namespace Exif
 				else
 					FileSource.DisplayValue = "reserved";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// scene type
@@ -1438,7 +1439,7 @@ namespace Exif
 				else
 					SceneType.DisplayValue = "reserved";
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1450,7 +1451,7 @@ namespace Exif
 				CFAPattern.Type = img.GetPropertyItem(CFAPattern.Hex).Type.ToString();
 				// The raw pattern is kept, and only a fixed marker is displayed.
 				CFAPattern.DisplayValue = "A revoir";
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1476,7 +1477,7 @@ namespace Exif
 						CustomRendered.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) { 
+			} catch (Exception) { 
 					// An absent tag is treated as "Normal process", unlike most tags, which stay
 					// null.
 					CustomRendered.DisplayValue = "Normal process";
@@ -1510,7 +1511,7 @@ namespace Exif
 						ExposureMode.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// white balance mode
@@ -1533,7 +1534,7 @@ namespace Exif
 						WhiteBalance.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1546,7 +1547,7 @@ namespace Exif
 				UInt32 Value2 = BitConverter.ToUInt32(DigitalZoomRatio.RawValue, 4);
 				// A numerator of 0 appears as "0/…" and is shown as it is.
 				DigitalZoomRatio.DisplayValue = Value.ToString() + "/" + Value2.ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1558,7 +1559,7 @@ namespace Exif
 				// Decoded as a UInt32 from offset 0. A 2-byte value is too short, and the catch
 				// leaves DisplayValue null.
 				FocalLengthIn35mmFilm.DisplayValue = BitConverter.ToUInt32(FocalLengthIn35mmFilm.RawValue, 0).ToString();
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// type es scènes
@@ -1591,7 +1592,7 @@ namespace Exif
 						SceneCaptureType.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) {
+			} catch (Exception) {
 					// An absent tag defaults to "Standard".
 					SceneCaptureType.DisplayValue = "Standard";
 			}
@@ -1632,7 +1633,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 
 			
@@ -1662,7 +1663,7 @@ namespace Exif
 						Contrast.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) {
+			} catch (Exception) {
 					// An absent tag defaults to "Normal".
 					Contrast.DisplayValue = "Normal";
 			}
@@ -1694,7 +1695,7 @@ namespace Exif
 						Saturation.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) {
+			} catch (Exception) {
 					// An absent tag defaults to "Normal".
 					Saturation.DisplayValue = "Normal";
 			}
@@ -1726,7 +1727,7 @@ namespace Exif
 						Sharpness.DisplayValue = "reserved";
 						break;
 				}
-			} catch (ArgumentException) {
+			} catch (Exception) {
 					// An absent tag defaults to "Normal".
 					Sharpness.DisplayValue = "Normal";
 			}
@@ -1741,7 +1742,7 @@ namespace Exif
 				// The binary settings are decoded as ASCII text.
 				DeviceSettingDescription.DisplayValue = ascii.GetString(DeviceSettingDescription.RawValue);
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// subject distance range
@@ -1773,7 +1774,7 @@ namespace Exif
 						break;
 				}
 
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 
 			
 			// unique image ID
@@ -1784,7 +1785,7 @@ namespace Exif
 				ImageUniqueID.Type = img.GetPropertyItem(ImageUniqueID.Hex).Type.ToString();
 				// The identifier is kept as ASCII text, including any terminating NUL.
 				ImageUniqueID.DisplayValue = ascii.GetString(ImageUniqueID.RawValue);
-			} catch (ArgumentException) { ; }
+			} catch (Exception) { ; }
 		}
 	}
 }

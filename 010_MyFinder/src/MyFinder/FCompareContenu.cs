@@ -709,12 +709,16 @@ public void SpyInit()
                     int lineIndex = rt.GetLineFromCharIndex(currentLineStartPos);
                     int taillecolonneligne = (lineIndex.ToString("0:").PadLeft(linesCount.ToString().Length + 1)).Length;
 					taillecolonneligne = 0;
+                    // Mono raises SelectionChanged again on each set below: IsLoaded is dropped
+                    // meanwhile so that this handler does not call itself without end.
+                    IsLoaded = false;
                     rt.SelectionStart = currentLineStartPos + taillecolonneligne;
                     // An empty pane has no Lines entry to index.
                     if (rt.Lines.Length > 0)
                     {
                         rt.SelectionLength = rt.Lines[lineIndex].Length - taillecolonneligne;
                     }
+                    IsLoaded = true;
                 }
             }
         }

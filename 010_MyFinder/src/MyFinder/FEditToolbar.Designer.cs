@@ -199,7 +199,7 @@ namespace MyFinder
 			lbEditTbAideParam.Name = "lbEditTbAideParam";
 			lbEditTbAideParam.Size = new System.Drawing.Size(288, 28);
 			lbEditTbAideParam.TabIndex = 13;
-			lbEditTbAideParam.Text = "%f = les fichiers sélectionnés.\\r\\n%p = Le chemin de l'onglet actif.";
+			lbEditTbAideParam.Text = "%f = les fichiers sélectionnés.\r\n%p = Le chemin de l'onglet actif.";
 			// 
 			// btCommandeSearch
 			// 

@@ -512,10 +512,12 @@ namespace MyFinder
 			int			destWidth = (int)(sourceWidth * nPercent);
 			int			destHeight = (int)(sourceHeight * nPercent);
     
-			// The result keeps the source pixel format. Graphics.FromImage throws for indexed
-			// formats, and in RedimensionneAndRotate that exception lands in the catch.
-			System.Drawing.Bitmap bmPhoto = new System.Drawing.Bitmap(Width, Height,imgPhoto.PixelFormat );
-			bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
+			// The result keeps the source pixel format, but an indexed one (palette PNG, GIF)
+			// becomes 32 bpp since Graphics.FromImage cannot draw on it.
+			System.Drawing.Bitmap bmPhoto = new System.Drawing.Bitmap(Width, Height,((imgPhoto.PixelFormat & PixelFormat.Indexed) != 0) ? PixelFormat.Format32bppArgb : imgPhoto.PixelFormat );
+			// Mono reports 0 dpi for an image without a density, which SetResolution refuses: the
+			// new bitmap then keeps its own (0 dpi too under Mono, hence the same check below).
+			if (imgPhoto.HorizontalResolution > 0 && imgPhoto.VerticalResolution > 0) bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
 
 			System.Drawing.Graphics grPhoto = System.Drawing.Graphics.FromImage(bmPhoto);
 			// The white clear is what leaves the side or top borders around the scaled picture.
@@ -573,6 +575,8 @@ namespace MyFinder
 				}
 				sourceWidth=imgsource.Width;
 				sourceHeight=imgsource.Height;
+				// Rotation alone keeps the (turned) size of the picture.
+				if (!ckDimension.Checked) {Width=sourceWidth;Height=sourceHeight;}
 				
 				nPercentW = ((float)Width / (float)sourceWidth);
 				nPercentH = ((float)Height / (float)sourceHeight);
@@ -620,7 +624,7 @@ namespace MyFinder
 										
 				//On crée une image de dimension finale
 				System.Drawing.Bitmap objImage = new System.Drawing.Bitmap(Width,Height, PixelFormat.Format24bppRgb);
-				objImage.SetResolution(imgphoto.HorizontalResolution, imgphoto.VerticalResolution);
+				if (imgphoto.HorizontalResolution > 0 && imgphoto.VerticalResolution > 0) objImage.SetResolution(imgphoto.HorizontalResolution, imgphoto.VerticalResolution);
 				gfx = System.Drawing.Graphics.FromImage(objImage);
 				gfx.Clear(Color.Red);
 				gfx.InterpolationMode = InterpolationMode.HighQualityBicubic;

@@ -872,6 +872,8 @@ namespace MyFinder
             {
                 ext2 = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(ext2);				
 			}
+			// The extension slots hold only the letters: the dot is put back before joining.
+			if (ext2.Length > 0) ext2 = "." + ext2;
 
 			bool ok = true;
 			if (!apercu)

@@ -89,7 +89,7 @@ namespace MyFinder
                             Int64 geByteEcritDansFichierCourant = 0;
                             while (geByteEcrit < filestreamSrc.Length && geByteEcritDansFichierCourant < taille)
                             {
-                                byte[] octRead = binaryreader.ReadBytes(octLirenIEcrire); 
+                                byte[] octRead = binaryreader.ReadBytes((Int32)Math.Min(octLirenIEcrire, taille - geByteEcritDansFichierCourant)); 
                                 binarywriter.Write(octRead);
                                 geByteEcrit += octRead.LongLength;
                                 geByteEcritDansFichierCourant += octRead.LongLength;
@@ -157,7 +157,7 @@ namespace MyFinder
                 {
                     string info_recompose = File.ReadAllText(nomCrc);
                     nomFichierDest = Path.Combine(Path.GetDirectoryName(fichier),
-                        Path.GetFileName(toolbox.GetItemInParamString(info_recompose, "filename=", "\r\n")));
+                        Path.GetFileName(toolbox.GetItemInParamString(info_recompose, "filename=", "\n").TrimEnd('\r')));
                 }
 
                 if (File.Exists(nomFichierDest))

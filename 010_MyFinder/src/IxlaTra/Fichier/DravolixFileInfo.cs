@@ -152,6 +152,16 @@ namespace IxlaTra.Fichier
 		}
 		public string GetInfo(InfoFic type)
 		{
+			// An uncached value is first looked up by kind (file system, shell or EXIF). What that
+			// leaves unknown is then asked of the shell by column number.
+			if (lInfo[(int)type].ToString().Length == 0)
+			{
+				try
+				{
+					SetInfo(type);
+				}
+				catch { }
+			}
 			return GetInfo(((int)type));
 		}
 
