@@ -1,0 +1,185 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+using static MyFinder.Tests.Attente;
+
+namespace MyFinder.Tests
+{
+    /// <summary>
+    /// Tools of the Fichier and Outils menus, through the form or class the menu opens, with what
+    /// FMain.DoAction gives it: split and rejoin (FSpit), content compare (FCompareContenu), batch
+    /// rename (FRenomme), picture rotation (FPictureResize), the file card (CFiche).
+    /// </summary>
+    public class ToolTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "outils" + Guid.NewGuid().ToString("N"));
+        private readonly CParam param = new CParam();
+
+        public ToolTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private static T Controle<T>(Form f, string nom) where T : Control
+        {
+            return (T)f.Controls.Find(nom, true)[0];
+        }
+
+        /// <summary>
+        /// Closes each message box the tool shows (Mono's MessageBox is a form of its own).
+        /// </summary>
+        private static Timer FermeLesMessages()
+        {
+            Timer t = new Timer();
+            t.Interval = 200;
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    f.Close();
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void FSpit_100KoParts_ThenRecomposer_GivesTheFileBackUnderItsName()
+        {
+            byte[] contenu = new byte[250000];
+            new Random(3).NextBytes(contenu);
+            string fic = Path.Combine(dir, "big.bin");
+            File.WriteAllBytes(fic, contenu);
+
+            using (Timer t = FermeLesMessages())
+            {
+                using (FSpit f = new FSpit(param, fic, ""))
+                {
+                    f.Show();
+                    Controle<TextBox>(f, "tbTaille").Text = "100";
+                    Controle<ComboBox>(f, "cbTaille").Text = "Ko";
+                    Controle<Button>(f, "btValider").PerformClick();
+                }
+                Assert.Equal(new long[] { 102400, 102400, 45200 }, new[] { "big.000", "big.001", "big.002" }.Select(n => new FileInfo(Path.Combine(dir, n)).Length));
+                File.Delete(fic);
+
+                string part = Path.Combine(dir, "big.000");
+                Assert.True(new FSpit(param, part, "").Recomposer(part));
+            }
+            Assert.Equal(contenu, File.ReadAllBytes(fic));
+        }
+
+        [Fact]
+        public void FCompareContenu_CountsDifferentCharacters_AndACaretMoveSelectsTheLine()
+        {
+            string a = Path.Combine(dir, "a.txt"), b = Path.Combine(dir, "b.txt");
+            File.WriteAllText(a, "abcdef\nligne deux\n");
+            File.WriteAllText(b, "abcXYZ\nligne deux\n");
+
+            using (FCompareContenu f = new FCompareContenu(a, b, param))
+            {
+                f.Show();
+                Assert.StartsWith("3 ", ((StatusStrip)f.Controls.Find("statusStrip1", true)[0]).Items["slNbDifference"].Text);
+                // Mono raises SelectionChanged again on each selection set by the handler itself
+                RichTextBox rt = Controle<RichTextBox>(f, "rtGauche");
+                rt.SelectionStart = rt.GetFirstCharIndexFromLine(1) + 2;
+                Assert.Equal(rt.GetFirstCharIndexFromLine(1), rt.SelectionStart);
+                Assert.Equal("ligne deux".Length, rt.SelectionLength);
+            }
+            using (FCompareContenu f = new FCompareContenu(a, a, param))
+            {
+                f.Show();
+                Assert.StartsWith("0 ", ((StatusStrip)f.Controls.Find("statusStrip1", true)[0]).Items["slNbDifference"].Text);
+            }
+        }
+
+        [Fact]
+        public void FRenomme_TextCounterAndExtension_KeepsTheDotBeforeTheExtension()
+        {
+            string[] fichiers = { Path.Combine(dir, "mer.txt"), Path.Combine(dir, "plage.txt") };
+            foreach (string fic in fichiers)
+                File.WriteAllText(fic, "x");
+
+            using (FRenomme f = new FRenomme(param, new ArrayList(fichiers), dir))
+            {
+                f.Show();
+                Controle<ComboBox>(f, "cbNom").Text = "vacances_";
+                Controle<ComboBox>(f, "cbNom1").Text = "Compteur";
+                Controle<NumericUpDown>(f, "tbDebut").Value = 1;
+                Controle<Button>(f, "btnRenRenommer").PerformClick();
+            }
+
+            Assert.Equal(new[] { "vacances_00001.txt", "vacances_00002.txt" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void FPictureResize_RotationAlone_TurnsAPaletteGifAndAJpegWithoutDpiIntoCopies()
+        {
+            string gif = Path.Combine(dir, "img.gif"), jpg = Path.Combine(dir, "photo.jpg");
+            using (Bitmap b = new Bitmap(40, 30))
+            {
+                b.Save(gif, ImageFormat.Gif);
+                b.Save(jpg, ImageFormat.Jpeg);
+            }
+            // JFIF density unit 0: no DPI, which libgdiplus reports as 0 dpi
+            byte[] octets = File.ReadAllBytes(jpg);
+            octets[13] = 0;
+            File.WriteAllBytes(jpg, octets);
+
+            using (FPictureResize f = new FPictureResize(new ArrayList { gif, jpg }, param))
+            {
+                f.Show();
+                Controle<CheckBox>(f, "ckDimension").Checked = false;
+                Controle<CheckBox>(f, "ckRotation").Checked = true;
+                Controle<RadioButton>(f, "rbRotation90").Checked = true;
+                Controle<Button>(f, "btPicDemarrer").PerformClick();
+                ListView lv = Controle<ListView>(f, "lvImages");
+                Attendre(() => lv.Items.Cast<ListViewItem>().All(i => i.BackColor == Color.PaleGreen || i.BackColor == Color.Tomato));
+                Assert.All(lv.Items.Cast<ListViewItem>(), i => Assert.Equal(Color.PaleGreen, i.BackColor));
+            }
+
+            foreach (string copie in new[] { "img 30x40.gif", "photo 30x40.jpg" })
+                using (Image i = Image.FromFile(Path.Combine(dir, copie)))
+                    Assert.Equal(new Size(30, 40), i.Size);
+        }
+
+        [Fact]
+        public void CFiche_JpegWithExif_ShowsCameraModelAndOrientation()
+        {
+            // APP1 block: "Exif", then a little-endian TIFF header and one IFD with Model and Orientation 6
+            MemoryStream exif = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(exif);
+            w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
+            w.Write(8);
+            w.Write((short)2);
+            w.Write((short)0x110); w.Write((short)2); w.Write(13); w.Write(38);
+            w.Write((short)0x112); w.Write((short)3); w.Write(1); w.Write(6);
+            w.Write(0);
+            w.Write(Encoding.ASCII.GetBytes("TestCam X100\0"));
+            MemoryStream jpeg = new MemoryStream();
+            using (Bitmap b = new Bitmap(20, 10))
+                b.Save(jpeg, ImageFormat.Jpeg);
+            byte[] image = jpeg.ToArray();
+            int longueur = (int)exif.Length + 2;
+            string fic = Path.Combine(dir, "photo.jpg");
+            File.WriteAllBytes(fic, image.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(longueur >> 8), (byte)longueur }).Concat(exif.ToArray()).Concat(image.Skip(2)).ToArray());
+
+            using (ListView lv = new ListView())
+            {
+                Assert.True(new CFiche(lv, param).LoadFiche(fic));
+                Func<string, string> valeur = nom => lv.Items.Cast<ListViewItem>().First(i => i.Text == nom).SubItems[1].Text;
+                Assert.StartsWith("TestCam X100", valeur("Modèle"));
+                Assert.StartsWith("The 0th row is the visual right-hand side", valeur("Orientation"));
+            }
+        }
+    }
+}
