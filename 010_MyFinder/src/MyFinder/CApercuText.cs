@@ -240,7 +240,9 @@ namespace MyFinder {
 			try {
 				// This writes to the path kept in Tag by the local small-file branch of SetFile.
 				string nomCour = control.Tag.ToString();
-				control.SaveFile(nomCour, System.Windows.Forms.RichTextBoxStreamType.PlainText);
+				// Written in the default encoding SetFile reads with, without a byte order mark:
+				// Mono's plain-text SaveFile writes ASCII and turns accented letters into "?".
+				File.WriteAllBytes(nomCour, Encoding.Default.GetBytes(control.Text.Replace("\n", Environment.NewLine)));
 			} catch (Exception ex) {
 				// Traces du message ---
 				FMessageBox.Show(param._trad.Get("ErrorUnknown") + " " + ex.Message, param.delayMessage, MessageBoxIcon.Error);
