@@ -1,0 +1,190 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MyFinder.interfaces;
+using Xunit;
+using static MyFinder.Tests.Attente;
+
+namespace MyFinder.Tests
+{
+    /// <summary>
+    /// How the main window is laid out and what it keeps: tabs and panes, the toolbar editor, the
+    /// mobile device tab, the licence dialog. Each job runs as the menus run it; what the window
+    /// keeps is read back from param.xml after it closes.
+    /// </summary>
+    public class LayoutTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "dispotest_" + Guid.NewGuid().ToString("N"));
+        private readonly string ancien = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly FMain f;
+        private readonly CParam param;
+
+        public LayoutTests()
+        {
+            Directory.CreateDirectory(dir);
+            // Closing saves param.xml: into a temporary folder, not the user's ~/.config
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "_config");
+            f = new FMain();
+            f.Show();
+            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
+            param = ((CFileList)f.Controls.Find("Gauche", true)[0].Tag)._param;
+        }
+
+        public void Dispose()
+        {
+            if (!f.IsDisposed)
+                f.Close();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancien);
+            Directory.Delete(dir, true);
+            if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
+        }
+
+        /// <summary>
+        /// Once a form that quelle picks is shown (the modal dialog a job opens), runs action on it.
+        /// </summary>
+        private static void Quand(Func<Form, bool> quelle, Action<Form> action)
+        {
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && quelle(x));
+                if (d == null)
+                    return;
+                t.Dispose();
+                action(d);
+            };
+            t.Start();
+        }
+
+        private static Panel Panneau(Control c, string nom)
+        {
+            return (Panel)c.Controls.Find(nom, true).SingleOrDefault();
+        }
+
+        [Fact]
+        public void OngletsEtPanneaux_NouveauFermeGroupeUnTroisInverse_GardesDansParamXml()
+        {
+            CFileList tab = param.tabActif;
+            int onglets = tab.onglet.TabCount;
+            f.DoAction(ActionMenu.NouvelOnglet);
+            Assert.Equal(onglets + 1, tab.onglet.TabCount);
+            tab.GetListOngletActif().SetPath(dir, true);
+
+            // The pane's tabs saved as a group under the name typed in the dialog
+            Quand(x => x is FInputDialog, d =>
+            {
+                d.Controls.OfType<TextBox>().Single().Text = "groupe";
+                ((FInputDialog)d).AcceptButton.PerformClick();
+            });
+            f.DoAction(ActionMenu.SauvegardeOnglets);
+            Assert.Contains(param.lTabFav, t => t.nomGroupe == "groupe" && t.chemin == dir);
+            f.DoAction(ActionMenu.FermerOnglet);
+            Assert.Equal(onglets, tab.onglet.TabCount);
+
+            Panel pnDroite = (Panel)f.Controls.Find("Gauche", true)[0].Parent;
+            Panel gauche = Panneau(f, "Gauche"), droite = Panneau(f, "Droite");
+            f.DoAction(ActionMenu.Affichage1panneau);
+            Assert.Null(Panneau(pnDroite, "Droite"));
+            Assert.Equal(DockStyle.Fill, gauche.Dock);
+            f.DoAction(ActionMenu.Affichage2panneauPaysage);
+            Assert.Equal(DockStyle.Top, gauche.Dock);
+            f.DoAction(ActionMenu.Affichage3panneau);
+            Assert.Equal(DockStyle.Bottom, Panneau(pnDroite, "Bas").Dock);
+            f.DoAction(ActionMenu.InverserPanneau);
+            Assert.Equal("Droite", gauche.Name);
+            Assert.Same(droite, Panneau(pnDroite, "Gauche"));
+            Assert.Equal(DockStyle.Left, droite.Dock);
+
+            f.Close();
+            CParam relu = new CParam();
+            Assert.Equal(3, relu.NbPanneau);
+            Assert.Contains(relu.lTabFav, t => t.nomGroupe == "groupe" && t.chemin == dir);
+        }
+
+        [Fact]
+        public void BarreOutils_EditeurAjouteEtEnleve_LaBarreEtParamXmlSuivent()
+        {
+            ToolStrip barre = (ToolStrip)f.Controls.Find("tbToolbar", true)[0];
+            Quand(x => x is FEditToolbar, d =>
+            {
+                ListView commandes = (ListView)d.Controls.Find("lvCommande", true)[0];
+                ListView barreEditee = (ListView)d.Controls.Find("lvToolbarCommand", true)[0];
+                commandes.Items.Cast<ListViewItem>().Single(i => ActionMenu.NouvelOnglet.Equals(i.Tag)).Selected = true;
+                ((Button)d.Controls.Find("btEditTbAjouter", true)[0]).PerformClick();
+                barreEditee.Items.Cast<ListViewItem>().Single(i => ((CToolbar.ToolBarCommand)i.Tag).actionMenu == ActionMenu.Supprimer).Selected = true;
+                ((Button)d.Controls.Find("btEditTbEnlever", true)[0]).PerformClick();
+                ((Button)d.Controls.Find("btEditTbValider", true)[0]).PerformClick();
+            });
+            // A right click on the toolbar opens its editor
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barre, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0) });
+
+            Func<ActionMenu, bool> bouton = a => barre.Items.Cast<ToolStripItem>().Any(b => b.Tag is CToolbar.ToolBarCommand && ((CToolbar.ToolBarCommand)b.Tag).actionMenu == a);
+            Assert.True(bouton(ActionMenu.NouvelOnglet));
+            Assert.False(bouton(ActionMenu.Supprimer));
+            f.Close();
+            CParam relu = new CParam();
+            Assert.Contains(relu.lToolbar, c => c.actionMenu == ActionMenu.NouvelOnglet);
+            Assert.DoesNotContain(relu.lToolbar, c => c.actionMenu == ActionMenu.Supprimer);
+        }
+
+        [Fact]
+        public void AppareilMobile_OngletListeSonDossier_EtCopieVersLAutrePanneau()
+        {
+            // The device's storage is the folder named in the tests' App.config
+            string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
+            Directory.CreateDirectory(Path.Combine(appareil, "photos"));
+            File.WriteAllText(Path.Combine(appareil, "doc.txt"), "sur l'appareil");
+            try
+            {
+                CList liste = param.lvActif;
+                liste._filelist.GetOtherPanel().GetListOngletActif().SetPath(dir, true);
+                // What the drive list's mobile entry does
+                liste.SetPath("**mobile**", true);
+                Attendre(() => Noms(liste).Contains("doc.txt;") && Noms(liste).Contains("photos;"));
+                Assert.IsType<CMobileDevice>(liste._clist);
+
+                liste.LvSelectNone();
+                for (int i = 0; i < liste.Listview.Items.Count; i++)
+                {
+                    if (liste.Listview.Items[i].Text == "doc.txt")
+                        liste.Listview.Items[i].Selected = true;
+                }
+                f.DoAction(liste._filelist.onglet.Parent.Name == "Gauche" ? ActionMenu.CopierListeDroite : ActionMenu.CopierListeGauche);
+                string copie = Path.Combine(dir, "doc.txt");
+                Attendre(() => File.Exists(copie) && new FileInfo(copie).Length == 14);
+                Assert.Equal("sur l'appareil", File.ReadAllText(copie));
+            }
+            finally
+            {
+                Directory.Delete(appareil, true);
+            }
+        }
+
+        [Fact]
+        public void Licence_LeNomEtLeTexteSaisisSontEnregistres()
+        {
+            // Only what is typed, stored as the dialog stores it; no key is made or checked here.
+            // A new word each run: the values of an earlier run stay in the registry.
+            string essai = Guid.NewGuid().ToString("N").Substring(0, 5);
+            string[] blocs = { "TEXTE", "SAISI", essai, "LES5", "BLOCS" };
+            Quand(x => x is FEnregistrement, d =>
+            {
+                d.Controls.Find("tbNom", true)[0].Text = "Nom " + essai;
+                for (int i = 0; i < 5; i++)
+                    d.Controls.Find("tbBloc" + (i + 1), true)[0].Text = blocs[i];
+                // Its message box (Mono's own form) is closed
+                Quand(x => x.GetType().Name == "MessageBoxForm", m => m.Close());
+                ((Button)d.Controls.Find("ObjBtn_Ok", true)[0]).PerformClick();
+            });
+            f.DoAction(ActionMenu.EnregistrementLicence);
+
+            CNumserie registre = new CNumserie("");
+            Assert.Equal("Nom " + essai, registre.LoadFromRegistre("data2", "SOFTWARE\\solneria\\myfinder"));
+            Assert.Equal(string.Concat(blocs), registre.LoadFromRegistre("data", "SOFTWARE\\solneria\\myfinder"));
+        }
+    }
+}
