@@ -155,7 +155,7 @@ namespace MyFinder.Tests
                 }
                 f.DoAction(liste._filelist.onglet.Parent.Name == "Gauche" ? ActionMenu.CopierListeDroite : ActionMenu.CopierListeGauche);
                 string copie = Path.Combine(dir, "doc.txt");
-                Attendre(() => File.Exists(copie) && new FileInfo(copie).Length == 14);
+                Attendre(() => File.Exists(copie) && new FileInfo(copie).Length == 14 && !Application.OpenForms.OfType<FCopy>().Any());
                 Assert.Equal("sur l'appareil", File.ReadAllText(copie));
             }
             finally
