@@ -126,6 +126,10 @@ namespace MyFinder
 		#region evenement
 		private void lv_MouseDown(Object sender, MouseEventArgs e)
 		{
+			// Mono changes the selection after MouseDown: the entry under the mouse is selected
+			// first, so the click acts on it.
+			ListViewItem li = _lv.GetItemAt(e.X, e.Y);
+			if (li != null) li.Focused = li.Selected = true;
 			if (OnMouseClick != null) OnMouseClick(_lv, e, false);
 		}
 
@@ -405,6 +409,10 @@ namespace MyFinder
 		public override void RefreshBookmark()
 		{
 			// Bookmarks are added back without icons, because -999 makes AddToList skip the image.
+			// The old ones leave the list, not only their group.
+			ListViewItem[] anciens = new ListViewItem[groupFavoris.Items.Count];
+			groupFavoris.Items.CopyTo(anciens, 0);
+			foreach (ListViewItem li in anciens) _lv.Items.Remove(li);
 			groupFavoris.Items.Clear();
 			//Bookmark
 			string titreFav, cheminFav;

@@ -833,7 +833,7 @@ namespace MyFinder
                     string param = this._clist.Listview.Columns[j].Tag.ToString();
                     string param2 = string.Empty;
                     // A column tag has the form "KEY" or "KEY$FORMAT" and is split at the first
-                    // '$'. For example "SIZE$x" gives param "SIZE" and param2 "x". A tag without
+                    // '$'. For example "TAILLE$x" gives param "TAILLE" and param2 "x". A tag without
                     // '$' leaves param2 empty.
                     if (param.IndexOf("$") >= 0)
                     {
@@ -846,7 +846,7 @@ namespace MyFinder
                         case "NAME":
                             this.UpdateListViewItem(j, finfo.GetInfo(DravolixFileInfo.InfoFic.Name), item);
                             break;
-                        case "SIZE":
+                        case "TAILLE":
                             // A folder whose size is 0 shows an empty size cell instead of a
                             // formatted zero.
                             string valeurTaille = sizeFile == 0 && tagItem.dossier

@@ -1264,8 +1264,8 @@ namespace MyFinder
 				try
 				{
 					int idPropertyFinfo = -1;
-					// A column Tag may carry a suffix after the first '$'. For "SIZE$x" the switch
-					// sees "SIZE" and the formatter gets "x". A purely numeric tag is read as a
+					// A column Tag may carry a suffix after the first '$'. For "TAILLE$x" the switch
+					// sees "TAILLE" and the formatter gets "x". A purely numeric tag is read as a
 					// finfo property index by the default branch.
 					string ColonneName = this._clist.Listview.Columns[i].Tag.ToString();
 					string sep = "";
@@ -1279,7 +1279,7 @@ namespace MyFinder
 						case "NAME":
 							UpdateListViewItem(i, finfo.GetInfo(DravolixFileInfo.InfoFic.Name), item);
 							break;
-						case "SIZE":
+						case "TAILLE":
 							string ft;
 							if (size == 0 && fic.dossier)
 							{

@@ -1103,7 +1103,7 @@ public class CList : object, IDisposable
 
     /// <summary>
     /// This returns true when navigation is blocked. An empty old path never blocks. With
-    /// _verrouDescendant set, the new path must end with the old one. With _verrouAscendant set, it
+    /// _verrouDescendant set, the new path must start with the old one. With _verrouAscendant set, it
     /// must start with it: for example, "C:\a\b" passes from "C:\a", while "D:\" is blocked.
     /// </summary>
     protected   bool TestVerrou(string nouvPath, string ancPath)
@@ -1115,7 +1115,7 @@ public class CList : object, IDisposable
         }
         if (this._verrouDescendant)
         {
-            flag = !nouvPath.EndsWith(ancPath);
+            flag = !nouvPath.StartsWith(ancPath);
         }
         if (this._verrouAscendant && !flag)
         {
@@ -2597,12 +2597,15 @@ public class CList : object, IDisposable
 
     /// <summary>
     /// The preview mode shows large icons, and applies only to tab types whose FileSystem bits
-    /// equal Disque.
+    /// equal Disque. The items are built again, with the icons of the new mode.
     /// </summary>
     public  void SetApercuMode(bool seton)
     {
         if ((this._type & CFileList.TOnglet.FileSystem) == CFileList.TOnglet.Disque)
         {
+            // Mono sizes the labels of a virtual list from its first item (".."): the preview
+            // draws its items itself, across their whole width.
+            this.Listview.OwnerDraw = seton;
             if (seton)
             {
                 this.Listview.View = View.LargeIcon;
@@ -2611,6 +2614,40 @@ public class CList : object, IDisposable
             {
                 this.Listview.View = View.Details;
             }
+            this.RefreshList();
+        }
+    }
+
+    /// <summary>
+    /// Preview item: the thumbnail centred at the top, the name under it.
+    /// </summary>
+    private void lv_DrawItem(object sender, DrawListViewItemEventArgs e)
+    {
+        Size taille = this._largeImageList.ImageSize;
+        Rectangle label = new Rectangle(e.Bounds.X, e.Bounds.Y + taille.Height, e.Bounds.Width, e.Bounds.Height - taille.Height);
+        if (e.Item.ImageIndex >= 0 && e.Item.ImageIndex < this._largeImageList.Images.Count)
+            this._largeImageList.Draw(e.Graphics, e.Bounds.X + (e.Bounds.Width - taille.Width) / 2, e.Bounds.Y, e.Item.ImageIndex);
+        if (e.Item.Selected)
+            e.Graphics.FillRectangle(SystemBrushes.Highlight, label);
+        TextRenderer.DrawText(e.Graphics, e.Item.Text, this.lv.Font, label, e.Item.Selected ? SystemColors.HighlightText : e.Item.ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
+    }
+
+    /// <summary>
+    /// Each column takes the width of its widest text, its title included (the first one also
+    /// holds the icon). Mono's AutoResizeColumns measures only the first item of a virtual list.
+    /// </summary>
+    public void RedimensionnerColonnes()
+    {
+        foreach (ColumnHeader colonne in this.Listview.Columns)
+        {
+            int largeur = TextRenderer.MeasureText(colonne.Text, this.Listview.Font).Width;
+            for (int i = 0; i < this.Listview.Items.Count; i++)
+            {
+                ListViewItem item = this.Listview.Items[i];
+                if (colonne.Index < item.SubItems.Count)
+                    largeur = Math.Max(largeur, TextRenderer.MeasureText(item.SubItems[colonne.Index].Text, this.Listview.Font).Width);
+            }
+            colonne.Width = largeur + 12 + (colonne.Index == 0 ? this._smallImageList.ImageSize.Width : 0);
         }
     }
     public bool GetApercuMode()
@@ -3194,6 +3231,7 @@ public class CList : object, IDisposable
         this.lv.ItemMouseHover += new ListViewItemMouseHoverEventHandler(this._lv_ItemMouseHover);
         this.lv.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(this.lv_RetrieveVirtualItem);
         this.lv.SearchForVirtualItem += new SearchForVirtualItemEventHandler(this.lv_SearchForVirtualItem);
+        this.lv.DrawItem += new DrawListViewItemEventHandler(this.lv_DrawItem);
         ColumnClickEventArgs e = new ColumnClickEventArgs(0);
         this.lv_ColumnClick(this.Listview, e);
     }

@@ -1626,7 +1626,7 @@ namespace MyFinder
             this.fcFilter.TabIndex = 10;
             this.fcFilter.TabStop = false;
             this.fcFilter.OnFilter += new System.EventHandler(this.fcFilter_OnFilter);
-            this.fcFilter.OnFilterSelected += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.fcFilter_OnFilterSelected);
+            this.cmFiltres.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.fcFilter_OnFilterSelected);
             // 
             // historyBar
             // 

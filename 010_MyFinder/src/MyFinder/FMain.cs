@@ -231,6 +231,8 @@ namespace MyFinder
 			string[] extensions = { param.extPicture, param.extAudio, param.extVideo, param.extArchive };
 			for (int i = 0; i < noms.Length; i++)
 				cmFiltres.Items.Add(noms[i]).Tag = "*" + extensions[i].Replace(";", ";*");
+			// Les clics arrivent par cmFiltres.ItemClicked : sous Mono, le DropDownItemClicked du
+			// bouton ne reçoit pas ceux d'un DropDown qu'on lui donne
 			fcFilter.ButtonLeft.DropDown = cmFiltres;
 
 			// Liste des disques
@@ -510,6 +512,9 @@ namespace MyFinder
 					break;
 				case ActionMenu.ModeApercu:
 					lv.SetApercuMode(!lv.GetApercuMode());
+					break;
+				case ActionMenu.RedimensionnerColonnes:
+					lv.RedimensionnerColonnes();
 					break;
 				case ActionMenu.Quitter:
 					Close();
@@ -864,8 +869,8 @@ namespace MyFinder
 			miPanneauPaysage.Checked = param.NbPanneau == 12;
 			miPanneauTrois.Checked = param.NbPanneau == 3;
 			miModePhoto.Checked = param.lvActif.GetApercuMode();
-			miShowHiddenFile.Checked = param.attrHidden;
-			miShowSystemFile.Checked = param.attrSystem;
+			miShowHiddenFile.Checked = !param.attrHidden;
+			miShowSystemFile.Checked = !param.attrSystem;
 		}
 
 		private void miOutils_DropDownOpening(object sender, EventArgs e)

@@ -106,7 +106,12 @@ namespace MyFinder
 		private System.ComponentModel.IContainer components;
 
 		public FilterControl()
-			{InitializeComponent();}
+		{
+			InitializeComponent();
+			// Mono lays the hosted TextBox out at its preferred width (1 px), not at the fixed
+			// Size: that width is kept as its minimum.
+			tsTexbox.TextBox.MinimumSize = new Size(tsTexbox.Width, 0);
+		}
 
 		private void SetBackcolor(){
 			if (IsNoFilter()) {

@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MyFinder.interfaces;
+using Xunit;
+using static MyFinder.Tests.Attente;
+
+namespace MyFinder.Tests
+{
+    /// <summary>
+    /// Search and duplicate tabs, the lock on a folder and column sizing, in the main window.
+    /// </summary>
+    public class BrowseTests
+    {
+        /// <summary>
+        /// Runs test on a shown FMain whose two panes list dir, with its settings in a temporary
+        /// folder; the lists given are the two panes' active ones.
+        /// </summary>
+        private static void DansFMain(string dir, Action<FMain, CList[]> test)
+        {
+            string ancien = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "_config");
+            FMain f = new FMain();
+            try
+            {
+                f.Show();
+                Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
+                CFileList gauche = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+                CList[] listes = { gauche.GetListOngletActif(), gauche.GetOtherPanel().GetListOngletActif() };
+                foreach (CList l in listes)
+                    l.SetPath(dir, true);
+                Attendre(() => listes.All(l => l.GetPathActu() == dir && l.Listview.Items.Count > 0));
+                test(f, listes);
+            }
+            finally
+            {
+                f.Close();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancien);
+                Directory.Delete(dir, true);
+                if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
+            }
+        }
+
+        private static string Dossier()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "sous"));
+            return dir;
+        }
+
+        /// <summary>
+        /// The new tab of the given type, in whichever pane DoAction opened it.
+        /// </summary>
+        private static CList Onglet(CList[] listes, CFileList.TOnglet type)
+        {
+            return listes.Select(l => l._filelist.GetListOngletActif()).First(l => l._type == type);
+        }
+
+        private static string Taille(ListViewItem item, ListView lv)
+        {
+            return item.SubItems[lv.Columns.Cast<ColumnHeader>().First(c => c.Tag.ToString().StartsWith("TAILLE")).Index].Text;
+        }
+
+        [Fact]
+        public void Recherche_ParNomPuisParContenu_MontreLesFichiersEtLeurTaille()
+        {
+            string dir = Dossier();
+            File.WriteAllText(Path.Combine(dir, "aiguille.txt"), "du foin");
+            File.WriteAllText(Path.Combine(dir, "sous", "botte.txt"), "une aiguille dans le foin");
+            DansFMain(dir, (f, listes) =>
+            {
+                f.DoAction(ActionMenu.Recherche);
+                CList r = Onglet(listes, CFileList.TOnglet.Recherche);
+                Func<string, Control> ctl = nom => r._page.Controls.Find(nom, true)[0];
+                Button rechercher = (Button)ctl("btnRecRechercher");
+
+                // By name (the folder of this tab, sub-folders included)
+                ctl("tbNom").Text = "aig";
+                rechercher.PerformClick();
+                Attendre(() => rechercher.Enabled && r.Listview.Items.Count == 1);
+                Assert.Equal("aiguille.txt;", Noms(r));
+                Assert.Equal(CConversion.TailleFormat(7, ""), Taille(r.Listview.Items[0], r.Listview));
+
+                // By content, in the sub-folder
+                ((CheckBox)ctl("chkNom")).Checked = false;
+                ((CheckBox)ctl("chkContient")).Checked = true;
+                ctl("tbContient").Text = "AIGUILLE";
+                rechercher.PerformClick();
+                Attendre(() => rechercher.Enabled && r.Listview.Items.Count == 1);
+                Assert.Equal("botte.txt;", Noms(r));
+                Assert.Equal(CConversion.TailleFormat(25, ""), Taille(r.Listview.Items[0], r.Listview));
+            });
+        }
+
+        [Fact]
+        public void Doublons_MontreLesFichiersDeMemeContenuEtLeurTaille()
+        {
+            string dir = Dossier();
+            byte[] contenu = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "un.bin"), contenu);
+            File.WriteAllBytes(Path.Combine(dir, "sous", "deux.bin"), contenu);
+            contenu[10] = 99;
+            File.WriteAllBytes(Path.Combine(dir, "autre.bin"), contenu);
+            DansFMain(dir, (f, listes) =>
+            {
+                f.DoAction(ActionMenu.FichiersDupliques);
+                CList d = Onglet(listes, CFileList.TOnglet.DuplicateFinder);
+                ListView chemins = (ListView)d._page.Controls.Find("lvDisques", true)[0];
+                chemins.Items.Cast<ListViewItem>().First(i => (string)i.Tag == dir).Checked = true;
+                Button rechercher = (Button)d._page.Controls.Find("btnRecRechercher", true)[0];
+                rechercher.PerformClick();
+                Attendre(() => rechercher.Enabled && d.Listview.Items.Count == 2);
+                Assert.Equal(new[] { "deux.bin", "un.bin" }, Noms(d).TrimEnd(';').Split(';').OrderBy(n => n));
+                foreach (ListViewItem item in d.Listview.Items)
+                    Assert.Equal(CConversion.TailleFormat(3000, ""), Taille(item, d.Listview));
+            });
+        }
+
+        [Fact]
+        public void VerrouDescendant_GardeLesSousDossiers_EtOuvreLeResteDansUnNouvelOnglet()
+        {
+            string dir = Dossier();
+            string sous = Path.Combine(dir, "sous");
+            Directory.CreateDirectory(dir + "_ailleurs");
+            File.WriteAllText(Path.Combine(sous, "a.txt"), "a");
+            DansFMain(dir, (f, listes) =>
+            {
+                CList l = listes[0];
+                l.VerrouDescendant = true;
+                l.SetPath(sous, true);
+                Assert.Equal(sous, l.GetPathActu());
+                Assert.Single(l._filelist.GetAllList());
+
+                l.SetPath(dir + "_ailleurs", true);
+                Assert.Equal(sous, l.GetPathActu());
+                Assert.Equal(2, l._filelist.GetAllList().Count);
+            });
+            Directory.Delete(dir + "_ailleurs", true);
+        }
+
+        [Fact]
+        public void RedimensionnerColonnes_DonneAuNomLaLargeurDuPlusLong()
+        {
+            string dir = Dossier();
+            string nom = "un nom de fichier bien plus long que sa colonne.txt";
+            File.WriteAllText(Path.Combine(dir, nom), "a");
+            DansFMain(dir, (f, listes) =>
+            {
+                // Narrow first, then sized by the active list (one of the two panes)
+                foreach (CList l in listes)
+                    l.Listview.Columns[0].Width = 40;
+                f.DoAction(ActionMenu.RedimensionnerColonnes);
+                Assert.Contains(listes, l => l.Listview.Columns[0].Width > TextRenderer.MeasureText(nom, l.Listview.Font).Width);
+            });
+        }
+    }
+}
