@@ -225,8 +225,8 @@ namespace MyFinder
                 {
                     //il s'agit d'un fichier
                     FileInfo fic = new FileInfo(fi);
-                    if (((fic.Attributes & FileAttributes.System) > 0) && (_param.attrSystem == false)) bOk = false;
-                    if (((fic.Attributes & FileAttributes.Hidden) > 0) && (_param.attrHidden == false)) bOk = false;
+                    if (((fic.Attributes & FileAttributes.System) > 0) && _param.attrSystem) bOk = false;
+                    if (((fic.Attributes & FileAttributes.Hidden) > 0) && _param.attrHidden) bOk = false;
                     // A file is added only if the name filter matched and neither attribute rule
                     // rejected it.
                     if (bOk)
@@ -243,8 +243,8 @@ namespace MyFinder
                 // FileInfo on a folder path still reads that folder's attributes, which is all
                 // this loop needs.
                 FileInfo fic = new FileInfo(di);
-                if (((fic.Attributes & FileAttributes.System) > 0) && (_param.attrSystem == false)) bOk = false;
-                if (((fic.Attributes & FileAttributes.Hidden) > 0) && (_param.attrHidden == false)) bOk = false;
+                if (((fic.Attributes & FileAttributes.System) > 0) && _param.attrSystem) bOk = false;
+                if (((fic.Attributes & FileAttributes.Hidden) > 0) && _param.attrHidden) bOk = false;
                 if (bOk)
                 {
                     fileCache.Add(new TFIC(fic));

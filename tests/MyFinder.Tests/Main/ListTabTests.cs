@@ -11,7 +11,7 @@ namespace MyFinder.Tests
     /// <summary>
     /// Jobs of the main window whose result shows in its lists: compress the selection and browse
     /// the zip in a tab, folder sizes, flatten a folder. The left pane lists a folder the test makes:
-    /// docs\x.txt (2 bytes), docs\sub\y.txt (3 bytes) and a.txt.
+    /// docs\x.txt (2 bytes), docs\sub\y.txt (3 bytes), the empty hidden docs\sub\.cache and a.txt.
     /// </summary>
     public class ListTabTests : IDisposable
     {
@@ -25,6 +25,7 @@ namespace MyFinder.Tests
             Directory.CreateDirectory(Path.Combine(dir, "docs", "sub"));
             File.WriteAllText(Path.Combine(dir, "docs", "x.txt"), "xx");
             File.WriteAllText(Path.Combine(dir, "docs", "sub", "y.txt"), "yyy");
+            File.WriteAllText(Path.Combine(dir, "docs", "sub", ".cache"), "");   // hidden, and shown by default
             File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
             f.Show();
             Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
@@ -94,7 +95,7 @@ namespace MyFinder.Tests
 
             Attendre(() => Noms(p).Contains("y.txt;"));
             Assert.Equal(CFileList.TOnglet.Aplat, p._type);
-            Assert.Equal(new[] { "..", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+            Assert.Equal(new[] { "..", ".cache", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
         }
     }
 }
