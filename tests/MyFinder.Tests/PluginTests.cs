@@ -88,6 +88,8 @@ namespace MyFinder.Tests
             File.WriteAllText(Path.Combine(dir, "a.txt"), "un");
             File.WriteAllText(Path.Combine(dir, "b.txt"), "deux");
             string sortie = Path.Combine(dir, "sortie.txt");
+            // Mono's file dialog opens on the desktop and stops on a message box when that folder is missing
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             // The plug-in asks for the output file: the name is typed in the dialog and Open is clicked
             Timer timer = new Timer();
             timer.Interval = 200;
