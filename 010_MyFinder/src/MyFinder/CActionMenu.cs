@@ -306,9 +306,13 @@ namespace MyFinder {
 						if (temp != Keys.None) {
 							// The ShortcutKeys setter rejects combinations it considers invalid.
 							// The key name is then shown as display text instead, without binding
-							// the key.
+							// the key. Backspace, which Mono accepts, is shown as text too, so the
+							// text boxes keep it.
 							try {
-								m.ShortcutKeys = ((TActionMenu)htMenu[a]).shortcut;
+								if (temp == Keys.Back)
+									m.ShortcutKeyDisplayString = temp.ToString();
+								else
+									m.ShortcutKeys = ((TActionMenu)htMenu[a]).shortcut;
 							} catch {
 								m.ShortcutKeyDisplayString = temp.ToString();
 							}
@@ -356,7 +360,9 @@ namespace MyFinder {
 						case Keys.None:
 							break;
 						// These shortcuts are displayed as text but never assigned to
-						// ShortcutKeys, so the menu item does not capture them.
+						// ShortcutKeys, so the menu item does not capture them (Backspace
+						// stays with the text boxes; the list handles it in its KeyDown).
+						case Keys.Back:
 						case Keys.Return:
 						case Keys.Shift | Keys.LButton | Keys.MButton | Keys.Back:
 						case Keys.Shift | Keys.LButton | Keys.RButton | Keys.MButton | Keys.Space:

@@ -80,7 +80,9 @@ namespace MyFinder
             {
                 _clist.SortStop();
                 // The size goes to 0 before the caches are cleared so the list never asks for an
-                // index the empty cache cannot serve.
+                // index the empty cache cannot serve. Mono keeps the selected indices through it,
+                // so the selection is cleared first, while the cache still serves them.
+                _clist.Listview.SelectedIndices.Clear();
                 _clist.Listview.VirtualListSize = 0;
                 fileCache.Clear();
                 fileItemCache.Clear();

@@ -104,7 +104,8 @@ namespace MyFinder
 		}
 
         protected virtual void Dispose(bool disposing){
-            
+            // Controls belong to the UI thread: the finalizer (disposing false) leaves them alone.
+            if(!disposing) return;
 			// Each tab's CList is disposed before the tab control that holds it.
 			foreach(TabPage page in onglet.TabPages) {
 				CList clist = (CList)page.Tag;

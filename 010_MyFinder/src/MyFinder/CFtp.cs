@@ -76,9 +76,11 @@ namespace MyFinder
 		{
 			if (disposing && this.worker != null)
 			{
-				// Stop waits for the worker, so it has to run before the worker is disposed.
+				// Stop waits for the worker, so it has to run before the worker is disposed. A
+				// Dispose run meanwhile by Stop's DoEvents may have released it already.
 				this.Stop();
-				this.worker.Dispose();
+				if (this.worker != null)
+					this.worker.Dispose();
 				this.worker = null;
 			}
 		}
@@ -119,6 +121,9 @@ namespace MyFinder
 				_clist.Listview.Invoke(new GetDirectoriesCallback(GetItemInDirectory), new object[] { path, ok });
 				return;
 			}
+			// A tab that changed type meanwhile is disposing this backend: its list takes no rows.
+			if (_clist._type != CFileList.TOnglet.Ftp)
+				return;
 			try
 			{
 				_clist.ClearListView();
@@ -236,8 +241,9 @@ namespace MyFinder
 
 		public void Stop()
 		{
-			// A request to the server cannot be cut short, so this waits for it to end.
-			while (worker.IsBusy)
+			// A request to the server cannot be cut short, so this waits for it to end. DoEvents
+			// may run a Dispose that sets worker to null meanwhile.
+			while (worker != null && worker.IsBusy)
 				Application.DoEvents();
 		}
 

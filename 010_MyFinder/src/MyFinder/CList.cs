@@ -335,6 +335,11 @@ public class CList : object, IDisposable
     /// </summary>
     protected virtual void Dispose(bool disposing)
     {
+        // Controls belong to the UI thread: the finalizer (disposing false) leaves them alone.
+        if (!disposing)
+        {
+            return;
+        }
         if (this.Listview != null)
         {
             this.Listview.Dispose();
@@ -492,8 +497,9 @@ public class CList : object, IDisposable
                 }
             }
             this.LvSelectNone();
-            foreach (ListViewItem item in this.Listview.Items)
+            for (int i = 0; i < this.Listview.Items.Count; i++)
             {
+                ListViewItem item = this.Listview.Items[i];
                 // Matching is on the displayed name and is case-sensitive.
                 if (names.IndexOf(item.Text) >= 0)
                 {
@@ -626,8 +632,9 @@ public class CList : object, IDisposable
         get
         {
             ArrayList list = new ArrayList();
-            foreach (ListViewItem item in this.Listview.Items)
+            for (int i = 0; i < this.Listview.Items.Count; i++)
             {
+                ListViewItem item = this.Listview.Items[i];
                 if (item.Text != "..")
                 {
                     TFIC tag = (TFIC) item.Tag;
@@ -665,8 +672,9 @@ public class CList : object, IDisposable
     public ArrayList GetArrayListOfItem(bool dossier)
     {
         ArrayList list = new ArrayList();
-        foreach (ListViewItem item in this.Listview.Items)
+        for (int i = 0; i < this.Listview.Items.Count; i++)
         {
+            ListViewItem item = this.Listview.Items[i];
             if (item.Text != "..")
             {
                 TFIC tag = (TFIC) item.Tag;
@@ -979,7 +987,7 @@ public class CList : object, IDisposable
             case ActionMenu.Renommer:
                 if (this.Listview.SelectedCount == 1)
                 {
-                    this.Listview.selectedItems[0].BeginEdit();
+                    this.Listview.BeginEdit(this.Listview.selectedItems[0].Index);
                 }
                 return;
             case ActionMenu.SelectionIdentique:
@@ -1203,6 +1211,7 @@ public class CList : object, IDisposable
         {
             this.LvSelectNone();
         }
+        // Only selected items are deselected: Mono's virtual list throws for the others.
         for (int i = 0; i < this.Listview.Items.Count; i++)
         {
             ListViewItem item3 = this.Listview.Items[i];
@@ -1226,7 +1235,10 @@ public class CList : object, IDisposable
                         }
                         else if (identique)
                         {
-                            item3.Selected = false;
+                            if (item3.Selected)
+                            {
+                                item3.Selected = false;
+                            }
                         }
                         else
                         {
@@ -1237,7 +1249,10 @@ public class CList : object, IDisposable
                     {
                         if (!identique)
                         {
-                            item3.Selected = false;
+                            if (item3.Selected)
+                            {
+                                item3.Selected = false;
+                            }
                         }
                         else
                         {
@@ -1246,7 +1261,10 @@ public class CList : object, IDisposable
                     }
                     else if (!identique)
                     {
-                        item3.Selected = false;
+                        if (item3.Selected)
+                        {
+                            item3.Selected = false;
+                        }
                     }
                     else
                     {
@@ -2978,6 +2996,10 @@ public class CList : object, IDisposable
         this.Listview.VirtualListSize = 0;
         this.Listview.VirtualMode = false;
         this.Listview.Clear();
+        // Clear keeps the groups (Poste de travail has some) and the comparer of a sorted listing
+        // (FTP): Mono refuses both in the virtual list that may follow.
+        this.Listview.Groups.Clear();
+        this.Listview.ListViewItemSorter = null;
         if (this._clist != null)
         {
             this._clist.Dispose();
@@ -3139,7 +3161,9 @@ public class CList : object, IDisposable
         this.lv.SelectOnlyNameFile = this._param.selectOnlyName;
         this.lv.GridLines = this._param.LvLigneAffiche;
         this.lv.View = View.Details;
-        this.lv.LabelEdit = true;
+        // Renaming goes through ListViewXP's own box (BeginEdit): the native label edit stays off,
+        // because Mono's ListView breaks on a click on a selected row when it is on.
+        this.lv.LabelEdit = false;
         this.lv.ShowItemToolTips = true;
         this.lv.TabStop = true;
         this.lv.TabIndex = tabindex;

@@ -79,7 +79,8 @@ namespace MyFinder
 			lv.FullRowSelect = _param.LvSelectionLigne;
 			lv.SelectOnlyNameFile = _param.selectOnlyName;
 			lv.GridLines = _param.LvLigneAffiche;
-			lv.LabelEdit = true;
+			// Off as in CList: renaming goes through ListViewXP's own box, Mono breaks on it.
+			lv.LabelEdit = false;
             lv.ShowItemToolTips = true;
 			
 			lv.TabStop = true;

@@ -31,7 +31,7 @@ namespace MyFinder
             // Caps a typed name at 255 characters.
             this.txtbox.MaxLength = 255;
             this.txtbox.BackColor = Color.White;
-            // The box is a child of the list, so its bounds are in the list's client coordinates.
+            // The box starts as a child of the list; an edit moves it into the list's parent.
             this.txtbox.Parent = this;
             this.txtbox.KeyDown += new KeyEventHandler(this.txtbox_KeyDown);
             this.txtbox.KeyPress += new KeyPressEventHandler(this.txtbox_KeyPress);
@@ -137,19 +137,20 @@ namespace MyFinder
         }
 
         /// <summary>
-        /// Subscribers to AvantLabelEdit may cancel first. In detail view the native edit is then
-        /// always cancelled and replaced by the TextBox placed over the first column.
+        /// Subscribers to AvantLabelEdit may cancel first. The native edit is then always cancelled
+        /// and replaced by the TextBox placed over the first column (over the label outside detail
+        /// view, as the native edit is off).
         /// </summary>
         private void ListViewXP_BeforeLabelEdit(object sender, LabelEditEventArgs e)
         {
             if (this.avantLabelEdit != null)
                 this.avantLabelEdit(sender, e);
-            if ((e.CancelEdit == false) && (this.View == View.Details))
+            if (e.CancelEdit == false)
             {
                 this.isEditing = true;
                 e.CancelEdit = true;
                 ListViewItem item = Items[e.Item];
-                Rectangle r = GetSubItemBounds(item, 0);
+                Rectangle r = (this.View == View.Details) ? GetSubItemBounds(item, 0) : item.GetBounds(ItemBoundsPortion.Label);
                 // Clips the box to the visible area. For example, X = -30 and Width = 200 become X
                 // = 0 and Width = 170.
                 if (r.X < 0)
@@ -164,6 +165,9 @@ namespace MyFinder
                 // The box's height is capped at 17 pixels and its width at the list's width.
                 this.txtbox.MaximumSize = new Size(Width, 17);
                 r.Offset(Left, Top);
+                // The box goes beside the list, in its parent: Mono keeps a list's own child under
+                // the rows.
+                this.txtbox.Parent = Parent;
                 Point point = new Point(0, 0);
                 Point scrollPoint = Parent.PointToScreen(point);
                 Point ctrlPoint = txtbox.Parent.PointToScreen(point);
@@ -184,6 +188,15 @@ namespace MyFinder
             }
         }
 
+
+        /// <summary>
+        /// Starts the in-place rename of the item at index in the list's own box (F2). The native
+        /// label edit is off, and under Mono ListViewItem.BeginEdit raises no item in virtual mode.
+        /// </summary>
+        public void BeginEdit(int index)
+        {
+            this.ListViewXP_BeforeLabelEdit(this, new LabelEditEventArgs(index));
+        }
 
         /// <summary>
         /// In virtual mode selection changes are checked after each key release and mouse release,
