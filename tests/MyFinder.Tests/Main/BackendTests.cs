@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
@@ -92,7 +93,7 @@ namespace MyFinder.Tests
 
             gauche.CopyToOtherPanel("Gauche", "Droite", false);
 
-            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && new FileInfo(Path.Combine(dir, "dst", "a.txt")).Length == 5 && Noms(droite).Contains("a.txt"));
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "a.txt")) && new FileInfo(Path.Combine(dir, "dst", "a.txt")).Length == 5 && Noms(droite).Contains("a.txt") && !Application.OpenForms.OfType<FCopy>().Any());
             Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
             Assert.True(File.Exists(Path.Combine(dir, "src", "a.txt")));
         }
@@ -132,7 +133,7 @@ namespace MyFinder.Tests
             Selectionne(gauche, "c.txt");
             gauche.CopyToOtherPanel("Gauche", "Droite", false);
 
-            Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && new FileInfo(Path.Combine(dir, "dst", "c.txt")).Length == 6 && Noms(droite).Contains("c.txt"));
+            Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && new FileInfo(Path.Combine(dir, "dst", "c.txt")).Length == 6 && Noms(droite).Contains("c.txt") && !Application.OpenForms.OfType<FCopy>().Any());
             Assert.Equal("in sub", File.ReadAllText(Path.Combine(dir, "dst", "c.txt")));
         }
 
