@@ -14,7 +14,7 @@ namespace MyFinder.Tests
     /// <summary>
     /// Tools of the Fichier and Outils menus, through the form or class the menu opens, with what
     /// FMain.DoAction gives it: split and rejoin (FSpit), content compare (FCompareContenu), batch
-    /// rename (FRenomme), picture rotation (FPictureResize), the file card (CFiche).
+    /// rename (FRenomme), picture resize and rotation (FPictureResize), the file card (CFiche).
     /// </summary>
     public class ToolTests : IDisposable
     {
@@ -150,6 +150,29 @@ namespace MyFinder.Tests
             foreach (string copie in new[] { "img 30x40.gif", "photo 30x40.jpg" })
                 using (Image i = Image.FromFile(Path.Combine(dir, copie)))
                     Assert.Equal(new Size(30, 40), i.Size);
+        }
+
+        [Fact]
+        public void FPictureResize_Dimension_ResizesAPalettePngIntoACopy()
+        {
+            string png = Path.Combine(dir, "palette.png");
+            using (Bitmap b = new Bitmap(40, 30, PixelFormat.Format8bppIndexed))
+                b.Save(png, ImageFormat.Png);
+
+            using (FPictureResize f = new FPictureResize(new ArrayList { png }, param))
+            {
+                f.Show();
+                Controle<CheckBox>(f, "ckDimension").Checked = true;
+                Controle<TextBox>(f, "tbLargeur").Text = "20";
+                Controle<TextBox>(f, "tbHauteur").Text = "15";
+                Controle<Button>(f, "btPicDemarrer").PerformClick();
+                ListViewItem item = Controle<ListView>(f, "lvImages").Items[0];
+                Attendre(() => item.BackColor == Color.PaleGreen || item.BackColor == Color.Tomato);
+                Assert.Equal(Color.PaleGreen, item.BackColor);
+            }
+
+            using (Image i = Image.FromFile(Path.Combine(dir, "palette 20x15.png")))
+                Assert.Equal(new Size(20, 15), i.Size);
         }
 
         [Fact]
