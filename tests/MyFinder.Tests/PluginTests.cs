@@ -90,41 +90,16 @@ namespace MyFinder.Tests
             string sortie = Path.Combine(dir, "sortie.txt");
             // Mono's file dialog opens on the desktop and stops on a message box when that folder is missing
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
-            // The plug-in asks for the output file: the name is typed in the dialog and Open is clicked
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    ComboBox nom = Tous(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button ouvrir = Tous(f).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
-                    if (nom == null || ouvrir == null)
-                        continue;
-                    timer.Stop();
-                    nom.Text = sortie;
-                    ouvrir.PerformClick();
-                }
-            };
-            timer.Start();
-
             CConcatFile plugin = new CConcatFile();
             string erreur = null;
             plugin.EventExceptionOccurred += delegate(object o, PluginEventArgs e) { erreur = e.RaisedException.ToString(); };
-            ExecuteResult res = plugin.Execute(new ArrayList { Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.txt") });
+            // The plug-in asks for the output file in its dialog
+            ExecuteResult res;
+            using (Attente.Repondre(sortie))
+                res = plugin.Execute(new ArrayList { Path.Combine(dir, "b.txt"), Path.Combine(dir, "a.txt") });
 
             Assert.True(res == ExecuteResult.Ok, erreur);
             Assert.Equal("deuxun", File.ReadAllText(sortie));
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Tous(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control enfant in Tous(c))
-                    yield return enfant;
-            }
         }
     }
 }

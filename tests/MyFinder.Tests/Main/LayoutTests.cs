@@ -42,24 +42,6 @@ namespace MyFinder.Tests
             if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
         }
 
-        /// <summary>
-        /// Once a form that quelle picks is shown (the modal dialog a job opens), runs action on it.
-        /// </summary>
-        private static void Quand(Func<Form, bool> quelle, Action<Form> action)
-        {
-            Timer t = new Timer();
-            t.Interval = 100;
-            t.Tick += delegate
-            {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && quelle(x));
-                if (d == null)
-                    return;
-                t.Dispose();
-                action(d);
-            };
-            t.Start();
-        }
-
         private static Panel Panneau(Control c, string nom)
         {
             return (Panel)c.Controls.Find(nom, true).SingleOrDefault();

@@ -104,38 +104,5 @@ namespace MyFinder.Tests
                 if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
             }
         }
-
-        /// <summary>
-        /// Answers the next file dialog with chemin: Mono's dialog takes the name in its one editable
-        /// combo box and closes on its accept button.
-        /// </summary>
-        private static Timer Repondre(string chemin)
-        {
-            Timer t = new Timer();
-            t.Interval = 200;
-            t.Tick += delegate
-            {
-                foreach (Form d in Application.OpenForms)
-                {
-                    ComboBox nom = Enfants(d).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (d.Modal && d.AcceptButton != null && nom != null)
-                    {
-                        t.Stop();
-                        nom.Text = chemin;
-                        d.AcceptButton.PerformClick();
-                        return;
-                    }
-                }
-            };
-            t.Start();
-            return t;
-        }
-
-        private static IEnumerable<Control> Enfants(Control c)
-        {
-            foreach (Control e in c.Controls)
-                foreach (Control d in new[] { e }.Concat(Enfants(e)))
-                    yield return d;
-        }
     }
 }

@@ -31,11 +31,6 @@ namespace MyFinder.Tests
             Directory.Delete(dir, true);
         }
 
-        private static T Controle<T>(Form f, string nom) where T : Control
-        {
-            return (T)f.Controls.Find(nom, true)[0];
-        }
-
         /// <summary>
         /// Closes each message box the tool shows (Mono's MessageBox is a form of its own).
         /// </summary>

@@ -30,11 +30,6 @@ namespace MyFinder.Tests
             Directory.Delete(dir, true);
         }
 
-        private static T Controle<T>(Form f, string nom) where T : Control
-        {
-            return (T)f.Controls.Find(nom, true)[0];
-        }
-
         private void Crypte(FCrypt.ModeCrypt mode, string fichier, string cle)
         {
             using (FCrypt f = new FCrypt(mode, param))

@@ -48,24 +48,6 @@ namespace MyFinder.Tests
             if (Directory.Exists(dir + "_config")) Directory.Delete(dir + "_config", true);
         }
 
-        /// <summary>
-        /// Once a form that quelle picks is shown (the modal dialog a job opens), runs action on it.
-        /// </summary>
-        private static void Quand(Func<Form, bool> quelle, Action<Form> action)
-        {
-            Timer t = new Timer();
-            t.Interval = 100;
-            t.Tick += delegate
-            {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && quelle(x));
-                if (d == null)
-                    return;
-                t.Dispose();
-                action(d);
-            };
-            t.Start();
-        }
-
         private static T Sous<T>(Control c) where T : Control
         {
             foreach (Control e in c.Controls)
@@ -143,12 +125,8 @@ namespace MyFinder.Tests
             ((CheckBox)export.Controls.Find("ckExportSubFolder", true)[0]).Checked = true;
             ((RadioButton)export.Controls.Find("rbFormatText", true)[0]).Checked = true;
             Quand(x => x is FolderExport, d => ((Button)d.Controls.Find("btExporter", true)[0]).PerformClick());
-            Quand(x => x.GetType().Name == "DialogForm", d =>
-            {
-                d.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = sortie;
-                d.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            });
-            export.ShowDialog();
+            using (Repondre(sortie))
+                export.ShowDialog();
 
             string n = Environment.NewLine;
             Assert.Equal(Path.GetDirectoryName(dir) + n + "|-- a.txt" + n + "|-- sous" + n + "|   |-- b.txt" + n, File.ReadAllText(sortie));
