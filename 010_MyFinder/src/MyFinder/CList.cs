@@ -508,6 +508,7 @@ public class CList : object, IDisposable
                 }
             }
         }
+        this.lv_SelectedIndexChanged(this.Listview, null);
     }
 
     public void Focus()
@@ -1336,6 +1337,7 @@ public class CList : object, IDisposable
                 }
             }
         }
+        this.lv_SelectedIndexChanged(this.Listview, null);
     }
 
     public   void LvSelectNone()

@@ -166,6 +166,8 @@ namespace MyFinder
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Supprimer", "", MyFinder.interfaces.ActionMenu.Supprimer));
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "", "", MyFinder.interfaces.ActionMenu.Separator));
             lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Recherche", "", MyFinder.interfaces.ActionMenu.Recherche));
+            lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Ajouter au panier", "", MyFinder.interfaces.ActionMenu.PanierAdd));
+            lToolbar.Add(new CToolbar.ToolBarCommand("", "", "Retirer du panier", "", MyFinder.interfaces.ActionMenu.PanierDel));
             ltooltips.Add((int)DravolixFileInfo.InfoFic.Type);
             ltooltipsLabel.Add("Type :");
             ltooltips.Add((int)DravolixFileInfo.InfoFic.Size);

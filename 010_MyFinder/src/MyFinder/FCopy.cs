@@ -3300,6 +3300,8 @@ namespace MyFinder
 			// stopCopy is the pbCancel flag handed to CopyFileEx and is only a snapshot of stop. A
 			// later Stop reaches the copy through Progress returning PROGRESS_CANCEL.
 			bool stopCopy = this.stop;
+			// A copy over a file that was already there is not undoable: its undo would delete it.
+			bool remplace = !move && File.Exists(destination);
 
 
 			while (sortie == false)
@@ -3329,7 +3331,7 @@ namespace MyFinder
 						{
 							UpdateCreationDate(source, destination);
 						}
-						if (undo != null)
+						if (undo != null && !remplace)
 							undo.Add(source, destination, move ? CUndo.TypeOfAction.Rename : CUndo.TypeOfAction.Copy);
 
 						sortie = true;

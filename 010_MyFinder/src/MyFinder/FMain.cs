@@ -385,6 +385,9 @@ namespace MyFinder
 				splitPanneau.Dock = gauche.Dock;
 			pnDroite.ResumeLayout();
 			Separateur(ratio);
+			// Avec un panneau, la liste active est l'onglet actif du panneau visible
+			if (param.NbPanneau == 1)
+				((CFileList)gauche.Tag).GetListOngletActif().lv_Enter(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -917,7 +920,11 @@ namespace MyFinder
 		#region Barre de chemin, filtre, disques
 		private void historyBar_OnPathChange(object sender, EventArgs e)
 		{
-			param.lvActif.SetPath(((SmartPathBar.OnPathChangeArgs)e).path, true);
+			string path = ((SmartPathBar.OnPathChangeArgs)e).path;
+			// Un chemin disque tapé sur le poste de travail ouvre un onglet Disque, comme la liste des disques
+			if (param.lvActif._type == CFileList.TOnglet.MyComputer && !path.StartsWith("**"))
+				param.lvActif.SetListType(CFileList.TOnglet.Disque, null);
+			param.lvActif.SetPath(path, true);
 		}
 
 		private void historyBar_OnBookmarkClick_1(object sender, EventArgs e)

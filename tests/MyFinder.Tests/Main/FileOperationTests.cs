@@ -83,6 +83,21 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void Annuler_AfterACopyThatReplacedAFile_KeepsTheFile()
+        {
+            string copie = Path.Combine(dir, "dst", "a.txt");
+            File.WriteAllText(copie, "old");
+            // The copy window's Remplacer choice
+            ((CFileList)f.Controls.Find("Gauche", true)[0].Tag)._param._copyConfirmEcraserFichierExistant = 1;
+            f.DoAction(ActionMenu.CopierListeDroite);
+            Attendre(() => File.ReadAllText(copie) == "hello" && !Application.OpenForms.OfType<FCopy>().Any());
+
+            f.DoAction(ActionMenu.Annuler);
+
+            Assert.True(File.Exists(copie));
+        }
+
+        [Fact]
         public void DeplacerListeDroite_MovedFileKeepsItsDate()
         {
             string deplace = Path.Combine(dir, "dst", "a.txt");

@@ -323,6 +323,10 @@ namespace IxlaTra.Control
               return;
           }
           
+          // A click on a breadcrumb is the item's own; Mono raises this event after it too.
+          if (toolStrip1.GetItemAt(e.Location) != null)
+              return;
+
           // Shows the typed path without changing SmartMode.
           ShowTextbox();
           
