@@ -496,16 +496,24 @@ public class CList : object, IDisposable
                     names.Add(reader.ReadLine());
                 }
             }
-            this.LvSelectNone();
-            for (int i = 0; i < this.Listview.Items.Count; i++)
+            this.LvSelectNames(names);
+        }
+    }
+
+    /// <summary>
+    /// Selects exactly the items whose displayed name is in names (case-sensitive), then raises
+    /// the selection change that ListViewXP suppresses in virtual mode.
+    /// </summary>
+    private void LvSelectNames(List<string> names)
+    {
+        this.LvSelectNone();
+        for (int i = 0; i < this.Listview.Items.Count; i++)
+        {
+            ListViewItem item = this.Listview.Items[i];
+            if (names.IndexOf(item.Text) >= 0)
             {
-                ListViewItem item = this.Listview.Items[i];
-                // Matching is on the displayed name and is case-sensitive.
-                if (names.IndexOf(item.Text) >= 0)
-                {
-                    item.Selected = true;
-                    item.Focused = true;
-                }
+                item.Selected = true;
+                item.Focused = true;
             }
         }
         this.lv_SelectedIndexChanged(this.Listview, null);
@@ -1324,20 +1332,10 @@ public class CList : object, IDisposable
                 List<string> arrayListOfNameItemSel = listOngletActif.GetArrayListOfNameItemSel(true);
                 if (arrayListOfNameItemSel != null)
                 {
-                    this.LvSelectNone();
-                    for (int i = 0; i < this.Listview.Items.Count; i++)
-                    {
-                        ListViewItem item = this.Listview.Items[i];
-                        if (arrayListOfNameItemSel.IndexOf(item.Text) >= 0)
-                        {
-                            item.Selected = true;
-                            item.Focused = true;
-                        }
-                    }
+                    this.LvSelectNames(arrayListOfNameItemSel);
                 }
             }
         }
-        this.lv_SelectedIndexChanged(this.Listview, null);
     }
 
     public   void LvSelectNone()
