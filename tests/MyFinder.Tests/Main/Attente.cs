@@ -30,6 +30,15 @@ namespace MyFinder.Tests
         }
 
         /// <summary>
+        /// The left file pane of a shown FMain, once it is built.
+        /// </summary>
+        public static CFileList Gauche(FMain f)
+        {
+            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
+            return (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+        }
+
+        /// <summary>
         /// The names a list shows, each followed by ';'.
         /// </summary>
         public static string Noms(CList l)

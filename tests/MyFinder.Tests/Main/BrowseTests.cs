@@ -25,8 +25,7 @@ namespace MyFinder.Tests
             try
             {
                 f.Show();
-                Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-                CFileList gauche = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+                CFileList gauche = Gauche(f);
                 CList[] listes = { gauche.GetListOngletActif(), gauche.GetOtherPanel().GetListOngletActif() };
                 foreach (CList l in listes)
                     l.SetPath(dir, true);

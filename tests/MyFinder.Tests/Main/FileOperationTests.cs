@@ -29,8 +29,7 @@ namespace MyFinder.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "config"));
             f = new FMain();
             f.Show();
-            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-            CFileList fl = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+            CFileList fl = Gauche(f);
             gauche = fl.GetListOngletActif();
             droite = fl.GetOtherPanel().GetListOngletActif();
             gauche.SetPath(Path.Combine(dir, "src"), true);
@@ -57,7 +56,7 @@ namespace MyFinder.Tests
             Assert.Equal(new[] { a }, FMain.panier.Items.Select(t => t.path));
 
             f.DoAction(ActionMenu.PanierAfficher);
-            CList panier = ((CFileList)f.Controls.Find("Gauche", true)[0].Tag).GetListOngletActif();
+            CList panier = Gauche(f).GetListOngletActif();
             Attendre(() => Noms(panier) == "a.txt;");
             panier.lv_Enter(panier.Listview, EventArgs.Empty);
             panier.Listview.Items[0].Selected = true;
@@ -88,7 +87,7 @@ namespace MyFinder.Tests
             string copie = Path.Combine(dir, "dst", "a.txt");
             File.WriteAllText(copie, "old");
             // The copy window's Remplacer choice
-            ((CFileList)f.Controls.Find("Gauche", true)[0].Tag)._param._copyConfirmEcraserFichierExistant = 1;
+            Gauche(f)._param._copyConfirmEcraserFichierExistant = 1;
             f.DoAction(ActionMenu.CopierListeDroite);
             Attendre(() => File.ReadAllText(copie) == "hello" && !Application.OpenForms.OfType<FCopy>().Any());
 

@@ -29,8 +29,7 @@ namespace MyFinder.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "_config");
             f = new FMain();
             f.Show();
-            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-            param = ((CFileList)f.Controls.Find("Gauche", true)[0].Tag)._param;
+            param = Gauche(f)._param;
         }
 
         public void Dispose()

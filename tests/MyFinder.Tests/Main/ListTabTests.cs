@@ -28,8 +28,7 @@ namespace MyFinder.Tests
             File.WriteAllText(Path.Combine(dir, "docs", "sub", ".cache"), "");   // hidden, and shown by default
             File.WriteAllText(Path.Combine(dir, "a.txt"), "a");
             f.Show();
-            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-            tab = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+            tab = Gauche(f);
             l = tab.GetListOngletActif();
             l.lv_Enter(null, null);   // the active list, as when the user clicks in it
             l.SetPath(dir, true);

@@ -61,7 +61,7 @@ namespace MyFinder.Tests
             // Dispose(false) is what ~CList and ~CFileList run, on the finalizer thread
             Avec(new string[0], (f, liste, dir) =>
             {
-                CFileList panneau = (CFileList)f.Controls.Find("Gauche", true)[0].Tag;
+                CFileList panneau = Gauche(f);
                 foreach (object o in new object[] { liste, panneau })
                     o.GetType().GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { false });
                 Assert.False(liste.Listview.IsDisposed);
@@ -87,8 +87,7 @@ namespace MyFinder.Tests
             try
             {
                 f.Show();
-                Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-                CList liste = ((CFileList)f.Controls.Find("Gauche", true)[0].Tag).GetListOngletActif();
+                CList liste = Gauche(f).GetListOngletActif();
                 liste.SetPath(dir, true);
                 Attendre(() => Noms(liste) == "..;sous;" + string.Concat(fichiers.Select(n => n + ";")));
                 liste.lv_Enter(liste.Listview, EventArgs.Empty);

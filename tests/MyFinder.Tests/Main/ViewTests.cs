@@ -33,8 +33,7 @@ namespace MyFinder.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir + "_config");
             f = new FMain();
             f.Show();
-            Attendre(() => f.Controls.Find("Gauche", true).Length == 1);
-            param = ((CFileList)f.Controls.Find("Gauche", true)[0].Tag)._param;
+            param = Gauche(f)._param;
             liste = param.lvActif;
             liste.SetPath(dir, true);
             Attendre(() => Noms(liste).Contains("a.txt;"));
