@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using IxlaTra.Control;
 using MyFinder.interfaces;
 using Xunit;
 using static MyFinder.Tests.Attente;
@@ -9,7 +11,7 @@ using static MyFinder.Tests.Attente;
 namespace MyFinder.Tests
 {
     /// <summary>
-    /// Search and duplicate tabs, the lock on a folder and column sizing, in the main window.
+    /// Search and duplicate tabs, the lock on a folder, column sizing and the path bar, in the main window.
     /// </summary>
     public class BrowseTests
     {
@@ -151,6 +153,24 @@ namespace MyFinder.Tests
                     l.Listview.Columns[0].Width = 40;
                 f.DoAction(ActionMenu.RedimensionnerColonnes);
                 Assert.Contains(listes, l => l.Listview.Columns[0].Width > TextRenderer.MeasureText(nom, l.Listview.Font).Width);
+            });
+        }
+
+        [Fact]
+        public void BarreDeChemin_UnDossierPrisSousLaRacine_SOuvre()
+        {
+            string dir = Dossier();
+            DansFMain(dir, (f, listes) =>
+            {
+                // The root's breadcrumb, its drop-down filled as its arrow fills it (OnPopup)
+                string racine = Path.GetPathRoot(dir);
+                ToolStripDropDownButton item = Controle<ToolStrip>(f.History, "toolStrip1").Items.OfType<ToolStripDropDownButton>().First(i => (string)i.Tag == racine);
+                EventHandler popup = (EventHandler)typeof(SmartPathBar).GetField("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f.History);
+                popup(item, new SmartPathBar.OnPopupArgs(racine, item.DropDownItems));
+
+                string premier = dir.Substring(racine.Length).Split(Path.DirectorySeparatorChar)[0];
+                item.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == premier).PerformClick();
+                Attendre(() => Gauche(f)._param.lvActif.GetPathActu() == racine + premier);
             });
         }
     }

@@ -121,11 +121,12 @@ namespace IxlaTra.Control
                   string s = path.Substring(0, start);
                   ToolStripDropDownButton item = new ToolStripDropDownButton();
                   string t = System.IO.Path.GetFileName(s);
-                  // GetFileName of a bare drive such as C: is empty. The root gets its separator
-                  // back and shows its volume label when param is set; any failure keeps C:\.
+                  // GetFileName of a bare drive such as C: is empty. The root gets the system's
+                  // separator back (C:\, or / alone) and shows its volume label when param is set;
+                  // any failure keeps C:\.
                   if (t.Length == 0) // Si s est egal a la racine (exemple : C:\)
                   {
-                      s += "\\";
+                      s += System.IO.Path.DirectorySeparatorChar;
 
                       t = s;
                       // Recuperation des informations disque
@@ -165,8 +166,9 @@ namespace IxlaTra.Control
           ToolStripDropDownButton item = sender as ToolStripDropDownButton;
 
           // The rightmost 10 pixels act as the arrow. OnPopup is raised first so its handler can
-          // fill DropDownItems before they show; a click elsewhere navigates.
-          if (e.X > item.Width - 10)
+          // fill DropDownItems before they show; a click elsewhere navigates. The mouse is placed
+          // against the item's bounds in the strip, as Mono gives e.X relative to the strip.
+          if (toolStrip1.PointToClient(MousePosition).X > item.Bounds.Right - 10)
           {
               if (OnPopup != null)
                   OnPopup(sender, new OnPopupArgs((string)item.Tag, item.DropDownItems));
@@ -294,7 +296,7 @@ namespace IxlaTra.Control
       /// </summary>
       private void itemTextbox_Validating(object sender, CancelEventArgs e)
       {
-          if (!SmartMode)
+          if (SmartMode)
               HideTextbox();
 
           if(itemTextbox.Text.Length > 0 && OnPathChange!=null)
