@@ -7,16 +7,16 @@ namespace AceDllWrapped
     public partial class AceWrap
 	{
         /// <summary>
-        /// Every callback structure is read from the same pointer, since each begins with the
-        /// shared global part; only Global.Code picks the message.
+        /// Each callback begins with the shared global part; the larger structures are read only
+        /// when the type or code says they are present. Only Global.Code picks the message.
         /// </summary>
         public static int InfoProc(IntPtr Info)
         {
             string OutString = "";
             sACECallbackGlobalStruc Global = (sACECallbackGlobalStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackGlobalStruc));
-            sACECallbackArchiveStruc Archive = (sACECallbackArchiveStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackArchiveStruc));
-            sACECallbackRealFileStruc RealFile = (sACECallbackRealFileStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackRealFileStruc));
-            sACECallbackCopyStruc Copy = (sACECallbackCopyStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackCopyStruc));
+            sACECallbackArchiveStruc Archive = (Global.StructureType==GCallStructDef.ARCHIVECALLBACK_TYPE) ? (sACECallbackArchiveStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackArchiveStruc)) : new sACECallbackArchiveStruc();
+            sACECallbackRealFileStruc RealFile = (Global.StructureType==GCallStructDef.REALFILECALLBACK_TYPE) ? (sACECallbackRealFileStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackRealFileStruc)) : new sACECallbackRealFileStruc();
+            sACECallbackCopyStruc Copy = (Global.Code==InfoCodeDef.ACE_INFO_COPYING_FILE || Global.Code==InfoCodeDef.ACE_INFO_COPIED_FILE) ? (sACECallbackCopyStruc) Marshal.PtrToStructure(Info, typeof(sACECallbackCopyStruc)) : new sACECallbackCopyStruc();
 
             // Codes with no case print "Info: " with an empty text.
             switch (Global.Code)
