@@ -126,6 +126,12 @@ namespace AutoUpdater
                 zipPackage.CreateEmptyDirectories = true;
                 zipPackage.RestoreAttributesOnExtract = true;
                 zipPackage.RestoreDateTimeOnExtract = true;
+                foreach (Process process in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(Properties.Settings.Default.applicationFile)))
+                {
+                    process.CloseMainWindow();
+                    process.WaitForExit(10000);
+                    process.Dispose();
+                }
                 zipPackage.ExtractZip(tmpFile, Application.StartupPath, FastZip.Overwrite.Always, null, "", "", true);
                 DeleteTmpFile(tmpFile);
                 Reboot();
@@ -169,6 +175,10 @@ namespace AutoUpdater
         private WebClient client;
         private void Download()
         {
+            if (client != null && client.IsBusy)
+            {
+                return;
+            }
             if (client == null)
             {
                 client = new WebClient();
@@ -221,6 +231,10 @@ namespace AutoUpdater
             }
 
             lbStep2Message.Text = "Vérification de la disponibilité d'une nouvelle version.";
+            if (worker.IsBusy)
+            {
+                return;
+            }
             worker.RunWorkerAsync(serverUrl);
         }
 
