@@ -247,6 +247,11 @@ namespace ApplicationPlugins
 
 			foreach(string filename in alInputFile)
 			{
+				if( cancel )
+				{
+					break;
+				}
+
 				// FIRE ONSTART EVENT
 				string name = Path.GetFileName(filename);
 	
@@ -268,8 +273,8 @@ namespace ApplicationPlugins
 				// FIRE ONEND EVENT
 				if( this.onEnd != null )
 				{
-					// cancel is only read here and after the loop. Setting it does not interrupt a
-					// folder already being cleaned.
+					// cancel is read before each folder, here and after the loop. Setting it does not
+					// interrupt a folder already being cleaned.
 					if( cancel )
 					{
 						onEnd(this, new PluginEventArgs(progress, name, "Le traitement a été annulé : " + nbFolderDeleted + " dossier(s) supprimé(s)", null));
