@@ -112,8 +112,9 @@ namespace ApplicationPlugins
 
                 DoWork(param);
 
-                // The cancel flag is read only after DoWork returns. It decides the reported
-                // result, and DoWork also uses it to pick each folder's end message.
+                // DoWork and Climb stop at the next file or folder once the cancel flag is set. It
+                // then decides the reported result, and DoWork also uses it to pick each folder's
+                // end message.
                 if (cancel)
                 {
                     return ExecuteResult.Cancelled;
@@ -138,7 +139,7 @@ namespace ApplicationPlugins
         /// </summary>
         public bool Cancel()
         {
-            // This only sets the flag that Execute and DoWork read. It always reports that the
+            // This only sets the flag that Execute, DoWork and Climb read. It always reports that the
             // request was accepted.
             cancel = true;
             return true;
@@ -193,6 +194,10 @@ namespace ApplicationPlugins
 
             foreach (string fileName in l)
             {
+                if (cancel)
+                {
+                    break;
+                }
                 // Entries that are not existing folders are skipped silently, with no start or end
                 // event. They still count in TotalTasks, so CurrentTask may finish below it.
                 if (Directory.Exists(fileName))
@@ -251,6 +256,10 @@ namespace ApplicationPlugins
 
                 foreach (String file in files)
                 {
+                    if (cancel)
+                    {
+                        return;
+                    }
                     try
                     {
                         // If a file with the same name already exists in the destination, the move
@@ -271,6 +280,10 @@ namespace ApplicationPlugins
 
                 foreach (String dir in dirs)
                 {
+                    if (cancel)
+                    {
+                        return;
+                    }
                     try
                     {
                         // Each subtree is caught separately, so a failure in one subfolder does
