@@ -166,8 +166,10 @@ namespace IxlaTra.Fichier {
                 // started on one day keeps that day's date even if it is rotated later.
                 string newName = dtCre.ToString("yyyyMMdd") + "_" + Path.GetFileName(pathLogFile);
                 newName = Path.Combine(Path.GetDirectoryName(pathLogFile), newName);
-                // le fichier n'existe pas et il est renommé
-                if (!File.Exists(newName)) File.Move(pathLogFile, newName);
+                // un numéro est ajouté tant que le nom daté existe déjà, puis le fichier est renommé
+                int n = 1;
+                while (File.Exists(newName)) newName = Path.Combine(Path.GetDirectoryName(pathLogFile), dtCre.ToString("yyyyMMdd") + "_" + n++ + "_" + Path.GetFileName(pathLogFile));
+                File.Move(pathLogFile, newName);
                 // rouvre le fichier
                 OpenFile();
             } catch {}
@@ -178,7 +180,7 @@ namespace IxlaTra.Fichier {
         private void OpenFile() {
             if (fileOpen) CloseFile();
             try {
-                if (!Directory.Exists(Path.GetDirectoryName(pathLogFile))) Directory.CreateDirectory(Path.GetDirectoryName(pathLogFile));
+                if (!string.IsNullOrEmpty(Path.GetDirectoryName(pathLogFile)) && !Directory.Exists(Path.GetDirectoryName(pathLogFile))) Directory.CreateDirectory(Path.GetDirectoryName(pathLogFile));
                 fileStream = new FileStream(pathLogFile, FileMode.Append, FileAccess.Write);
                 streamWriter = new StreamWriter(fileStream, Encoding.Default);
                 // Flushing every line keeps the file current for readers and for the Length test
@@ -210,6 +212,7 @@ namespace IxlaTra.Fichier {
             // past its limit.
             if (nbLogHisto == 0) return;
             string Dir = Path.GetDirectoryName(pathLogFile);
+            if (Dir == "") Dir = ".";
             string fic, sdt;
             DateTime LaDate;
             foreach (string i in Directory.GetFiles(Dir)) {
