@@ -71,6 +71,11 @@ namespace MyFinder.Tests
             z.DoAction(ActionMenu.Ouvrir);
             Attendre(() => Noms(z) == "..;sub;x.txt;");
             Assert.Equal("..;sub;x.txt;", Noms(z));
+
+            Selectionne(z, "..");                   // back up to the archive's root
+            z.DoAction(ActionMenu.Ouvrir);
+            Attendre(() => Noms(z) == "docs;a.txt;");
+            Assert.Equal("docs;a.txt;", Noms(z));
         }
 
         [Fact]

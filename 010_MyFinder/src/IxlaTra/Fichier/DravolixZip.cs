@@ -229,7 +229,11 @@ namespace IxlaTra.Fichier
 		/// <returns></returns>
 		public string GetParentFolder(string path)
 		{
-			string parent = path.Length == 0 ? "" : Path.GetDirectoryName(path + "/");
+			// The root (empty or the zip file itself) has no parent inside the archive; a top-level
+			// folder has the root, named by the zip file, as parent.
+			if (path.Length == 0 || path == zipPath) return path;
+			string parent = Path.GetDirectoryName(path);
+			if (parent.Length == 0) parent = zipPath;
 		    return parent;
 		}
 
