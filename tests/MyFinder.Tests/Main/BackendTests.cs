@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using IxlaTra.Ftp;
 using Xunit;
 using static MyFinder.Tests.Attente;
 
@@ -101,13 +102,9 @@ namespace MyFinder.Tests
         [Fact]
         public void FtpTab_ListsTheServer_EntersAFolder_AndDownloadsToTheOtherPane()
         {
-            int port = PortLibre();
-            string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
-            serveur = Process.Start(new ProcessStartInfo(python, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -u u -P p -d \"" + Path.Combine(dir, "src") + "\"") { UseShellExecute = false });
-            Attendre(() => PortOuvert(port));
             CParamFtp ftp = new CParamFtp();
             ftp.nom = "local";
-            ftp.serveur = "ftp://127.0.0.1:" + port;
+            ftp.serveur = ServeurFtp();
             ftp.login = "u";
             ftp.motdepasse = "p";
             ftp.modePassif = true;
@@ -135,6 +132,34 @@ namespace MyFinder.Tests
 
             Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && new FileInfo(Path.Combine(dir, "dst", "c.txt")).Length == 6 && Noms(droite).Contains("c.txt") && !Application.OpenForms.OfType<FCopy>().Any());
             Assert.Equal("in sub", File.ReadAllText(Path.Combine(dir, "dst", "c.txt")));
+        }
+
+        [Fact]
+        public void FtpTransfer_OfAMissingFile_KeepsTheFileItWouldReplace()
+        {
+            string url = ServeurFtp();
+            DravolixFtp ftp = new DravolixFtp(url, "u", "p", false, true, true);
+
+            // Server to server, onto a.txt
+            Assert.False(ftp.Ftp2Ftp("/absent.txt", new DravolixFtp(url, "u", "p", false, true, true), "/a.txt"));
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(dir, "src", "a.txt")));
+
+            // Server to disk, onto a local file
+            File.WriteAllText(Path.Combine(dir, "dst", "a.txt"), "local");
+            Assert.False(ftp.ftpDownload("/absent.txt", Path.Combine(dir, "dst", "a.txt"), false));
+            Assert.Equal("local", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
+        }
+
+        /// <summary>
+        /// Serves dir/src on a free port of 127.0.0.1 (user u, password p) and gives its address.
+        /// </summary>
+        private string ServeurFtp()
+        {
+            int port = PortLibre();
+            string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
+            serveur = Process.Start(new ProcessStartInfo(python, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -u u -P p -d \"" + Path.Combine(dir, "src") + "\"") { UseShellExecute = false });
+            Attendre(() => PortOuvert(port));
+            return "ftp://127.0.0.1:" + port;
         }
 
         private static int PortLibre()

@@ -238,7 +238,6 @@ namespace IxlaTra.Ftp
                 FtpWebRequest currentFTP = ftpDestination.CreateWebRequest(destination, WebRequestMethods.Ftp.UploadFile);
                 if (currentFTP != null)
                 {
-                    objStreamUpload = currentFTP.GetRequestStream();
                     // When the size request fails, fileSize is 0 and the progress callbacks still
                     // fire with that total.
                     long fileSize = ftpGetFileSize(source);
@@ -247,6 +246,7 @@ namespace IxlaTra.Ftp
                     if (response != null)
                     {
                         objStreamDownload = response.GetResponseStream();
+                        objStreamUpload = currentFTP.GetRequestStream();
                         // Notify the caller what the full file size is
                         if (copyProgress != null)
                         {
@@ -339,9 +339,17 @@ namespace IxlaTra.Ftp
 
                 length = ftpGetFileSize(source);
 
+                FtpWebResponse response = GetReponse(source, WebRequestMethods.Ftp.DownloadFile);
+                // The stream is taken at once, so the close below also ends the transfer when the
+                // local file cannot be opened.
+                if (response != null)
+                    objStream = response.GetResponseStream();
+
                 // A download resumes only when the local file is strictly shorter than the remote
                 // size. An equal or larger local file is rewritten from the start.
-                if (append && File.Exists(destination))
+                if (response == null)
+                    result = false;
+                else if (append && File.Exists(destination))
                 {
                     FileInfo FileInformation = new FileInfo(destination);
                     if (FileInformation.Length < length)
@@ -363,14 +371,12 @@ namespace IxlaTra.Ftp
                     append = false;
                 }
 
-                FtpWebResponse response = GetReponse(source, WebRequestMethods.Ftp.DownloadFile);
                 if (response == null)
                     result = false;
                 else
                 {
-                    objStream = response.GetResponseStream();
                     // An FTP response stream normally cannot seek, so this branch rarely runs. On
-                    // a resume the full remote file is then appended after the existing bytes.
+                    // a resume the bytes already held locally are then read and skipped.
                     if (append && objStream.CanSeek)
                         try
                         {
@@ -380,6 +386,14 @@ namespace IxlaTra.Ftp
                         {
 
                         }
+                    else if (append)
+                    {
+                        byte[] skipBuff = new byte[32768];
+                        int toSkip = FileLocate;
+                        int skipped;
+                        while (toSkip > 0 && (skipped = objStream.Read(skipBuff, 0, Math.Min(skipBuff.Length, toSkip))) > 0)
+                            toSkip -= skipped;
+                    }
 
                     // Notify the caller what the full file size is
                     if (copyProgress != null)
@@ -530,15 +544,16 @@ namespace IxlaTra.Ftp
                     }
 
                     // Closing the upload stream completes the transfer on the server, so a failure
-                    // at this point is ignored and does not change result.
+                    // at this point is recorded and sets result to false.
                     try
                     {
                         if (objStream != null)
                             objStream.Close();
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        SetError(ex.Message);
+                        result = false;
                     }
                 }
             }
@@ -673,6 +688,10 @@ namespace IxlaTra.Ftp
 
                             if (m != null)
                             {
+                                // "." and ".." are skipped so that callers never recurse into the
+                                // current or parent folder.
+                                if (m.Groups["name"].Value == "." || m.Groups["name"].Value == "..")
+                                    continue;
                                 FtpFileInfo ffi = new FtpFileInfo();
 
                                 ffi.nom = m.Groups["name"].Value;
@@ -921,7 +940,7 @@ namespace IxlaTra.Ftp
                             {
                                 Match m = MatchingListLine(Line);
 
-                                if (m != null)
+                                if (m != null && m.Groups["name"].Value != "." && m.Groups["name"].Value != "..")
                                 {
                                     string tempStr = m.Groups["dir"].Value;
                                     if (tempStr.Length > 0 && tempStr != "-")
@@ -996,7 +1015,7 @@ namespace IxlaTra.Ftp
                             {
                                 Match m = MatchingListLine(Line);
 
-                                if (m != null)
+                                if (m != null && m.Groups["name"].Value != "." && m.Groups["name"].Value != "..")
                                 {
                                     string tempStr = m.Groups["dir"].Value;
                                     if (tempStr.Length > 0 && tempStr != "-")
@@ -1040,7 +1059,7 @@ namespace IxlaTra.Ftp
             Boolean resultat = true;
             string oldFichier = old;
             // Ajout du 10/09/2013 pour la gestion des opérations de transfert
-            if (!old.StartsWith((adresseActu)))
+            if (adresseActu != null && !old.StartsWith((adresseActu)))
                 old = this.adresseActu + old;
 
             // Check the URI
