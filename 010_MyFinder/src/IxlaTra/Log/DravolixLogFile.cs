@@ -51,7 +51,7 @@ namespace IxlaTra.Log
 				
 				// Matches any file ending with the log name, including the undated one; names
 				// whose prefix fails to parse are skipped by the empty catch.
-				foreach (string toClear in Directory.GetFiles(path,"*"+file))
+				foreach (string toClear in Directory.GetFiles(string.IsNullOrEmpty(path) ? "." : path,"*"+file))
 				{
 					if (toClear.Length >= formatHorodateLogFile.Length)
 					{
