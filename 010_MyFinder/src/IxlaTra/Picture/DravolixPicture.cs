@@ -59,7 +59,7 @@ namespace IxlaTra.Picture
 				// The stream is opened read-only and closed in finally, so the file is not left
 				// locked once the image is loaded.
 				fic = new FileStream(fichier, FileMode.Open, FileAccess.Read);
-				image = System.Drawing.Image.FromStream(fic);
+				image = System.Drawing.Image.FromStream(new MemoryStream(new BinaryReader(fic).ReadBytes((int)fic.Length)));
 			}
 			catch
 			{
@@ -68,8 +68,8 @@ namespace IxlaTra.Picture
 			}
 			finally
 			{
-				// The stream is closed right after FromStream; the returned Image is then used
-				// without the stream.
+				// The file stream is closed right after loading; the returned Image keeps its own
+				// in-memory copy of the data.
 				if (fic != null) fic.Close();
 				fic = null;
 			}
@@ -86,7 +86,7 @@ namespace IxlaTra.Picture
 			bool							retVal = false;
 			// Metadata is read from the file still on disk, before it is overwritten, so JPEG and
 			// TIFF saves can carry it over.
-			PropertyItem[]		metaData = GetDescriptionInImage(fichier);
+			PropertyItem[]		metaData = File.Exists(fichier) ? GetDescriptionInImage(fichier) : new PropertyItem[0];
 
 			try
 			{
@@ -158,12 +158,13 @@ namespace IxlaTra.Picture
 					image.RotateFlip(rotatefliptype);
 
 					//Sauvegarde de l'image
-					SaveImage(file, image);
-					// The result of SaveImage is not checked, so true means the rotation ran, not
-					// that the file was written.
+					bool saved = SaveImage(file, image);
+					// The result of SaveImage is returned, so true means the file was written.
+					if (!saved)
+						this.lastError = "Impossible de sauvegarder l'image";
 					image.Dispose();
 					image = null;
-					retVal = true;
+					retVal = saved;
 				}
 			}
 			catch (System.Exception ex)
