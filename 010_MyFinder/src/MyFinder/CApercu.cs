@@ -261,10 +261,10 @@ namespace MyFinder
 			toolbar = new ToolStrip();
 			toolbar.GripStyle = ToolStripGripStyle.Hidden;
 			toolbar.TabStop=false;
-			// The toolbar runs along the long edge: left when the panel is at the bottom, top
+			// The toolbar runs along the long edge: top when the panel is at the bottom, left
 			// otherwise. ApercuActif collapses the panel to this toolbar's height or width to
 			// match.
-			toolbar.Dock=this.panelPere.Dock==DockStyle.Bottom?DockStyle.Left:DockStyle.Top;			
+			toolbar.Dock=this.panelPere.Dock==DockStyle.Bottom?DockStyle.Top:DockStyle.Left;			
 			toolbar.ImageScalingSize = new System.Drawing.Size(24, 24);		
 			toolbar.Height = 34;
 			toolbar.Width = 34;
@@ -437,7 +437,7 @@ namespace MyFinder
           {
             this.lastHeight = panelPere.Height;
           }
-          // The toolbar is docked left when the panel is at the bottom (see InitControls), so
+          // The toolbar is docked on top when the panel is at the bottom (see InitControls), so
           // collapsing to its height leaves only the toolbar row visible.
           panelPere.Height=toolbar.Height;      
         }
@@ -447,7 +447,7 @@ namespace MyFinder
           {
             this.lastHeight = panelPere.Width;
           }
-        	// In other dock positions the toolbar is docked on top, so the panel collapses to the
+        	// In other dock positions the toolbar is docked left, so the panel collapses to the
         	// toolbar's width.
         	panelPere.Width=toolbar.Width;	
         }        
@@ -578,6 +578,8 @@ namespace MyFinder
           byte[] data = new byte[itemPerLine];
           int offset = 0;
           nb = fs.Read(data,offset,data.Length);              
+          if(nb < data.Length)
+            Array.Resize(ref data, nb);
           totalSize +=data.Length;
           StringBuilder line = new StringBuilder();
           int i=0;
@@ -809,7 +811,8 @@ namespace MyFinder
 			try
 			{																				
         FileStream stream = new FileStream(fic, FileMode.Open, FileAccess.Read);				          
-        this._pb.Image=Image.FromStream(stream); 
+        MemoryStream contenu = new MemoryStream(new BinaryReader(stream).ReadBytes((int)stream.Length));
+        this._pb.Image=Image.FromStream(contenu); 
         stream.Close();
         this.imageModified=false;
 			}
@@ -1075,7 +1078,7 @@ namespace MyFinder
 					{
             this.ApercuTxt(fic,dravolixZip);
 					}
-					else if(this._typeApercuActu==TypeApercu.Image)
+					else if(this._typeApercuActu==TypeApercu.Image || this._typeApercuActu==TypeApercu.Multimedia)
 					{
 						if(this._param.extPicture.Contains(ext))
 						{
@@ -1134,7 +1137,7 @@ namespace MyFinder
             if(dravolixPocket.FileExist(fic))
               this.ApercuTxt(fic,dravolixPocket);
 					}
-					else if(this._typeApercuActu==TypeApercu.Image)
+					else if(this._typeApercuActu==TypeApercu.Image || this._typeApercuActu==TypeApercu.Multimedia)
 					{
 						if(this._param.extPicture.Contains(ext))
 						{
