@@ -180,12 +180,12 @@ namespace MyFinder
                 if (previewHandler != null)
                     previewHandler.Unload();
 
-                // The stream is closed when the using block ends, right after Image.FromStream.
-                // The image is then drawn from a closed stream, so the file is not left open for
+                // The file is copied into memory and its stream is closed when the using block ends.
+                // The image is then drawn from the in-memory copy, so the file is not left open for
                 // Rotate to rewrite.
                 using (FileStream stream = new FileStream(file.path, FileMode.Open, FileAccess.Read))
                 {
-                    pictureBox.Image = Image.FromStream(stream);
+                    pictureBox.Image = Image.FromStream(new MemoryStream(new BinaryReader(stream).ReadBytes((int)stream.Length)));
                     // Tag holds the shown file. The rotate handlers read it back and need it to be
                     // a TFIC.
                     pictureBox.Tag = file;
