@@ -26,6 +26,11 @@ namespace MyFinder
         /// </summary>
         private delegate void GetDirectoriesCallback(ServerEnum.NETRESOURCE ressource);
 
+        /// <summary>
+        /// Lets resources read on the worker thread be shown on the list view's thread.
+        /// </summary>
+        private delegate void ShowItemsCallback(ServerEnum.NETRESOURCE ressource, ArrayList items);
+
         public enum SHCONTF
         {
             /// <summary>
@@ -314,12 +319,19 @@ namespace MyFinder
         /// <param name="ressource">Le dossier à afficher</param>
         public void GetItemInDirectory(ServerEnum.NETRESOURCE ressource)
         {
-            // Called from the worker thread. Invoke blocks it while the whole listing runs on the
-            // UI thread.
+            // Called from the worker thread. The network is read here, and only the display runs
+            // on the UI thread through Invoke.
             if (_clist.Listview.InvokeRequired)
             {
-                GetDirectoriesCallback d = new GetDirectoriesCallback(this.GetItemInDirectory);
-                _clist.Listview.Invoke(d, new object[] { ressource });
+                if (ressource == null) ressource = new ServerEnum.NETRESOURCE();
+                ArrayList items = new ArrayList();
+                ServerEnum serverEnum = new ServerEnum(ressource, ResourceScope.RESOURCE_GLOBALNET, ResourceType.RESOURCETYPE_DISK, ResourceUsage.RESOURCEUSAGE_ALL, ResourceDisplayType.RESOURCEDISPLAYTYPE_DOMAIN);
+                foreach (ServerEnum.NETRESOURCE i in serverEnum)
+                {
+                    items.Add(i);
+                }
+                ShowItemsCallback d = new ShowItemsCallback(this.ShowItems);
+                _clist.Listview.Invoke(d, new object[] { ressource, items });
                 return;
             }
             else
@@ -355,6 +367,29 @@ namespace MyFinder
 
             }
 
+        }
+
+        /// <summary>
+        /// Shows, on the list view's thread, the resources already read for ressource.
+        /// </summary>
+        private void ShowItems(ServerEnum.NETRESOURCE ressource, ArrayList items)
+        {
+            try
+            {
+                _clist.Listview.BeginUpdate();
+                if (netressouceActu == null) netressouceActu = new ServerEnum.NETRESOURCE();
+                CreateUpItem(netressouceActu);
+                netressouceActu = ressource;
+                foreach (ServerEnum.NETRESOURCE i in items)
+                {
+                    FileAdd(i, null);
+                }
+            }
+            finally
+            {
+                _clist.Listview.EndUpdate();
+            }
+            _stat.TexteGet();
         }
 
         private void worker_DoWork(object sender, DoWorkEventArgs e)
