@@ -271,7 +271,7 @@ namespace MyFinder
             f.ShowNewFolderButton = true;
             if (f.ShowDialog() == DialogResult.OK)
             {
-                _param.FavorisAdd(System.IO.Path.GetDirectoryName(f.SelectedPath), f.SelectedPath);
+                _param.FavorisAdd(new DirectoryInfo(f.SelectedPath).Name, f.SelectedPath);
                 _param.Save("");
                 ListAff(false);
             }
@@ -437,6 +437,8 @@ namespace MyFinder
                 {
                     // drop sur le dossier selectionne => copie
                     TDisques dest = (TDisques)item.Tag;
+                    if (dest._type != (int)CDisques.TTypeDisques.Disque && dest._type != (int)CDisques.TTypeDisques.Favoris)
+                        return;
                     // Emptied first so only the dropped items are pasted.
                     _copy.Clear();
                     foreach (string drop in fileList)
