@@ -256,6 +256,10 @@ namespace MyFinder
                 else
                 {
                     TDisques disque = (TDisques)item.Tag;
+                    if (disque._type != 0 && disque._type != 1)
+                    {
+                        return;
+                    }
                     _copy.Clear();
                     foreach (string d in drops)
                     {
@@ -601,7 +605,7 @@ namespace MyFinder
                     }
                 }
 
-                id2 = _iconeList.GetIcon(":pda2:", DravolixFileInfoIcon.IconSize.Small, true);
+                id2 = GetSmallIcon(":pda2:");
                 this.AddToList(_param._trad.Get("mgAppareilMobile"), new TDisques(5, @"\"), Color.Transparent, id2, nodePosteTravail);
                 string disqueTemp;
                 string disquePathTemp;
@@ -627,7 +631,7 @@ namespace MyFinder
                     { return; }
                 }
 
-                this.AddToList("Parcourir", new TDisques(3, ""), Color.Transparent, this._iconeList.GetIcon(":network:", DravolixFileInfoIcon.IconSize.Small, true), nodeReseau);
+                this.AddToList("Parcourir", new TDisques(3, ""), Color.Transparent, -6, nodeReseau);
                 // Only when loadFavoritesAtStartup is set are the domain's disk resources
                 // enumerated.
                 if (this._param.loadFavoritesAtStartup)
@@ -639,7 +643,7 @@ namespace MyFinder
                         {
                             // Backslashes are stripped for the label, e.g. "\\SRV" becomes "SRV";
                             // the full resource stays in the tag.
-                            this.AddToList(it.lpRemoteName.Replace(@"\", ""), new TDisques(3, it), Color.Transparent, this._iconeList.GetIcon(":network:", DravolixFileInfoIcon.IconSize.Small, true), nodeReseau);
+                            this.AddToList(it.lpRemoteName.Replace(@"\", ""), new TDisques(3, it), Color.Transparent, -6, nodeReseau);
                         }
                     }
                 }
@@ -656,6 +660,17 @@ namespace MyFinder
                 Cursor.Current = Cursors.Default;
             }
             catch { }
+        }
+
+        private int GetSmallIcon(string name)
+        {
+            int result = 0;
+            if (this.tv.InvokeRequired)
+            {
+                this.tv.Invoke((MethodInvoker)delegate { result = GetSmallIcon(name); });
+                return result;
+            }
+            return this._iconeList.GetIcon(name, DravolixFileInfoIcon.IconSize.Small, true);
         }
 
         public delegate int AddIconCallback(string name, Image icon);
