@@ -565,6 +565,8 @@ namespace MyFinder
             // Locks the result ListView so that each file's item creation, insertion and
             // statistics update happen as one step.
             Monitor.Enter(this._clist.Listview);
+            try
+            {
 
             if (first)
             {
@@ -642,7 +644,11 @@ namespace MyFinder
                 }
             }
 
-            Monitor.Exit(this._clist.Listview);
+            }
+            finally
+            {
+                Monitor.Exit(this._clist.Listview);
+            }
 
             return taillefic;
         }
