@@ -55,6 +55,7 @@ namespace MyFinder
         private int nbFileAnalysed;
 
         private BackgroundWorker worker;
+        private bool restartPending;
 
         public void Folders(List<String> folders)
         {
@@ -98,6 +99,12 @@ namespace MyFinder
 
         void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (restartPending)
+            {
+                restartPending = false;
+                worker.RunWorkerAsync();
+                return;
+            }
             ClearNonDuplicate();
             if (dj!=null)
             {
@@ -107,6 +114,7 @@ namespace MyFinder
 
         public void Stop()
         {
+            restartPending = false;
             worker.CancelAsync();
         }
         public void Start()
@@ -114,6 +122,8 @@ namespace MyFinder
             if (worker.IsBusy)
             {
                 Stop();
+                restartPending = true;
+                return;
             }
             worker.RunWorkerAsync();
         }
@@ -127,7 +137,18 @@ namespace MyFinder
             folderActu = folder;
             worker.ReportProgress(0);
             if (worker.CancellationPending) return;
-            foreach (string file in Directory.GetFiles(folder))
+            string[] files;
+            string[] subFolders;
+            try
+            {
+                files = Directory.GetFiles(folder);
+                subFolders = Directory.GetDirectories(folder);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return;
+            }
+            foreach (string file in files)
             {
                 if (worker.CancellationPending) return;
                 FileInfo fInfo = new FileInfo(file);
@@ -138,12 +159,12 @@ namespace MyFinder
                     if (TestFilter(file, filter) == true)
                     {
                         string hash = GetHash(file);
-                        SaveHashFile(file, hash);
+                        if (hash.Length > 0) SaveHashFile(file, hash);
                     }
                 }
             }
 
-            foreach (string folderSub in Directory.GetDirectories(folder))
+            foreach (string folderSub in subFolders)
             {
                 if (worker.CancellationPending) break;
                 ExploreFolder(folderSub);
@@ -154,7 +175,7 @@ namespace MyFinder
         private string GetHash(string file)
         {
             string hash = hasher.GetMD5Hash(file);
-            // The "ERROR" result is turned into an empty hash, and the file is still recorded.
+            // The "ERROR" result is turned into an empty hash; the caller does not record such files.
             if (hash == "ERROR")
             {
                 hash = "";
@@ -227,6 +248,7 @@ namespace MyFinder
             else
             {
                 Boolean retour = false;
+                Boolean hasInclude = false;
                 foreach (string part in filtres.Split(';'))
                 {
                     string nompart = part;
@@ -237,12 +259,13 @@ namespace MyFinder
                     string rfiltes = "^" + Regex.Escape(nompart).Replace("\\*", ".*").Replace("\\?", ".") + "$";
                     Regex reg = new Regex(rfiltes, options);
                     Boolean retp = reg.IsMatch(nom);
-                    // Any included pattern that does not match rejects the file at once, and any
-                    // matching exclusion rejects it. For "*.txt;>*old*", "a.txt" is accepted and
+                    // Any matching exclusion rejects the file; otherwise one matching included
+                    // pattern, or having no included pattern, accepts it. For "*.txt;>*old*", "a.txt" is accepted and
                     // "old.txt" is rejected.
-                    if (retp) { if (Exclus) return false; retour = true; } else { if (Exclus) retour = true; else return false; }
+                    if (!Exclus) hasInclude = true;
+                    if (retp) { if (Exclus) return false; retour = true; }
                 }
-                return retour;
+                return retour || !hasInclude;
             }
             return false;
         }

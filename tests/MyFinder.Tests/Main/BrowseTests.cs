@@ -115,6 +115,13 @@ namespace MyFinder.Tests
                 Assert.Equal(new[] { "deux.bin", "un.bin" }, Noms(d).TrimEnd(';').Split(';').OrderBy(n => n));
                 foreach (ListViewItem item in d.Listview.Items)
                     Assert.Equal(CConversion.TailleFormat(3000, ""), Taille(item, d.Listview));
+
+                File.WriteAllText(Path.Combine(dir, "un.txt"), "texte");
+                File.WriteAllText(Path.Combine(dir, "sous", "deux.txt"), "texte");
+                d._page.Controls.Find("tbNom", true)[0].Text = "*.txt;*.bin";   // each pattern keeps its own files
+                rechercher.PerformClick();
+                Attendre(() => rechercher.Enabled && d.Listview.Items.Count == 4);
+                Assert.Equal(new[] { "deux.bin", "deux.txt", "un.bin", "un.txt" }, Noms(d).TrimEnd(';').Split(';').OrderBy(n => n));
             });
         }
 
