@@ -9,6 +9,11 @@ using System.IO;
 
 namespace Shell32
 {
+	/// <summary>
+	/// The special folders the program asks for: ssfDRIVES is the computer, whose items are the drive roots.
+	/// </summary>
+	public enum ShellSpecialFolderConstants { ssfDRIVES = 17 }
+
 	public interface Shell
 	{
 		Folder NameSpace(object dir);
@@ -40,6 +45,8 @@ namespace Shell32
 		/// </summary>
 		public Folder NameSpace(object dir)
 		{
+			if (dir is int && (int)dir == (int)ShellSpecialFolderConstants.ssfDRIVES)
+				return new Dossier("");
 			string chemin = Convert.ToString(dir);
 			if (chemin.Length == 0 || !Directory.Exists(chemin))
 				return null;

@@ -96,8 +96,11 @@ namespace MyFinder
                 {
                     // The item is resolved through its parent folder's shell namespace because the
                     // detail columns are read per folder.
-                    Shell32.Folder folder = shell.NameSpace(Path.GetDirectoryName(file));
-                    Shell32.FolderItem fi = folder.ParseName(Path.GetFileName(file));
+                    // A drive root has no parent folder, so it is resolved through the computer
+                    // namespace instead.
+                    string dossierParent = Path.GetDirectoryName(file);
+                    Shell32.Folder folder = (dossierParent != null) ? shell.NameSpace(dossierParent) : shell.NameSpace((int)Shell32.ShellSpecialFolderConstants.ssfDRIVES);
+                    Shell32.FolderItem fi = folder.ParseName((dossierParent != null) ? Path.GetFileName(file) : file);
                     // Probes shell detail columns 0 through 49, passing the folder to read each
                     // column title and the item to read its value. Columns with an empty title are
                     // skipped by AddLine.

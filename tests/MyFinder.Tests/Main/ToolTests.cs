@@ -203,6 +203,16 @@ namespace MyFinder.Tests
             }
         }
 
+        [Fact]
+        public void CFiche_DriveRoot_ShowsItsCard()
+        {
+            using (ListView lv = new ListView())
+            {
+                Assert.True(new CFiche(lv, param).LoadFiche(Path.GetPathRoot(dir)));
+                Assert.Contains(lv.Items.Cast<ListViewItem>(), i => i.Text == "Nom");
+            }
+        }
+
         private void Crypte(FCrypt.ModeCrypt mode, string fichier, string cle)
         {
             using (FCrypt f = new FCrypt(mode, param))
