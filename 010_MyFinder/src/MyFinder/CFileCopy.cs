@@ -536,6 +536,7 @@ namespace MyFinder
             int BUFFER = 10024;
             int nCount = 0;
             long totalLu = 0;
+            bool annule = false;
             try
             {
                 sourceStream = new FileStream(source, FileMode.Open, FileAccess.Read);
@@ -551,10 +552,10 @@ namespace MyFinder
                     destinationStream.Write(buffer, 0, nCount);
                     totalLu += nCount;
                     if (az != null)
-                        if (az(sourceStream.Length, totalLu, 0, 0, 0, 0, 0, 0, 0) == 1) { break; }
+                        if (az(sourceStream.Length, totalLu, 0, 0, 0, 0, 0, 0, 0) == 1) { annule = true; break; }
                 }
                 //Cut ?
-                if (cut) File.Delete(source);
+                if (cut && !annule) { sourceStream.Close(); destinationStream.Close(); File.Delete(source); }
             }
             catch (Exception ex)
             {
