@@ -609,7 +609,7 @@ namespace MyFinder
                                 {
                                     page = GetTabPage(fav.chemin);
                                     lTabLeft.Remove(page);
-                                    create=false;
+                                    create=(page==null);
                                 }
 
                                 if(create)
@@ -629,7 +629,7 @@ namespace MyFinder
                                     {
                                         page = volet.GetTabPage(fav.chemin);
                                         lTabRight.Remove(page);
-                                        create=false;
+                                        create=(page==null);
                                     }
 
                                     if(create)
@@ -650,7 +650,7 @@ namespace MyFinder
                                 {
                                     page = GetTabPage(fav.chemin);
                                     lTabLeft.Remove(page);
-                                    create=false;
+                                    create=(page==null);
                                 }
 
                                 if(create)
@@ -667,7 +667,7 @@ namespace MyFinder
                                     {
                                         page = volet.GetTabPage(fav.chemin);
                                         lTabRight.Remove(page);
-                                        create=false;
+                                        create=(page==null);
                                     }
 
                                     if(create)
@@ -685,7 +685,7 @@ namespace MyFinder
                             {
                                 page = GetTabPage(fav.chemin);
                                 lTabLeft.Remove(page);
-                                create=false;
+                                create=(page==null);
                             }
 
                             if(create)
