@@ -540,11 +540,11 @@ namespace MyFinder
 			cbRecCritere1.ValueMember = "id";
 			cbRecCritere1.DisplayMember = "nom";
 
-			cbRecCritere2.DataSource = dt;
+			cbRecCritere2.DataSource = new DataView(dt);
 			cbRecCritere2.ValueMember = "id";
 			cbRecCritere2.DisplayMember = "nom";
 
-			cbRecCritere3.DataSource = dt;
+			cbRecCritere3.DataSource = new DataView(dt);
 			cbRecCritere3.ValueMember = "id";
 			cbRecCritere3.DisplayMember = "nom";
 		}
@@ -690,6 +690,8 @@ namespace MyFinder
 		/// </summary>
 		void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			lWorker.Remove((BackgroundWorker)sender);
+			if (lWorker.Count > 0) return;
 			_clist.SortStart();
 			btValider.Enabled = true;
 			btAnnuler.Enabled = false;
@@ -850,8 +852,7 @@ namespace MyFinder
 		/// <summary>
 		/// Scans the file one byte at a time for the search text, ignoring case. Bytes are decoded
 		/// as ASCII, so bytes above 127 become '?' and case folding only affects ASCII letters.
-		/// Exceptions are not caught here; they end the walk of the current folder in
-		/// GetItemInDirectory.
+		/// Exceptions are not caught here; GetItemInDirectory then skips that file.
 		/// </summary>
 		bool CritContient(string fic)
 		{
@@ -1068,15 +1069,19 @@ namespace MyFinder
 				{
 					_stat.TexteSet(path);
 				}
-				// Any exception (an unreadable folder, a vanished file) jumps to the empty catch
-				// and ends this folder only. A recursive call has its own catch, so the parent
+				// A file list that cannot be read, or a file that cannot be tested, is skipped and
+				// the walk goes on. A recursive call has its own catch, so the parent
 				// loop goes on with the next sibling.
+				try
+				{
 				foreach (string file in Directory.GetFiles(path))
 				{
 					if (worker.CancellationPending == true)
 					{
 						return;
 					}
+					try
+					{
 					
 					// The criteria form a chain: ok starts true and each ticked test runs only
 					// while ok is still true. The name test comes first, so file contents are read
@@ -1123,6 +1128,14 @@ namespace MyFinder
 						
 						FileAdd(file, null, false, false);
 					}
+					}
+					catch
+					{
+					}
+				}
+				}
+				catch
+				{
 				}
 				// The walk runs on the UI thread, so this lets the window repaint and handle
 				// clicks such as Cancel between folders.

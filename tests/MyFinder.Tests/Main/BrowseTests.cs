@@ -95,6 +95,23 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void Recherche_ChaqueProprieteGardeSonChoix()
+        {
+            DansFMain(Dossier(), (f, listes) =>
+            {
+                f.DoAction(ActionMenu.Recherche);
+                CList r = Onglet(listes, CFileList.TOnglet.Recherche);
+                ComboBox critere1 = Controle<ComboBox>(r._page, "cbRecCritere1");
+                ComboBox critere2 = Controle<ComboBox>(r._page, "cbRecCritere2");
+
+                critere2.SelectedIndex = 1;
+
+                Assert.Equal(0, critere1.SelectedIndex);
+                Assert.Equal(1, critere2.SelectedIndex);
+            });
+        }
+
+        [Fact]
         public void Doublons_MontreLesFichiersDeMemeContenuEtLeurTaille()
         {
             string dir = Dossier();
