@@ -108,7 +108,6 @@ namespace MyFinder
             lv.Sorting = SortOrder.Descending;
 
             lv.Click += new EventHandler(this.lv_Click);
-			lv.DoubleClick += new EventHandler(this.lv_DoubleClick);
 			lv.KeyDown +=new KeyEventHandler(this.lv_KeyDown);
 			lv.ColumnClick +=new ColumnClickEventHandler(this.lv_ColumnClick);
 			lv.ApresLabelEdit +=new LabelEditEventHandler(this.lv_AfterLabelEdit);
