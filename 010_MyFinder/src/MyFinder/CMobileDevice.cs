@@ -156,6 +156,7 @@ namespace MyFinder
 				newPath = Path.Combine(dd, newPath);
 				if (mobile.Rename(oldPath, newPath))
 				{
+					ret = true;
 					// The existing row is refreshed in place from the renamed item's data.
 					ListViewItem lvi = _clist.FindByPath(oldPath);
 					if (lvi != null)
