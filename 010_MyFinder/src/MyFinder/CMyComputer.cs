@@ -300,7 +300,7 @@ namespace MyFinder
         bool isRacine = false;
         // Only local entries are tested. A drive root such as "C:\" equals its own root, while a
         // bookmark such as "C:\Data" does not.
-        if (tfic.ftpParam == null && tfic.netressource == null)
+        if (tfic.ftpParam == null && tfic.netressource == null && !tfic.networkCrawl)
           isRacine = System.IO.Path.GetPathRoot(tfic.path) == tfic.path;
 
         context.Items.Add(new ToolStripSeparator());
@@ -331,7 +331,7 @@ namespace MyFinder
           mi.Click += new EventHandler(this.mnu_Click);
           context.Items.Add(mi);
         }
-        else if (!isRacine && tfic.ftpParam == null && tfic.netressource == null)
+        else if (!isRacine && tfic.ftpParam == null && tfic.netressource == null && !tfic.networkCrawl)
         {
           mi = new ToolStripMenuItem(_param._trad.Get("mnuDisqueRelocFavoris"));
           mi.Tag = ActionMenu.FavorisRelocate;

@@ -135,6 +135,21 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void MyComputerTab_MenuOfTheBrowseEntry_OffersNoDriveNorFavouriteEntries()
+        {
+            CList l = Panneau("Gauche", "**", CFileList.TOnglet.MyComputer, null);
+            Attendre(() => Noms(l).Contains("Parcourir;"));
+            l.LvSelectNone();
+            Selectionne(l, "Parcourir");
+
+            ContextMenuStrip menu = l._clist.PopupDisqueBuild();
+
+            object[] actions = menu.Items.Cast<ToolStripItem>().Select(i => i.Tag).ToArray();
+            Assert.DoesNotContain(MyFinder.interfaces.ActionMenu.Format, actions);
+            Assert.DoesNotContain(MyFinder.interfaces.ActionMenu.FavorisDel, actions);
+        }
+
+        [Fact]
         public void FtpTransfer_OfAMissingFile_KeepsTheFileItWouldReplace()
         {
             string url = ServeurFtp();
