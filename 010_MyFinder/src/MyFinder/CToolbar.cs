@@ -522,10 +522,10 @@ namespace MyFinder {
         private void button_DragEnter(object sender, System.Windows.Forms.DragEventArgs e) {
             if (e.Data.GetDataPresent(System.Windows.Forms.DataFormats.FileDrop)) {
 
-                // Holding Shift offers a move instead of a copy; the drop handler treats both the
-                // same way.
+                // Holding Shift still offers a copy, since the drop only creates a button and
+                // leaves the file where it is.
                 if ((System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Shift) != 0) {
-                    e.Effect = System.Windows.Forms.DragDropEffects.Move;
+                    e.Effect = System.Windows.Forms.DragDropEffects.Copy;
                     return;
                 }
 
