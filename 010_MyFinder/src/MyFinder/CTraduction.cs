@@ -138,10 +138,15 @@ namespace MyFinder
             {
                 menu.Text = val;
             }
-            // The cast fails at runtime if a top-level item is not a ToolStripMenuItem, such as a
-            // separator or combo box.
-            foreach (ToolStripMenuItem it in menu.Items)
+            // Top-level items that are not a ToolStripMenuItem, such as a separator or combo box,
+            // are skipped.
+            foreach (ToolStripItem item in menu.Items)
             {
+                ToolStripMenuItem it = item as ToolStripMenuItem;
+                if (it == null)
+                {
+                    continue;
+                }
                 val = Get(it.Name);
                 if(val.Length>0) 
                 {
