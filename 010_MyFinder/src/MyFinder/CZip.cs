@@ -86,6 +86,7 @@ namespace MyFinder
             _copy = copy;
             worker.WorkerSupportsCancellation = true;
             worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
+            worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
 
         }
 
@@ -161,11 +162,8 @@ namespace MyFinder
         {
             Stop();
             // RunWorkerAsync throws if the worker is still busy, so the Stop above must come
-            // first. The listing is still running when ev and SortStart are called, and ev throws
-            // if nothing has subscribed.
+            // first. The listeners are notified and the sort starts once the listing completes.
             worker.RunWorkerAsync(path);
-            ev(_clist.Listview); 
-            _clist.SortStart();
             return true;
         }
         void mnuVisualiser_Click(object sender, EventArgs e)
@@ -565,6 +563,13 @@ namespace MyFinder
                 _stat.TexteGet();
                 _clist.RestoreSelection(path);
             }
+        }
+        void worker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
+        {
+            interfaces.DelegateListviewUpdated handler = ev;
+            if (handler != null)
+                handler(_clist.Listview);
+            _clist.SortStart();
         }
         void worker_DoWork(Object sender, DoWorkEventArgs e)
         {
