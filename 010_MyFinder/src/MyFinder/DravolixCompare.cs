@@ -31,6 +31,7 @@ namespace MyFinder
             string lineNew = "";
             bool isOriginAvance = false;
             bool isNewAvance = false;
+            bool isNewKept = false;
 
             StreamReader srOrigin = null;
             StreamReader srNew = null;
@@ -49,8 +50,9 @@ namespace MyFinder
                 // rather than by detecting their encoding.
                 srOrigin = new StreamReader(fileOrigin, Encoding.Default);
                 srNew = new StreamReader(fileNew, Encoding.Default);
-                // Peek returns -1 at end of file, which ends the loop.
-                while (srOrigin.Peek() > 0)
+                // Peek returns -1 at end of file, which ends the loop unless an origin line is
+                // still held by isNewAvance.
+                while (srOrigin.Peek() > 0 || isNewAvance)
                 {
                     // isNewAvance set on the previous pass keeps the current origin line, so it is
                     // compared against the next line of the new file.
@@ -61,15 +63,19 @@ namespace MyFinder
                     isNewAvance = false;
                     // The new file is exhausted, so the remaining origin lines are shown in green,
                     // with blank numbering on the new side, and counted in full.
-                    isOriginAvance = srNew.Peek() <= 0;
+                    isOriginAvance = isNewKept == false && srNew.Peek() <= 0;
                     if (isOriginAvance == false)
                     {
-                        lineNew = srNew.ReadLine();
+                        if (isNewKept == false)
+                        {
+                            lineNew = srNew.ReadLine();
+                        }
                     }
                     else
                     {
                         lineNew = "";
                     }
+                    isNewKept = false;
                     if (isOriginAvance == true)
                     {
                         AddLineNumberOrigin(Color.Green);
@@ -98,7 +104,7 @@ namespace MyFinder
                             AddLineNumberSpacing(rtNew);
                             AddLineNumberOrigin(Color.Green);
                             AddEofLine();
-                            isNewAvance = true;
+                            isNewKept = true;
                         }
                         else
                         {
@@ -111,9 +117,13 @@ namespace MyFinder
                 }
                 // Origin is exhausted. Every new line that is left is extra, so it is shown in
                 // green and counted.
-                while (srNew.Peek() > 0)
+                while (isNewKept || srNew.Peek() > 0)
                 {
-                    lineNew = srNew.ReadLine();
+                    if (isNewKept == false)
+                    {
+                        lineNew = srNew.ReadLine();
+                    }
+                    isNewKept = false;
                     AddLineNumberNew(Color.Green);
                     AddLineNumberSpacing(rtOrigin);
                     SetText(rtNew, Color.Green, lineNew);
