@@ -158,6 +158,8 @@ namespace MyFinder
 		DravolixFileInfo f = new DravolixFileInfo();
 
 		string nom;
+		try
+		{
 		foreach( string dir in Directory.GetDirectories(dirNode.path ))
 		{
 			nom = Path.GetFileName(dir);
@@ -185,8 +187,13 @@ namespace MyFinder
 		// every expand.
 		dirNode.loaded = true;
 		node.Tag = dirNode;
-
+		}
+		catch (UnauthorizedAccessException) {}
+		catch (IOException) {}
+		finally
+		{
 		node.TreeView.EndUpdate();
+		}
 	}
 	// ----------------------------------------------------------
 	// developpe FTP
