@@ -440,23 +440,31 @@ namespace MyFinder
 			bool success=true;
 
 			//on recupere les attributs du fichier
-			FileAttributes attOrig=File.GetAttributes(fic);
+			FileAttributes attOrig;
+			try
+			{
+				attOrig=File.GetAttributes(fic);
+			}
+			catch(Exception ex)
+			{
+				FMessageBox.Show(param._trad.Get("ErrorUnknown") + " "  + ex.Message, param.delayMessage, MessageBoxIcon.Error);
+				return false;
+			}
 
 			//on met a jour les attributs
 			FileAttributes newAtt = new FileAttributes();
 			isDirectory=(attOrig & FileAttributes.Directory)>0?true:false;
-			// CheckBox.Checked is also true for Indeterminate, so a mixed box sets the flag on
-			// every entry.
-			if(chkAttSystem.Checked)
+			// A mixed (Indeterminate) box keeps each entry's current flag.
+			if(Wanted(chkAttSystem, attOrig, FileAttributes.System))
 				newAtt |= FileAttributes.System;
-			if(chkAttHidden.Checked)
+			if(Wanted(chkAttHidden, attOrig, FileAttributes.Hidden))
 				newAtt |= FileAttributes.Hidden;
-			if(chkAttArchive.Checked)
+			if(Wanted(chkAttArchive, attOrig, FileAttributes.Archive))
 				newAtt |= FileAttributes.Archive;
-			if(chkAttReadonly.Checked)
+			if(Wanted(chkAttReadonly, attOrig, FileAttributes.ReadOnly))
 				newAtt |= FileAttributes.ReadOnly;
 			// Normal is added only when none of the four editable flags is set.
-			if(!chkAttSystem.Checked && !chkAttHidden.Checked && !chkAttArchive.Checked && !chkAttReadonly.Checked)
+			if(newAtt == 0)
 				newAtt |= FileAttributes.Normal;
 			// Flags the dialog does not edit are carried over from the current attributes, so the
 			// call does not clear them.
@@ -480,9 +488,12 @@ namespace MyFinder
 				newAtt |= FileAttributes.Temporary;
 
 			//on applique les attributs
+			FileAttributes firstAtt = newAtt & ~FileAttributes.ReadOnly;
+			if(firstAtt == 0)
+				firstAtt = FileAttributes.Normal;
 			try
 			{
-				File.SetAttributes(fic, newAtt);
+				File.SetAttributes(fic, firstAtt);
 			}
 			catch(Exception ex)
 			{
@@ -546,6 +557,20 @@ namespace MyFinder
 				}
 			}
 
+			// Read-only is set last so the times above can still be written.
+			if((newAtt & FileAttributes.ReadOnly)>0)
+			{
+				try
+				{
+					File.SetAttributes(fic, newAtt);
+				}
+				catch(Exception ex)
+				{
+					FMessageBox.Show(param._trad.Get("ErrorUnknown") + " "  + ex.Message, param.delayMessage, MessageBoxIcon.Error);
+					success=false;
+				}
+			}
+
 			//on applique aux sous-dossiers
 			if(isDirectory && ckAttrSousDossier.Checked)
 			{
@@ -562,6 +587,13 @@ namespace MyFinder
 			}
 
 			return success;
+		}
+
+		private static bool Wanted(CheckBox chk, FileAttributes attOrig, FileAttributes flag)
+		{
+			if(chk.CheckState==CheckState.Indeterminate)
+				return (attOrig & flag)>0;
+			return chk.Checked;
 		}
 
 		/// <summary>
