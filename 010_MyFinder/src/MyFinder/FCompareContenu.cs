@@ -420,12 +420,14 @@ namespace MyFinder
                 // la ligne existe dans les deux buffers
                 if (i < bufferGauche.Length && i < bufferDroite.Length)
                 {
-                    string ll = bufferGauche[i];
-                    string lr = bufferDroite[i];
+                    string og = bufferGauche[i];
+                    string od = bufferDroite[i];
+                    string ll = og;
+                    string lr = od;
                     if (!caseSensitive)
                     {
-                        // When the comparison ignores case, the runs are built from the
-                        // upper-cased copies, so the panes show upper-cased text.
+                        // When the comparison ignores case, the upper-cased copies are compared
+                        // while the runs keep the original characters.
                         ll = ll.ToUpper();
                         lr = lr.ToUpper();
                     }
@@ -440,15 +442,15 @@ namespace MyFinder
                             // c'est le même caracrtère
                             if (ll[j] == lr[j] && etat == TDiff.Etat.Identique)
                             {
-                                carGauche += ll[j];
-                                carDroite += ll[j];
+                                carGauche += og[j];
+                                carDroite += od[j];
                                 posFin = j;
                             }
                             else if (ll[j] != lr[j] && etat == TDiff.Etat.Different)
                             {
                                 // la difference se poursuit
-                                carGauche += ll[j];
-                                carDroite += lr[j];
+                                carGauche += og[j];
+                                carDroite += od[j];
                                 posFin = j;
                                 nbCarDiff++;
                             }
@@ -462,8 +464,8 @@ namespace MyFinder
                                 }
                                 posDebut = j;
                                 posFin = j;
-                                carGauche = ll[j].ToString();
-                                carDroite = lr[j].ToString();
+                                carGauche = og[j].ToString();
+                                carDroite = od[j].ToString();
                                 // The current character opens the next run, and its equality
                                 // decides that run's state.
                                 etat = (ll[j] == lr[j])
@@ -482,7 +484,7 @@ namespace MyFinder
                             // Characters beyond the end of the shorter line join the current run
                             // and turn it Different, so a shared prefix ending at that point is
                             // shown in red along with the tail.
-                            carGauche += ll[j];
+                            carGauche += og[j];
                             posFin = j;
                             nbCarDiff++;
                         }
@@ -490,7 +492,7 @@ namespace MyFinder
                         {
                             // caractere existe dans le buffeDroite uniquement
                             etat = TDiff.Etat.Different;
-                            carDroite += lr[j];
+                            carDroite += od[j];
                             posFin = j;
                             nbCarDiff++;
                         }
@@ -572,6 +574,8 @@ namespace MyFinder
         /// </summary>
 public void SpyInit()
 		{
+			if (_spySource != null) _spySource.Dispose();
+			if (_spyDestination != null) _spyDestination.Dispose();
 			_spySource = new System.IO.FileSystemWatcher();
 		    _spySource.Changed += new FileSystemEventHandler(Fct_FileEventChanged);
 		    _spySource.Renamed += new RenamedEventHandler(Fct_FileEventRenamed);
@@ -586,6 +590,11 @@ public void SpyInit()
         /// </summary>
         public void Fct_FileEventChanged(object sender, System.IO.FileSystemEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new FileSystemEventHandler(Fct_FileEventChanged), sender, e);
+                return;
+            }
             // Asks before re-comparing, because a comparison rebuilds both panes and discards any
             // edits in progress.
             if (e.ChangeType == System.IO.WatcherChangeTypes.Changed)
@@ -593,7 +602,14 @@ public void SpyInit()
                 // Recharger les deux fichiers
                 if (MessageBox.Show("Le fichier " + e.Name + " a été modifié. Voulez-vous refaire la comparaison ? ", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-                    this.btComparer_Click(null, null);
+                    try
+                    {
+                        this.btComparer_Click(null, null);
+                    }
+                    catch (IOException ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
 				}
             }
         }
@@ -621,6 +637,16 @@ public void SpyInit()
         private void Fct_FileWatchStop(System.IO.FileSystemWatcher fileWatch)
         {
             fileWatch.EnableRaisingEvents = false;
+        }
+
+        /// <summary>
+        /// Libère la surveillance à la fermeture
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            _spySource.Dispose();
+            _spyDestination.Dispose();
+            base.OnFormClosed(e);
         }
 
         /// <summary>
