@@ -213,6 +213,9 @@ namespace MyFinder
 
         private void btCryptoValider_Click(object sender, EventArgs e)
         {
+            if (worker.IsBusy)
+                return;
+
             lbTermine.Text = "";
 
             if (listFile.Count == 0)
@@ -237,7 +240,6 @@ namespace MyFinder
             pathDestination = tbDestination.Text;
 
 
-            // RunWorkerAsync throws InvalidOperationException while the worker is still busy.
             worker.RunWorkerAsync(tbCle.Text);
         }
 
