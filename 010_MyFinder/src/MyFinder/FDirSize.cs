@@ -146,6 +146,10 @@ namespace MyFinder
                     // replaces it.
                     tailleActu = 0;
                     tailleActu = GetDirectoryLenght(pathName);
+                    if (worker.CancellationPending)
+                    {
+                        break;
+                    }
                     TFIC tfic = (TFIC)itemActu.Tag;
                     // StatDirAdd gets the new size and the previous one, so it must run before
                     // tfic.taille is overwritten.
@@ -235,6 +239,10 @@ namespace MyFinder
                 {
                     tailleActu = 0;
                     tailleActu = GetMobileDirectoryLenght(pathName, mobile);
+                    if (worker.CancellationPending)
+                    {
+                        return;
+                    }
                     TFIC tfic = (TFIC)itemActu.Tag;
                     stat.StatDirAdd(tailleActu, tfic.taille);
                     tfic.taille = tailleActu;
