@@ -407,6 +407,7 @@ namespace MyFinder
               // The list entry and the tag reader are moved to the new path so that later saves
               // and navigation use the renamed file.
               _lfic[Position] = newfic;
+              _fichierActu = newfic;
               _tags.Read(newfic);
             }
             // The rename settings are stored back only when renaming is on.
