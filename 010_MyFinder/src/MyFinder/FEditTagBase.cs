@@ -76,12 +76,12 @@ namespace MyFinder
 
         private void lvListe_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            if (lvListe.SelectedItems.Count > 0)
+            if (e.Label != null && lvListe.SelectedItems.Count > 0)
             {
-                // e.Label is null when the text was not changed. Using "" keeps the filter valid.
+                // e.Label is null when the text was not changed, and the row is left as it is.
                 // A label that matches an existing name cancels the edit, which keeps names
                 // unique.
-                DataRow[] res = this.table.Select("nom = '" + (e.Label ?? "").Replace("'", "''") + "'", "");
+                DataRow[] res = this.table.Select("nom = '" + e.Label.Replace("'", "''") + "'", "");
                 if (res.Length == 0)
                 {
                     DataRow rr = (DataRow)lvListe.SelectedItems[0].Tag;
