@@ -82,7 +82,7 @@ namespace MyFinder
 			colElement.Text=this.param._trad.Get("colSpyItem");
 			colEvenement.Text=this.param._trad.Get("colSpyEvent");
 			colHeure.Text=this.param._trad.Get("colSpyHeure");
-			tbLog.Text=Path.Combine(Application.LocalUserAppDataPath, "logsurveillance.csv");
+			tbLog.Text=spy.logPath;
 			
 			ckCreation.Checked=spy.creat;
 			ckFichierLog.Checked=spy.log;
@@ -507,21 +507,25 @@ namespace MyFinder
 			}
 			_spy.IncludeSubdirectories = this.ckSpySousRepertoire.Checked;
 			if(this.ckCreation.Checked){
+				this._spy.Created-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 				this._spy.Created+=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			} else if(!this.ckCreation.Checked){
 				this._spy.Created-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			}
 			if(this.ckModification.Checked){
+				this._spy.Changed-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 				this._spy.Changed+=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			} else if(!this.ckModification.Checked){
 				this._spy.Changed-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			}
 			if(this.ckSuppression.Checked){
+				this._spy.Deleted-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 				this._spy.Deleted+=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			} else if(!this.ckSuppression.Checked){
 				this._spy.Deleted-=new FileSystemEventHandler(this.Fct_FileEventChanged);
 			}
 			if(this.ckRenommer.Checked){
+				this._spy.Renamed-=new RenamedEventHandler(this.Fct_FileEventRenamed);
 				this._spy.Renamed+=new RenamedEventHandler(this.Fct_FileEventRenamed);
 			} else if(!this.ckRenommer.Checked){
 				this._spy.Renamed-=new RenamedEventHandler(this.Fct_FileEventRenamed);
@@ -583,7 +587,7 @@ namespace MyFinder
 			// watched folder.
 			notifyIcon1.Visible = !this.Visible;
 			ShowInTaskbar=this.Visible;
-			notifyIcon1.Text = lbDossier.Text;
+			notifyIcon1.Text = lbDossier.Text.Length > 63 ? lbDossier.Text.Substring(0, 63) : lbDossier.Text;
 		}
 		
 		void notifyIcon1_DoubleClick(object sender, System.EventArgs e)
