@@ -78,8 +78,9 @@ namespace MyFinder
 				string nomGroupe = lvGroupe.SelectedItems[0].Text;
 
 				int i = 0;
-				foreach (CParam.TTabFav onglet in param.lTabFav)
+				while (i < param.lTabFav.Count)
 				{
+					CParam.TTabFav onglet = param.lTabFav[i];
 					if (string.Compare(onglet.nomGroupe, nomGroupe, true) == 0)
 					{
 						// Runs once per matching entry, so the checkbox ends on the last entry's

@@ -87,6 +87,24 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void GroupesOnglets_UnGroupeQuiFermeLesAutres_MontreSesDossiers()
+        {
+            param.lTabFav.Add(new CParam.TTabFav("groupe", dir, CParam.EnumPosition.Aucun, false, true, CFileList.TOnglet.Disque));
+            param.lTabFav.Add(new CParam.TTabFav("groupe", dir + "_config", CParam.EnumPosition.Aucun, false, true, CFileList.TOnglet.Disque));
+            int chemins = 0;
+            bool fermeAutres = false;
+            Quand(x => x is FFavorisTab, d =>
+            {
+                chemins = Controle<ListView>(d, "lvChemin").Items.Count;
+                fermeAutres = Controle<CheckBox>(d, "ckFermerAutres").Checked;
+                d.Close();
+            });
+            f.DoAction(ActionMenu.OrganiseTabFav);
+            Assert.Equal(2, chemins);
+            Assert.True(fermeAutres);
+        }
+
+        [Fact]
         public void BarreOutils_EditeurAjouteEtEnleve_LaBarreEtParamXmlSuivent()
         {
             ToolStrip barre = (ToolStrip)f.Controls.Find("tbToolbar", true)[0];
