@@ -75,7 +75,16 @@ namespace MyFinder
 			this.plugin.EventStart += new OnStart(this.plugin_EventStart);		// évènements du plugin
 			this.plugin.EventEnd += new OnEnd(this.plugin_EventEnd);
 			this.plugin.EventExceptionOccurred += new OnExceptionOccurred(this.plugin_EventExceptionOccurred);
-			this.plugin.Execute(lfic);
+			try
+			{
+				this.plugin.Execute(lfic);
+			}
+			finally
+			{
+				this.plugin.EventStart -= new OnStart(this.plugin_EventStart);
+				this.plugin.EventEnd -= new OnEnd(this.plugin_EventEnd);
+				this.plugin.EventExceptionOccurred -= new OnExceptionOccurred(this.plugin_EventExceptionOccurred);
+			}
 			
 			// n'affiche la fenêtre result que si au moins un 1 resultat
 			if (this.lvResultat.Items.Count > 0)
