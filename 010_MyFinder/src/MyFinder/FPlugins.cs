@@ -419,6 +419,12 @@ namespace MyFinder
                 if (item != null)
                     item.Message = "Annulé";
             }
+            else if (e.Error != null)
+            {
+                // Le téléchargement a échoué.
+                if (item != null)
+                    item.Message = "Erreur : " + e.Error.Message;
+            }
             else
             {
                 // Le téléchargement est terminé
