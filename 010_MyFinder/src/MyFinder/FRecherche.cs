@@ -535,27 +535,27 @@ namespace MyFinder
         /// </summary>
         private bool CritCritere(string fic)
         {
-            bool bresultat = false;
-            shellFolder = shell.NameSpace(Path.GetDirectoryName(fic));
-            shellItem = shellFolder.ParseName(Path.GetFileName(fic));
+            bool bresultat = true;
+            Folder shellFolder = shell.NameSpace(Path.GetDirectoryName(fic));
+            FolderItem shellItem = shellFolder.ParseName(Path.GetFileName(fic));
             string valeur = "";
 
             if (ckRecCritere1.Checked)
             {
                 valeur = shellFolder.GetDetailsOf(shellItem, crcbcritere1);
-                if (valeur.IndexOf(crcritere1, StringComparison.CurrentCultureIgnoreCase) >= 0) bresultat = true;
+                if (valeur.IndexOf(crcritere1, StringComparison.CurrentCultureIgnoreCase) < 0) bresultat = false;
             }
 
             if (bresultat && ckRecCritere2.Checked)
             {
                 valeur = shellFolder.GetDetailsOf(shellItem, crcbcritere2);
-                if (valeur.IndexOf(crcritere2, StringComparison.CurrentCultureIgnoreCase) >= 0) bresultat = true;
+                if (valeur.IndexOf(crcritere2, StringComparison.CurrentCultureIgnoreCase) < 0) bresultat = false;
             }
 
             if (bresultat && ckRecCritere3.Checked)
             {
                 valeur = shellFolder.GetDetailsOf(shellItem, crcbcritere3);
-                if (valeur.IndexOf(crcritere3, StringComparison.CurrentCultureIgnoreCase) >= 0) bresultat = true;
+                if (valeur.IndexOf(crcritere3, StringComparison.CurrentCultureIgnoreCase) < 0) bresultat = false;
             }
 
             return bresultat;
@@ -595,12 +595,16 @@ namespace MyFinder
                         }
                         else
                         {
-                            stream.Read(byteArray2, 0, taille - 1);
+                            int lus = stream.Read(byteArray2, 0, taille - 1);
                             collect2 = ASCIIEncoding.ASCII.GetString(byteArray2).ToLower();
 
                             if (collect2.Equals(tbContient.Text.Substring(1).ToLower()))
                             {
                                 bresultat = true;
+                            }
+                            else
+                            {
+                                stream.Seek(-lus, SeekOrigin.Current);
                             }
                         }
                     }
