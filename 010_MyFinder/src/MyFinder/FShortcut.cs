@@ -137,9 +137,9 @@ public class FShortcut : System.Windows.Forms.Form
 		string rac=menu.ShortcutKeyDisplayString;
 		if (string.IsNullOrEmpty(rac)) {
 			KeysConverter converter = new KeysConverter();
-			rac=converter.ConvertToString(null,System.Globalization.CultureInfo.InvariantCulture,menu.ShortcutKeys);
+			rac=menu.ShortcutKeys==Keys.None ? "" : converter.ConvertToString(null,System.Globalization.CultureInfo.InvariantCulture,menu.ShortcutKeys);
 		}
-		// Keys.None converts to "None", so items without a shortcut are skipped and null is
+		// Keys.None gives an empty string, so items without a shortcut are skipped and null is
 		// returned.
 		if (rac!="None" && rac!="") {
 			return ListCommandItemAdd(label,rac,group);
