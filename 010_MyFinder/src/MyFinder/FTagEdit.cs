@@ -416,9 +416,9 @@ namespace MyFinder
             { }
             try
             {
-                // The v2 comment is written even when empty, so saving sets the same comment on
-                // every selected file.
-                tags.ID3v2Tag.Comments = tbCommentaire.Text;
+                // The v2 comment is written only when not empty, like the other fields.
+                if (tbCommentaire.Text.Length > 0)
+                    tags.ID3v2Tag.Comments = tbCommentaire.Text;
             }
             catch
             { }
