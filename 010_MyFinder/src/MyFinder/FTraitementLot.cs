@@ -95,12 +95,14 @@ namespace MyFinder
 		{
 			// The worker is started from a button click, so this runs on the UI thread.
 			Cursor.Current = Cursors.Arrow;
+			if (e.Error != null)
+				MessageBox.Show(e.Error.Message);
 		}
 
 		private void worker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			// Start runs on the worker thread. Cancellation is seen only after every plugin's
-			// Execute has returned, and it then marks the result as cancelled.
+			// Start runs on the worker thread. Cancellation is checked between plugins, and it
+			// then marks the result as cancelled.
 			Start();
 			if (worker.CancellationPending)														// le traitement peut etre annulé...
 				e.Cancel = true;
@@ -144,6 +146,8 @@ namespace MyFinder
 			}
 			foreach (IDravolixPlugin plug in lplugin)
 			{
+				if (worker.CancellationPending)
+					break;
 				// The handlers label rows from this field, not from sender, so it must be set
 				// before Execute.
 				pluginActu = plug.Name;
@@ -265,9 +269,11 @@ namespace MyFinder
 		{
 			try
 			{
+				// Clicking again while running does nothing, so the list in use is left as is.
+				if (worker.IsBusy)
+					return;
 				BuildWorkerPlugin();
-				// If no plugin is chosen, nothing starts. Clicking again while running makes
-				// RunWorkerAsync throw, and that error is shown here.
+				// If no plugin is chosen, nothing starts.
 				if (lplugin.Count > 0)
 					worker.RunWorkerAsync();
 			}
