@@ -638,6 +638,11 @@ namespace MyFinder
 		{
 			// Only the box whose text exactly equals the old full path is updated; a relative path
 			// typed in the box never matches.
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new System.IO.RenamedEventHandler(Fct_FileEventRenamed),new object[] { sender, e });
+				return;
+			}
 			if(this.tbFicNouveau.Text==e.OldFullPath)
 				this.tbFicNouveau.Text=e.FullPath;
 			else
@@ -692,8 +697,9 @@ namespace MyFinder
 			using (StreamWriter outs = new StreamWriter(tbFicNouveau.Text))
 			{
 				// On suppose que la première colonne est utilisée par le comparateur
+				// A row of six spaces alone stands for a line the file does not have.
 				for(int i=0;i<txtNouveau.Lines.Length;i++)
-					if(txtNouveau.Lines[i].Length>6)
+					if(txtNouveau.Lines[i].Length>=6 && txtNouveau.Lines[i]!="      ")
 					{
 						outs.WriteLine(txtNouveau.Lines[i].Substring(6));
 					}
@@ -706,7 +712,7 @@ namespace MyFinder
 			using (StreamWriter outs = new StreamWriter(tbFicSource.Text))
 			{
 				for(int i=0;i<txtOrigine.Lines.Length;i++)
-					if(txtOrigine.Lines[i].Length>6)
+					if(txtOrigine.Lines[i].Length>=6 && txtOrigine.Lines[i]!="      ")
 					{
 						outs.WriteLine(txtOrigine.Lines[i].Substring(6));
 					}
