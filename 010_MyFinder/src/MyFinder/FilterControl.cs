@@ -43,10 +43,11 @@ namespace MyFinder
 		public string DefaultEmptyText {
 			get {return defaultEmptyText;}
 			set {
+				bool noFilter=IsNoFilter();
 				defaultEmptyText=value;
 				// The hint is redrawn only while no filter is active, so a filter the user typed
 				// is kept when the hint changes.
-				if (IsNoFilter()) SetDefaultText();
+				if (noFilter) SetDefaultText();
 				SetBackcolor();
 			}
 		}
