@@ -87,25 +87,25 @@ namespace MyFinder
                         {
                             if(tx.taille>ty.taille)
                                 c = 1;
-                            else c = -1;
+                            else if (tx.taille < ty.taille) c = -1;
                         }
                         else if (scrit.StartsWith("MODIFDATE"))
                         {
                             if(tx.dmodif.CompareTo(ty.dmodif)>0)
                                 c = 1;
-                            else c = -1;
+                            else if (tx.dmodif.CompareTo(ty.dmodif) < 0) c = -1;
                         }
                         else if (scrit.StartsWith("CREATEDATE"))
                         {
                             if (tx.dcreat.CompareTo(ty.dcreat) > 0)
                                 c = 1;
-                            else c = -1;
+                            else if (tx.dcreat.CompareTo(ty.dcreat) < 0) c = -1;
                         }
                         else if (scrit.StartsWith("LASTACCESS"))
                         {
                             if (tx.daccess.CompareTo(ty.daccess) > 0)
                                 c = 1;
-                            else c = -1;
+                            else if (tx.daccess.CompareTo(ty.daccess) < 0) c = -1;
                         }
                         else
                             c = StringLogicalComparer.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);

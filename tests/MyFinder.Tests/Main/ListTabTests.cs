@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MyFinder.interfaces;
 using Xunit;
@@ -76,6 +77,34 @@ namespace MyFinder.Tests
             z.DoAction(ActionMenu.Ouvrir);
             Attendre(() => Noms(z) == "docs;a.txt;");
             Assert.Equal("docs;a.txt;", Noms(z));
+        }
+
+        [Fact]
+        public void ExploreArchive_SortBySize_KeepsFilesOfTheSameSize()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "lot"));
+            for (int i = 0; i < 20; i++)
+                File.WriteAllText(Path.Combine(dir, "lot", "n" + i.ToString("00") + ".txt"), "n");
+            l.RefreshList();
+            Attendre(() => Noms(l).Contains("lot;"));
+            Selectionne(l, "lot");
+            f.DoAction(ActionMenu.Compresser);
+            Attendre(() => File.Exists(Path.Combine(dir, "lot.zip")) && !Application.OpenForms.OfType<FCompress>().Any());
+            l.RefreshList();
+            Attendre(() => Noms(l).Contains("lot.zip;"));
+            Selectionne(l, "lot.zip");
+            f.DoAction(ActionMenu.ExploreArchive);
+            CList z = tab.GetListOngletActif();
+            Attendre(() => Noms(z) == "lot;");
+            Selectionne(z, "lot");
+            z.DoAction(ActionMenu.Ouvrir);
+            Attendre(() => Noms(z).Contains("n19.txt;"));
+
+            // A click on the size header: the zip's list sorts through ListViewItemComparer
+            int taille = z.Listview.Columns.Cast<ColumnHeader>().First(c => c.Tag.ToString().StartsWith("TAILLE")).Index;
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(z.Listview, new object[] { new ColumnClickEventArgs(taille) });
+
+            Assert.Equal(Enumerable.Range(0, 20).Select(i => "n" + i.ToString("00") + ".txt"), Noms(z).TrimEnd(';').Split(';').Where(n => n != "..").OrderBy(n => n));
         }
 
         [Fact]
