@@ -117,22 +117,22 @@ namespace MyFinder
                                             else
                                                 if (col.StartsWith("TAILLE"))
                                                 {
-                                                    if (ficX.taille > ficY.taille) result = 1; else result = -1;
+                                                    if (ficX.taille > ficY.taille) result = 1; else if (ficX.taille < ficY.taille) result = -1;
                                                 }
                                                 else
                                                     if (col.StartsWith("MODIFDATE"))
                                                     {
-                                                        if (ficX.dmodif.CompareTo(ficY.dmodif) > 0) result = 1; else result = -1;
+                                                        result = ficX.dmodif.CompareTo(ficY.dmodif);
                                                     }
                                                     else
                                                         if (col.StartsWith("CREATEDATE"))
                                                         {
-                                                            if (ficX.dcreat.CompareTo(ficY.dcreat) > 0) result = 1; else result = -1;
+                                                            result = ficX.dcreat.CompareTo(ficY.dcreat);
                                                         }
                                                         else
                                                             if (col.StartsWith("LASTACCESS"))
                                                             {
-                                                                if (ficX.daccess.CompareTo(ficY.daccess) > 0) result = 1; else result = -1;
+                                                                result = ficX.daccess.CompareTo(ficY.daccess);
                                                             }
                                                             else
                                                             {
