@@ -67,7 +67,7 @@ namespace MyFinder
             {
                 if (this.SelectedIndices.Count == 1)
                 {
-                    LabelEditEventArgs eg = new LabelEditEventArgs(selectedItems[0].Index, undo ? selectedItems[0].Text : this.txtbox.Text);
+                    LabelEditEventArgs eg = new LabelEditEventArgs(this.SelectedIndices[0], undo ? this.Items[this.SelectedIndices[0]].Text : this.txtbox.Text);
                     ListViewXP_AfterLabelEdit(this, eg);
                 }
                 // Hides and disables the box and gives focus back to the list, so keys go to the
