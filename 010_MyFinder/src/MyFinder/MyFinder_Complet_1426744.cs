@@ -93,10 +93,10 @@ namespace IxlaTra.Win32
 					public string lpDirectory;
 				public Int32 nShow;
 				public IntPtr hInstApp;
-				public int lpIDList;
+				public IntPtr lpIDList;
 				[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)]
 					public string lpClass;
-				public Int32 hkeyClass;
+				public IntPtr hkeyClass;
 				public Int32 dwHotKey;
 				public DUMMYUNIONNAME dun;
 				public IntPtr hProcess; 
@@ -332,14 +332,14 @@ namespace IxlaTra.Win32
 			FOF_MULTIDESTFILES        = 0x0001,
 			FOF_NOCONFIRMATION        = 0x0010, // Don't prompt the user.
 			FOF_NOCONFIRMMKDIR        = 0x0200, // don't confirm making any needed dirs
-			FOF_NO_CONNECTED_ELEMENTS = 0x1000,
+			FOF_NO_CONNECTED_ELEMENTS = 0x2000,
 			FOF_NOCOPYSECURITYATTRIBS = 0x0800,
 			FOF_NOERRORUI             = 0x0400,
 			FOF_RENAMEONCOLLISION     = 0x0008,
 			FOF_SILENT        = 0x0004, // don't create progress/report
 			FOF_SIMPLEPROGRESS        = 0x0100,
 			FOF_WANTMAPPINGHANDLE     = 0x0020, // Fill in SHFILEOPSTRUCT.hNameMappings.
-			FOF_WANTNUKEWARNING       = 0x2000, 
+			FOF_WANTNUKEWARNING       = 0x4000, 
 			FOF_NORECURSION           = 0x1000, 
 		}
        
