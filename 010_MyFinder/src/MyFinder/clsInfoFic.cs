@@ -117,8 +117,14 @@ namespace MyFinder
         {
             TCFileUpdateInfo element;
             System.Threading.Monitor.Enter(lItemToUpdate);
-            element = (TCFileUpdateInfo)lItemToUpdate[index];
-            System.Threading.Monitor.Exit(lItemToUpdate);
+            try
+            {
+                element = (TCFileUpdateInfo)lItemToUpdate[index];
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(lItemToUpdate);
+            }
             
             return element;
         }
