@@ -92,8 +92,7 @@ namespace ApplicationPlugins
                 this.progress.CurrentTask = 0;
                 this.progress.CurrentItem = 0;
                 // Cleared before each run so a Cancel from an earlier run does not turn this one
-                // into ExecuteResult.Cancelled. The file loop never reads this flag, so every file is
-                // processed and Cancel only changes the returned result.
+                // into ExecuteResult.Cancelled. The file loop stops at the next file once it is set.
                 this.cancel = false;
                 // Traitement
                 DoWork(param);
@@ -280,6 +279,10 @@ namespace ApplicationPlugins
             // utilise
             foreach (string file in arrPathFile)
             {
+                if (this.cancel)
+                {
+                    break;
+                }
                 this.CreateBorder(file);
             }
             return ExecuteResult.Ok;
@@ -297,8 +300,8 @@ namespace ApplicationPlugins
             {
                 // Open file for reading
                 fs = new System.IO.FileStream(fichier, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                // Attach a filestream to a bitmap object and draw it.
-                img = System.Drawing.Image.FromStream(fs);
+                // The image is made from an in-memory copy, which it keeps for its whole life.
+                img = System.Drawing.Image.FromStream(new MemoryStream(new BinaryReader(fs).ReadBytes((int)fs.Length)));
             }
             catch
             {
