@@ -114,6 +114,9 @@ namespace ApplicationPlugins {
 			// Files are appended in list order. Any element that is not a string throws here, and
 			// Execute reports that as fatal.
 			foreach(string file in files) {
+				if(cancel == true) {
+					break;
+				}
 				string fileName = Path.GetFileName(file);
 				if(EventStart!=null) {
 					EventStart(this, new PluginEventArgs(progress, fileName,"Début du traitement de "+fileName, null));
@@ -136,8 +139,8 @@ namespace ApplicationPlugins {
 				if(inputFileRead != null) { inputFileRead.Close(); }
 				if(inputFile != null) { inputFile.Close(); inputFile.Dispose(); }
 				if(EventEnd != null) {
-					// The cancel flag is read only after a file has been fully copied, so it
-					// changes the message but never stops the copy.
+					// The cancel flag is read before each file and after it has been fully copied;
+					// it does not stop a file already being copied.
 					if(cancel == true) {
 						EventEnd(this, new PluginEventArgs(progress, fileName, "Le traitement a été annulé.", null));
 					} else {

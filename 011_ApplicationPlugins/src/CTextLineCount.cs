@@ -88,9 +88,9 @@ namespace ApplicationPlugins
 		
 		public bool Cancel()
 		{
-			// Cancel only raises a flag. The file being read stops at its next line only if a
-			// processing handler returns Cancel, and the method always reports that the request
-			// was accepted.
+			// Cancel only raises a flag, which stops the run before the next file. The file being
+			// read stops at its next line only if a processing handler returns Cancel, and the
+			// method always reports that the request was accepted.
 			cancel = true;
 			return true;
 		}
@@ -138,6 +138,8 @@ namespace ApplicationPlugins
 
 			foreach (string file in files)
 			{
+				if(cancel == true)
+					break;
 				string fileName = Path.GetFileName(file);
 				if(EventStart != null)
 					EventStart(this, new PluginEventArgs(progress, fileName, "Début du traitement.", null));
