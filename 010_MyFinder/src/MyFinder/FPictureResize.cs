@@ -379,6 +379,7 @@ namespace MyFinder
 			int			l;
 			int			h;
 
+			if (worker.IsBusy) return;
 			if (!ckDimension.Checked && !ckRotation.Checked) return;
 			l=0;h=0;
 			if (ckDimension.Checked)
@@ -400,7 +401,6 @@ namespace MyFinder
 			rotation270=rbRotation270.Checked;
 			rotation90=rbRotation90.Checked;
 			nerr=0;
-			// RunWorkerAsync throws InvalidOperationException if a run is still busy.
 			worker.RunWorkerAsync();
 			if (nerr>1) sbStatus.Text=nerr + " erreurs se sont produites";
 			else if (nerr==1) sbStatus.Text=nerr + " erreur est survenue";
