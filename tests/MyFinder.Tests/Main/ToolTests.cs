@@ -16,8 +16,8 @@ namespace MyFinder.Tests
     /// Tools of the Fichier and Outils menus, through the form or class the menu opens, with what
     /// FMain.DoAction gives it: split and rejoin (FSpit), content compare (FCompareContenu), batch
     /// rename (FRenomme), picture resize and rotation (FPictureResize), the file card (CFiche),
-    /// encrypt and decrypt (FCrypt), checksums written (FMd5) then checked (FVerifCrc), ID3 tags
-    /// written (FTagEdit, its suggestion lists in Id3Bdd).
+    /// attributes (FAttributs), encrypt and decrypt (FCrypt), checksums written (FMd5) then checked
+    /// (FVerifCrc), ID3 tags written (FTagEdit, its suggestion lists in Id3Bdd).
     /// </summary>
     public class ToolTests : IDisposable
     {
@@ -98,6 +98,40 @@ namespace MyFinder.Tests
                 f.Show();
                 Assert.StartsWith("0 ", ((StatusStrip)f.Controls.Find("statusStrip1", true)[0]).Items["slNbDifference"].Text);
             }
+        }
+
+        [Fact]
+        public void FCompareContenu_PanesKeepTheCaseOfEachFile()
+        {
+            string a = Path.Combine(dir, "a.txt"), b = Path.Combine(dir, "b.txt");
+            File.WriteAllText(a, "Abc\n");
+            File.WriteAllText(b, "aBd\n");
+
+            using (FCompareContenu f = new FCompareContenu(a, b, param))
+            {
+                f.Show();
+                Assert.Equal("Abc", Controle<RichTextBox>(f, "rtGauche").Lines[0]);
+                Assert.Equal("aBd", Controle<RichTextBox>(f, "rtDroite").Lines[0]);
+            }
+        }
+
+        [Fact]
+        public void FAttributs_MixedReadOnly_KeepsEachEntrysOwnFlag()
+        {
+            // Folders: Mono reads a folder's read-only flag from its owner's write bit
+            string ro = Path.Combine(dir, "lecture"), rw = Path.Combine(dir, "ecriture");
+            Directory.CreateDirectory(ro);
+            Directory.CreateDirectory(rw);
+            File.SetAttributes(ro, FileAttributes.Directory | FileAttributes.ReadOnly);
+
+            using (FAttributs f = new FAttributs(new ArrayList { ro, rw }, param))
+            {
+                f.Show();
+                Assert.Equal(CheckState.Indeterminate, Controle<CheckBox>(f, "chkAttReadonly").CheckState);
+                Controle<Button>(f, "btnAttAppliquer").PerformClick();
+            }
+            Assert.Equal(FileAttributes.ReadOnly, File.GetAttributes(ro) & FileAttributes.ReadOnly);
+            Assert.Equal((FileAttributes)0, File.GetAttributes(rw) & FileAttributes.ReadOnly);
         }
 
         [Fact]
