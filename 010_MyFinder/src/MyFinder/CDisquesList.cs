@@ -357,9 +357,9 @@ namespace MyFinder
 			folder.ShowNewFolderButton = true;
 			if (folder.ShowDialog()== DialogResult.OK)
 			{
-				// The bookmark is stored with its parent folder and its own path: "D:\Docs\Work"
-				// gives "D:\Docs". For a drive root GetDirectoryName returns null.
-				_param.FavorisAdd(System.IO.Path.GetDirectoryName(folder.SelectedPath), folder.SelectedPath);
+				// The bookmark is named after its folder: "D:\Docs\Work" gives "Work". A drive root
+				// has no name, so FavorisAdd names it by its path.
+				_param.FavorisAdd(System.IO.Path.GetFileName(folder.SelectedPath), folder.SelectedPath);
 				_param.Save("");
 				disque.ListAff(false);
 			}

@@ -463,9 +463,9 @@ namespace MyFinder
         frm.ShowNewFolderButton = true;
         if (frm.ShowDialog() == DialogResult.OK)
         {
-          // The first argument is the parent of the chosen folder, e.g. "C:\Data" for
-          // "C:\Data\Photos". For a drive root, GetDirectoryName returns null.
-          this._param.FavorisAdd(System.IO.Path.GetDirectoryName(frm.SelectedPath), frm.SelectedPath);
+          // The first argument is the name of the chosen folder, e.g. "Photos" for
+          // "C:\Data\Photos". A drive root has no name, so FavorisAdd names it by its path.
+          this._param.FavorisAdd(System.IO.Path.GetFileName(frm.SelectedPath), frm.SelectedPath);
           this._param.Save("");
           this._clist.RefreshList();
         }

@@ -933,7 +933,7 @@ namespace MyFinder
 			if (param.FavorisExist(path) >= 0)
 				param.FavorisDelete(path);
 			else
-				param.FavorisAdd(Path.GetDirectoryName(path), path);
+				param.FavorisAdd(Path.GetFileName(path), path);
 			param.Save("");
 			disques.RefreshBookmark();
 			History.BookmarkState = param.FavorisExist(path) >= 0;
