@@ -168,6 +168,7 @@ namespace MyFinder
 			    else
 			    {//Copy
 				    TDisques d = (TDisques)dest.Tag;
+				    if (d._type != 0 && d._type != 1) return;
 				    // The shared copy buffer is cleared, so anything held for a later paste is
 				    // replaced by the dropped files.
 				    _copy.Clear();
@@ -241,6 +242,31 @@ namespace MyFinder
 		}
 
 
+		/// <summary>
+		/// The image list is the list view's: the worker reads and adds icons on the UI thread.
+		/// </summary>
+		private int GetSmallIcon(string path)
+		{
+			int result = 0;
+			if (_lv.InvokeRequired)
+			{
+				_lv.Invoke((MethodInvoker)delegate { result = GetSmallIcon(path); });
+				return result;
+			}
+			return _iconeList.GetIcon(path, DravolixFileInfoIcon.IconSize.Small, true);
+		}
+
+		private int AddIcon(Image icon, string key)
+		{
+			int result = 0;
+			if (_lv.InvokeRequired)
+			{
+				_lv.Invoke((MethodInvoker)delegate { result = AddIcon(icon, key); });
+				return result;
+			}
+			return _iconeList.AddIcon(icon, key);
+		}
+
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
 
@@ -304,9 +330,7 @@ namespace MyFinder
 						}
 					}
 
-					indexIcon = _iconeList.GetIcon(drive,
-												  DravolixFileInfoIcon.IconSize.Small,
-												  false, false, 0, 0, true);
+					indexIcon = GetSmallIcon(drive);
 					//format du nom du volume
 					AddToList(FormatLabelVolume(_param.formatVolume, volumeName, drive),
 							  new TDisques(0, drive), 
@@ -320,9 +344,7 @@ namespace MyFinder
 			AddToList(_param._trad.Get("mgAppareilMobile"), 
 						new TDisques(5, @"\"), 
 						Color.Transparent,
-						_iconeList.GetIcon(@":pda2:",
-									  DravolixFileInfoIcon.IconSize.Small,
-									  true), 
+						GetSmallIcon(@":pda2:"),
 						groupDisques);
 
 			//Bookmark
@@ -336,9 +358,7 @@ namespace MyFinder
 				AddToList(titreFav,
 						  new TDisques(1, cheminFav),
 						  Color.Transparent,
-						  _iconeList.GetIcon(cheminFav,
-											DravolixFileInfoIcon.IconSize.Small,
-											false, false, 0, 0, true),
+						  GetSmallIcon(cheminFav),
 						  groupFavoris);
 				if (e.Cancel) return;
 			}
@@ -350,18 +370,14 @@ namespace MyFinder
 				AddToList(py.nom,
 					  new TDisques(2, py),
 					  Color.Transparent,
-					  _iconeList.GetIcon(@":ftp:",
-										 DravolixFileInfoIcon.IconSize.Small,
-										 true),
+					  GetSmallIcon(@":ftp:"),
 					  groupFtp);
 				if (e.Cancel) return;
 			}
 
 			//Parcourir Réseaux
 			AddToList("Parcourir", new TDisques(3,""), Color.Transparent,
-						_iconeList.GetIcon(@":network:",
-										DravolixFileInfoIcon.IconSize.Small,
-										true), groupReseau);
+						GetSmallIcon(@":network:"), groupReseau);
 			// Mes réseaux
 			if (_param.loadFavoritesAtStartup)
 			{
@@ -379,9 +395,7 @@ namespace MyFinder
 						AddToList(sn.lpRemoteName.Replace(@"\", ""),
 								new TDisques(3, sn),
 								Color.Transparent,
-								  _iconeList.GetIcon(@":network:",
-													DravolixFileInfoIcon.IconSize.Small,
-													true),
+								  GetSmallIcon(@":network:"),
 								  groupReseau);
 				}
 			}
@@ -393,7 +407,7 @@ namespace MyFinder
 			{
 				pl = (IDravolixPluginDriveList)_param._lpluginsDrive[i];
 				//enregistre l'icone du plugin
-				iconeIndex = _iconeList.AddIcon(pl.GetIcon(), @":plugin_" + pl.Name + @":");
+				iconeIndex = AddIcon(pl.GetIcon(), @":plugin_" + pl.Name + @":");
 				AddToList(pl.Name, new TDisques(4, pl), Color.Transparent, iconeIndex, groupPlugin);
 			}
 
