@@ -996,7 +996,7 @@ public class CList : object, IDisposable
             case ActionMenu.Renommer:
                 if (this.Listview.SelectedCount == 1)
                 {
-                    this.Listview.BeginEdit(this.Listview.selectedItems[0].Index);
+                    this.Listview.BeginEdit(this.Listview.SelectedIndices[0]);
                 }
                 return;
             case ActionMenu.SelectionIdentique:
