@@ -589,9 +589,9 @@ typedef struct {
 	const char *lpDirectory;
 	int nShow;
 	void *hInstApp;
-	int lpIDList;
+	void *lpIDList;
 	const char *lpClass;
-	int hkeyClass;
+	void *hkeyClass;
 	int dwHotKey;
 	void *hIcon;
 	void *hProcess;

@@ -96,9 +96,9 @@ namespace MyFinder
             public string lpDirectory;
             public int nShow;
             public IntPtr hInstApp;
-            public int lpIDList;
+            public IntPtr lpIDList;
             public string lpClass;
-            public int hkeyClass;
+            public IntPtr hkeyClass;
             public int dwHotKey;
             public DUMMYUNIONNAME dun;
             public IntPtr hProcess;
@@ -129,8 +129,7 @@ namespace MyFinder
 
         /// <summary>
         /// Holds both operation codes (used in wFunc) and FOF flags (used in fFlags), so values
-        /// repeat across the two groups. FOF_NO_CONNECTED_ELEMENTS and FOF_NORECURSION also share
-        /// 0x1000.
+        /// repeat across the two groups.
         /// </summary>
         public enum FO : int
         {
@@ -145,14 +144,14 @@ namespace MyFinder
             FOF_MULTIDESTFILES = 0x0001,
             FOF_NOCONFIRMATION = 0x0010,    //Don't prompt the user.
             FOF_NOCONFIRMMKDIR = 0x0200,        // Don't confirm making any needed directories; just do it.
-            FOF_NO_CONNECTED_ELEMENTS = 0x1000,        // Do not copy connected files as a group. Only copy the specified files.
+            FOF_NO_CONNECTED_ELEMENTS = 0x2000,        // Do not copy connected files as a group. Only copy the specified files.
             FOF_NOCOPYSECURITYATTRIBS = 0x0800,        // Don't copy file security attributes (ACLs).
             FOF_NOERRORUI = 0x0400,    // Don't put up error UI.
             FOF_RENAMEONCOLLISION = 0x0008,     // Give the file being operated on a new name (such as "Copy #1 of...") in a move, copy, or rename operation if a file of the target name already exists.
             FOF_SILENT = 0x0004,    // Don't display a progress dialog box.
             FOF_SIMPLEPROGRESS = 0x0100,    // Don't show the names of the files or folders that are being processed. Version 4.71. Windows 98, Windows NT 5.0: This value is not supported.
             FOF_WANTMAPPINGHANDLE = 0x0020,        // Fill in SHFILEOPSTRUCT.hNameMappings. Must be freed using SHFreeNameMappings. Introduced in version 4.71.
-            FOF_WANTNUKEWARNING = 0x2000,    // Version 4.71. During delete operation, warn if a file is nuked rather than being moved to the Recycle Bin (if FOF_ALLOWUNDO is set), overriding the warn-on-delete-nuke setting in the user's Recycle Bin Properties. Windows NT 4.0, Windows 95: This value is not supported. (?)
+            FOF_WANTNUKEWARNING = 0x4000,    // Version 4.71. During delete operation, warn if a file is nuked rather than being moved to the Recycle Bin (if FOF_ALLOWUNDO is set), overriding the warn-on-delete-nuke setting in the user's Recycle Bin Properties. Windows NT 4.0, Windows 95: This value is not supported. (?)
             FOF_NORECURSION = 0x1000,
         }
 
