@@ -1,5 +1,5 @@
 // Stand-in for the declarations of the ACE archive DLLs (UnAceV2.dll, AceV2.dll) that
-// 001_AceDllWrapped reads: the shared structures, the callback delegates and the code constants.
+// AceDllWrapped reads: the shared structures, the callback delegates and the code constants.
 // Only the members AceWrap names, written from AceWrap's own code; the values are this stand-in's
 // own (distinct within each switch of AceWrap, apart from the plain numbers it compares).
 using System;

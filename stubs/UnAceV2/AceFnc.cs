@@ -1,4 +1,4 @@
-// Stand-in for AceV2.dll, the native Windows ACE compression DLL that AceWrap (001_AceDllWrapped)
+// Stand-in for AceV2.dll, the native Windows ACE compression DLL that AceWrap (AceDllWrapped)
 // calls through AceFnc. No archive is written here: every call answers as the DLL does when it
 // cannot open the archive for writing (ACEDLL_ERROR_OPENING_ARCHIVE_WRITE).
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for UnAceV2.dll, the native Windows ACE extraction DLL that AceWrap (001_AceDllWrapped)
+// Stand-in for UnAceV2.dll, the native Windows ACE extraction DLL that AceWrap (AceDllWrapped)
 // calls through UnAceFnc. ACE archives are not decoded here: the DLL starts, and every archive call
 // answers as the DLL does when it cannot open the archive (ACEDLL_ERROR_OPENING_ARCHIVE_READ).
 using System;

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Windows API DLLs (user32, shell32, kernel32, mpr, uxtheme) that the
  * program's own DllImports name. Mono maps those DLL names to this library through the
- * <dllmap> entries of MyFinder.exe.config (010_MyFinder/App.config).
+ * <dllmap> entries of MyFinder.exe.config (MyFinder/App.config).
  *
  * Real work where a job rests on it: CopyFileEx and MoveFileWithProgress (copy or move with
  * the progress callback), SHFileOperation (copy, move, delete to the trash or for good,

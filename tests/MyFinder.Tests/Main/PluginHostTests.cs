@@ -21,7 +21,7 @@ namespace MyFinder.Tests
         public void DossierPlugins_SixPlugins_TextLineCountDansFPluginLog_CompleteDateDansLaBarre()
         {
             // Under the test host Application.StartupPath is the host's folder: plugins\ is the one
-            // the build puts beside the tests (010_MyFinder/plugins.targets)
+            // the build puts beside the tests (MyFinder/plugins.targets)
             string plugins = Path.Combine(Path.GetDirectoryName(typeof(PluginHostTests).Assembly.Location), "plugins");
             Assert.Equal(6, Directory.GetFiles(plugins).Length);
             List<IDravolixPlugin> actions = new List<IDravolixPlugin>();
