@@ -6,7 +6,7 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using MyFinder;
 
-namespace WindowsApplication1
+namespace IxlaTra.Control
 {
     public class DravolixRichTextBox : System.Windows.Forms.UserControl
     {
