@@ -168,7 +168,7 @@ namespace MyFinder
 			    else
 			    {//Copy
 				    TDisques d = (TDisques)dest.Tag;
-				    if (d._type != 0 && d._type != 1) return;
+				    if (d._type != (int)CDisques.TTypeDisques.Disque && d._type != (int)CDisques.TTypeDisques.Favoris) return;
 				    // The shared copy buffer is cleared, so anything held for a later paste is
 				    // replaced by the dropped files.
 				    _copy.Clear();

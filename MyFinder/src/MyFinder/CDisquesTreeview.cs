@@ -256,7 +256,7 @@ namespace MyFinder
                 else
                 {
                     TDisques disque = (TDisques)item.Tag;
-                    if (disque._type != 0 && disque._type != 1)
+                    if (disque._type != (int)CDisques.TTypeDisques.Disque && disque._type != (int)CDisques.TTypeDisques.Favoris)
                     {
                         return;
                     }
