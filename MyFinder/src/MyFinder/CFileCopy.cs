@@ -503,15 +503,15 @@ namespace MyFinder
             return (System.IO.Path.GetDirectoryName(s[0]) == d[0]);
         }
 
-        private CopyProgressDelegate az;
+        private CopyProgressDelegate onCopyProgress;
         public event CopyProgressDelegate OnCopyProgress
         {
             // Add and remove are synchronized, so concurrent subscriptions do not lose handlers
             // from the combined delegate.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { az += value; }
+            add { onCopyProgress += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { az -= value; }
+            remove { onCopyProgress -= value; }
         }
 
         /// <summary>
@@ -545,13 +545,13 @@ namespace MyFinder
 
                 // The first callback passes callReason 1 and the total length before any byte is
                 // copied. Later callbacks pass callReason 0 with the running total in bytesTsf.
-                if (az != null) az(sourceStream.Length, 0, 0, 0, 0, 1, 0, 0, 0);
+                if (onCopyProgress != null) onCopyProgress(sourceStream.Length, 0, 0, 0, 0, 1, 0, 0, 0);
                 while ((nCount = sourceStream.Read(buffer, 0, buffer.Length)) > 0)
                 {
                     destinationStream.Write(buffer, 0, nCount);
                     totalLu += nCount;
-                    if (az != null)
-                        if (az(sourceStream.Length, totalLu, 0, 0, 0, 0, 0, 0, 0) == 1) { annule = true; break; }
+                    if (onCopyProgress != null)
+                        if (onCopyProgress(sourceStream.Length, totalLu, 0, 0, 0, 0, 0, 0, 0) == 1) { annule = true; break; }
                 }
                 //Cut ?
                 if (cut && !annule) { sourceStream.Close(); destinationStream.Close(); File.Delete(source); }
