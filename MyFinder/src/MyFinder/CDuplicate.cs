@@ -27,9 +27,9 @@ namespace MyFinder
 
 		private readonly List<BackgroundWorker> lWorker = new List<BackgroundWorker>();
 
-		private DelegateListviewUpdated de;
+		private DelegateListviewUpdated evntListviewUpdated;
 
-		private DelegateSetPath dg;
+		private DelegateSetPath evntSetPath;
 
 		private string filtres = string.Empty;
 
@@ -63,13 +63,13 @@ namespace MyFinder
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                de += value;
+                evntListviewUpdated += value;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                de -= value;
+                evntListviewUpdated -= value;
             }
         }
 
@@ -81,13 +81,13 @@ namespace MyFinder
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                dg += value;
+                evntSetPath += value;
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                dg -= value;
+                evntSetPath -= value;
             }
         }
 

@@ -12,27 +12,27 @@ namespace MyFinder
     public class CDuplicateFinderMotor
     {
         public delegate void DuplicateFileFound(object sender, string hash, List<string> duplicateFile);
-        private DuplicateFileFound dh;
+        private DuplicateFileFound onDuplicateFileFound;
         public event DuplicateFileFound OnDuplicateFileFound
         {
-            add { dh += value; }
-            remove { dh -= value; }
+            add { onDuplicateFileFound += value; }
+            remove { onDuplicateFileFound -= value; }
         }
 
         public delegate void ProgressCallback(object sender, string folder, int nbFile);
-        private ProgressCallback di;
+        private ProgressCallback onProgress;
         public event ProgressCallback OnProgress
         {
-            add { di += value; }
-            remove { di -= value; }
+            add { onProgress += value; }
+            remove { onProgress -= value; }
         }
 
         public delegate void WorkerCompletedCallback(Object sender);
-        private WorkerCompletedCallback dj;
+        private WorkerCompletedCallback onWorkCompleted;
         public event WorkerCompletedCallback OnWorkCompleted
         {
-            add { dj += value; }
-            remove { dj -= value; }
+            add { onWorkCompleted += value; }
+            remove { onWorkCompleted -= value; }
         }
 
         private List<string> lfile;
@@ -91,9 +91,9 @@ namespace MyFinder
 
         void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            if (di!=null)
+            if (onProgress!=null)
             {
-                di(this, folderActu, nbFileAnalysed);
+                onProgress(this, folderActu, nbFileAnalysed);
             }
         }
 
@@ -106,9 +106,9 @@ namespace MyFinder
                 return;
             }
             ClearNonDuplicate();
-            if (dj!=null)
+            if (onWorkCompleted!=null)
             {
-                dj(this);
+                onWorkCompleted(this);
             }
         }
 
@@ -222,7 +222,7 @@ namespace MyFinder
                 }
                 // A single file with no match is never reported. This runs from
                 // RunWorkerCompleted, after the scan has finished.
-                if (dh!=null && lsame.Count>1) dh(this, lfileHash[i], lsame);
+                if (onDuplicateFileFound!=null && lsame.Count>1) onDuplicateFileFound(this, lfileHash[i], lsame);
                 lfile.RemoveAt(0);
                 lfileHash.RemoveAt(0);
             }

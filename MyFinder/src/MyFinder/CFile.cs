@@ -18,19 +18,19 @@ namespace MyFinder
     /// </summary>
     public class CFile : CFilesystem
     {
-        private DelegateListviewUpdated cf;
-        private DelegateSetPath cg;
+        private DelegateListviewUpdated evntListviewUpdated;
+        private DelegateSetPath evntSetPath;
         protected FileSystemWatcher _spy;
 
         public override event DelegateListviewUpdated ListviewUpdated
         {
-            add { cf += value; }
-            remove { cf -= value; }
+            add { evntListviewUpdated += value; }
+            remove { evntListviewUpdated -= value; }
         }
         public override event DelegateSetPath EventSetPath
         {
-            add { cg += value; }
-            remove { cg -= value; }
+            add { evntSetPath += value; }
+            remove { evntSetPath -= value; }
         }
         private DravolixFileInfo finfo = new DravolixFileInfo();
         private List<TFIC> fileCache = new List<TFIC>();
@@ -105,8 +105,8 @@ namespace MyFinder
                 _clist.Listview.EndUpdate();
             }
             _clist.RestoreSelection(path);
-            if (cf != null) cf(_clist.Listview);
-            if (cg != null) cg(path, false);
+            if (evntListviewUpdated != null) evntListviewUpdated(_clist.Listview);
+            if (evntSetPath != null) evntSetPath(path, false);
             return ok;
         }
 

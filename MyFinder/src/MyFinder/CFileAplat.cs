@@ -19,8 +19,8 @@ namespace MyFinder
     /// </summary>
     public class CFileAplat : CFilesystem
     {
-        private DelegateListviewUpdated cf;
-        private DelegateSetPath cg;
+        private DelegateListviewUpdated evntListviewUpdated;
+        private DelegateSetPath evntSetPath;
         protected FileSystemWatcher _spy;
         private Shell32.ShellClass _shell;
         public bool isCompressedFile;
@@ -32,12 +32,12 @@ namespace MyFinder
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                cf += value;
+                evntListviewUpdated += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                cf -= value;
+                evntListviewUpdated -= value;
             }
         }
         public override event DelegateSetPath EventSetPath
@@ -45,12 +45,12 @@ namespace MyFinder
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                cg += value;
+                evntSetPath += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                cg -= value;
+                evntSetPath -= value;
             }
         }
         private DravolixFileInfo finfo = new DravolixFileInfo();
@@ -152,7 +152,7 @@ namespace MyFinder
                 // failure, including no ListviewUpdated handler, is swallowed and true is still
                 // returned.
                 worker.RunWorkerAsync(path);
-                cf((Control)_clist.Listview);
+                evntListviewUpdated((Control)_clist.Listview);
             }
             catch
             { }
@@ -317,9 +317,9 @@ namespace MyFinder
             catch
             { }
             // Raised even when the scan failed or was cancelled.
-            if (cg != null)
+            if (evntSetPath != null)
             {
-                cg(path, false);
+                evntSetPath(path, false);
             }
         }
 

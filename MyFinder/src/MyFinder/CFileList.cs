@@ -20,30 +20,30 @@ namespace MyFinder
 	{
 		#region Delegate/event
 		public delegate void DelegateSetPath(string path);
-		private DelegateSetPath DelegateSetPath1;
-		private DelegateSetPath DelegateSetPath2;
-		private DelegateAction DelegateAction1;
+		private DelegateSetPath eventSetPath;
+		private DelegateSetPath eventTabDoubleClick;
+		private DelegateAction onEventAction;
 		public event DelegateSetPath EventSetPath
         {
             // Synchronized locks this instance, so concurrent subscriptions cannot lose a handler.
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { this.DelegateSetPath1 += value; }
+            add { this.eventSetPath += value; }
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { this.DelegateSetPath1 -= value; }
+            remove { this.eventSetPath -= value; }
 		}
 		public event DelegateSetPath EventTabDoubleClick
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { this.DelegateSetPath2 += value; }
+			add { this.eventTabDoubleClick += value; }
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { this.DelegateSetPath2 -= value; }
+			remove { this.eventTabDoubleClick -= value; }
 		}
 		public event DelegateAction OnEventAction
 		{
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { this.DelegateAction1 += value; }
+			add { this.onEventAction += value; }
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { this.DelegateAction1 -= value; }
+			remove { this.onEventAction -= value; }
 		}
 		#endregion
 		[Flags]
@@ -1185,10 +1185,10 @@ namespace MyFinder
 
 	    private void _onglet_DoubleClick(object sender, System.EventArgs e) {
         
-        	if(DelegateSetPath2 != null){
+        	if(eventTabDoubleClick != null){
 	        	CList _clist=GetListOngletActif();
 	        	if(_clist!=null && _clist._type==TOnglet.Disque)
-	        		DelegateSetPath2(_clist.GetPathActu());
+	        		eventTabDoubleClick(_clist.GetPathActu());
 			}
         }
 
@@ -1222,16 +1222,16 @@ namespace MyFinder
         }
 
         private void lv_EventOnAction(object sender, ActionMenu action) {
-            if (DelegateAction1!=null)  DelegateAction1(sender, action);
+            if (onEventAction!=null)  onEventAction(sender, action);
         }
 	    
         private void _clist_EventSetPath(string path) {
             // Empty paths are never forwarded to subscribers.
-            if (DelegateSetPath1!=null && !string.IsNullOrEmpty(path)) DelegateSetPath1(path);
+            if (eventSetPath!=null && !string.IsNullOrEmpty(path)) eventSetPath(path);
         }
 
         private void lv_EventSetPath(string path) {
-            if (DelegateSetPath1!=null && !string.IsNullOrEmpty(path)) DelegateSetPath1(path);
+            if (eventSetPath!=null && !string.IsNullOrEmpty(path)) eventSetPath(path);
         }	    
 
         #endregion

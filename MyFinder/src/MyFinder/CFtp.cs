@@ -18,18 +18,18 @@ namespace MyFinder
 	/// </summary>
 	public class CFtp : CFilesystem
 	{
-		private DelegateListviewUpdated br;
+		private DelegateListviewUpdated evntListviewUpdated;
 		public override event DelegateListviewUpdated ListviewUpdated
 		{
-			add { br += value; }
-			remove { br -= value; }
+			add { evntListviewUpdated += value; }
+			remove { evntListviewUpdated -= value; }
 		}
 
-		private DelegateSetPath bs;
+		private DelegateSetPath evntSetPath;
 		public override event DelegateSetPath EventSetPath
 		{
-			add { bs += value; }
-			remove { bs -= value; }
+			add { evntSetPath += value; }
+			remove { evntSetPath -= value; }
 		}
 
 		private CParamFtp _paramFtp;
@@ -91,7 +91,7 @@ namespace MyFinder
 			{
 				Stop();
 				worker.RunWorkerAsync(path);
-				br(_clist.Listview);
+				evntListviewUpdated(_clist.Listview);
 			}
 			catch { }
 			return true;
@@ -149,8 +149,8 @@ namespace MyFinder
 			if (!ok)
 				FMessageBox.Show(ftp.GetError(), _param.delayMessage, MessageBoxIcon.Error);
 			// Raised on the list view's thread once the listing is shown.
-			if (bs != null)
-				bs(path, false);
+			if (evntSetPath != null)
+				evntSetPath(path, false);
 		}
 
 		/// <summary>

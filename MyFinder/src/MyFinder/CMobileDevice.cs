@@ -23,29 +23,29 @@ namespace MyFinder
 	/// </summary>
 	public class CMobileDevice : CFilesystem
 	{
-		private DelegateListviewUpdated br;
+		private DelegateListviewUpdated evntListviewUpdated;
 		public override event DelegateListviewUpdated ListviewUpdated
 		{
 			add
 			{
-				this.br = (DelegateListviewUpdated)System.Delegate.Combine(this.br, value);
+				this.evntListviewUpdated = (DelegateListviewUpdated)System.Delegate.Combine(this.evntListviewUpdated, value);
 			}
 			remove
 			{
-				this.br = (DelegateListviewUpdated)System.Delegate.Remove(this.br, value);
+				this.evntListviewUpdated = (DelegateListviewUpdated)System.Delegate.Remove(this.evntListviewUpdated, value);
 			}
 		}
 
-		private DelegateSetPath bs;
+		private DelegateSetPath evntSetPath;
 		public override event DelegateSetPath EventSetPath
 		{
 			add
 			{
-				this.bs = (DelegateSetPath)System.Delegate.Combine(this.bs, value);
+				this.evntSetPath = (DelegateSetPath)System.Delegate.Combine(this.evntSetPath, value);
 			}
 			remove
 			{
-				this.bs = (DelegateSetPath)System.Delegate.Remove(this.bs, value);
+				this.evntSetPath = (DelegateSetPath)System.Delegate.Remove(this.evntSetPath, value);
 			}
 		}
 
@@ -214,7 +214,7 @@ namespace MyFinder
 				// both workers to go idle first.
 				worker.RunWorkerAsync(path);
 				workerAssistant.RunWorkerAsync();
-				br(_clist.Listview);
+				evntListviewUpdated(_clist.Listview);
 				_clist.SortStart();
 			}
 			catch { }
@@ -788,9 +788,9 @@ namespace MyFinder
 			catch { }
 			// Raised on the worker thread after the listing ends; handlers must marshal to the UI
 			// themselves.
-			if (bs != null)
+			if (evntSetPath != null)
 			{
-				bs(path, false);
+				evntSetPath(path, false);
 			}
 		}
 

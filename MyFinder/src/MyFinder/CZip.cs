@@ -14,8 +14,8 @@ namespace MyFinder
 {
     public class CZip :CFilesystem, IDisposable
     {
-        private interfaces.DelegateListviewUpdated ev;
-        private interfaces.DelegateSetPath ev2;
+        private interfaces.DelegateListviewUpdated evntListviewUpdated;
+        private interfaces.DelegateSetPath evntSetPath;
         public override event interfaces.DelegateListviewUpdated ListviewUpdated
         {
              add
@@ -24,14 +24,14 @@ namespace MyFinder
                 // several threads do not lose handlers.
                 lock (this)
                 {
-                    ev += value;
+                    evntListviewUpdated += value;
                 }
             }
              remove
             {
                 lock (this)
                 {
-                    ev -= value;
+                    evntListviewUpdated -= value;
                 }
             }
         }
@@ -41,14 +41,14 @@ namespace MyFinder
             {
                 lock (this)
                 {
-                    ev2 += value;
+                    evntSetPath += value;
                 }
             }
              remove
             {
                 lock (this)
                 {
-                    ev2 -= value;
+                    evntSetPath -= value;
                 }
             }
         }
@@ -566,7 +566,7 @@ namespace MyFinder
         }
         void worker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
-            interfaces.DelegateListviewUpdated handler = ev;
+            interfaces.DelegateListviewUpdated handler = evntListviewUpdated;
             if (handler != null)
                 handler(_clist.Listview);
             _clist.SortStart();

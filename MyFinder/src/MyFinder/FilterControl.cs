@@ -21,7 +21,7 @@ namespace MyFinder
 				this.filter= filter;
 			}
 		}
-		private System.Windows.Forms.ToolStripItemClickedEventHandler cn;
+		private System.Windows.Forms.ToolStripItemClickedEventHandler onFilterSelected;
 		private System.Windows.Forms.ToolStrip toolStrip1;
 		private System.Windows.Forms.ToolStripTextBox tsTexbox;
 		private System.Windows.Forms.ToolStripButton tsButtonRight;
@@ -89,19 +89,19 @@ namespace MyFinder
 
 		public event System.Windows.Forms.ToolStripItemClickedEventHandler OnFilterSelected {
 			add {
-				cn+=value;
+				onFilterSelected+=value;
 			}
 			remove {
-				cn-=value;
+				onFilterSelected-=value;
 			}
 		}
-		private System.EventHandler co;
+		private System.EventHandler onFilter;
 		public event System.EventHandler OnFilter {
 			add {
-				co+=value;
+				onFilter+=value;
 			}
 			remove {
-				co-=value;
+				onFilter-=value;
 			}
 		}
 		private System.ComponentModel.IContainer components;
@@ -179,11 +179,11 @@ namespace MyFinder
 		private void tsButtonRight_Click(object sender, System.EventArgs e) {
 			// Handlers receive EventArgsFilter built from Filter, so they get "*.*" when no filter
 			// is set.
-			if (co!=null) co(sender,new EventArgsFilter(Filter));
+			if (onFilter!=null) onFilter(sender,new EventArgsFilter(Filter));
 		}
 
 		private void tsButtonLeft_DropDownItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e) {
-			if (cn!=null) cn(sender,e);
+			if (onFilterSelected!=null) onFilterSelected(sender,e);
 		}
 
 		public void SetFocus() {tsTexbox.Focus();}
