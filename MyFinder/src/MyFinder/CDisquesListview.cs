@@ -236,7 +236,7 @@ namespace MyFinder
                 else item.BackColor = _lv.BackColor;
 				// Type codes used in this class: 0 drive, 1 bookmark, 2 FTP site, 3 network, 4
 				// plugin, 5 mobile device. The mobile item is kept for UpdateMobileImageIndex.
-				if (disque._type == 5) itemMobile = item;
+				if (disque._type == (int)CDisques.TTypeDisques.MobileDevice) itemMobile = item;
 				_lv.Items.Add(item);
 			}
 		}
@@ -333,7 +333,7 @@ namespace MyFinder
 					indexIcon = GetSmallIcon(drive);
 					//format du nom du volume
 					AddToList(FormatLabelVolume(_param.formatVolume, volumeName, drive),
-							  new TDisques(0, drive), 
+							  new TDisques((int)CDisques.TTypeDisques.Disque, drive), 
 							  rougeAlert,
 							  indexIcon,
 							  groupDisques);
@@ -342,7 +342,7 @@ namespace MyFinder
 
 			//mobile/phone
 			AddToList(_param._trad.Get("mgAppareilMobile"), 
-						new TDisques(5, @"\"), 
+						new TDisques((int)CDisques.TTypeDisques.MobileDevice, @"\"), 
 						Color.Transparent,
 						GetSmallIcon(@":pda2:"),
 						groupDisques);
@@ -356,7 +356,7 @@ namespace MyFinder
 				titreFav = _param._lFav[i].ToString();
 				cheminFav = _param._lFavPath[i].ToString();
 				AddToList(titreFav,
-						  new TDisques(1, cheminFav),
+						  new TDisques((int)CDisques.TTypeDisques.Favoris, cheminFav),
 						  Color.Transparent,
 						  GetSmallIcon(cheminFav),
 						  groupFavoris);
@@ -368,7 +368,7 @@ namespace MyFinder
 			{
 				py = (CParamFtp)_param._lftp[i];
 				AddToList(py.nom,
-					  new TDisques(2, py),
+					  new TDisques((int)CDisques.TTypeDisques.Ftp, py),
 					  Color.Transparent,
 					  GetSmallIcon(@":ftp:"),
 					  groupFtp);
@@ -376,7 +376,7 @@ namespace MyFinder
 			}
 
 			//Parcourir Réseaux
-			AddToList("Parcourir", new TDisques(3,""), Color.Transparent,
+			AddToList("Parcourir", new TDisques((int)CDisques.TTypeDisques.Reseau,""), Color.Transparent,
 						GetSmallIcon(@":network:"), groupReseau);
 			// Mes réseaux
 			if (_param.loadFavoritesAtStartup)
@@ -393,7 +393,7 @@ namespace MyFinder
 					// label, e.g. "\\SERVER" becomes "SERVER".
 					if (!string.IsNullOrEmpty(sn.lpRemoteName))
 						AddToList(sn.lpRemoteName.Replace(@"\", ""),
-								new TDisques(3, sn),
+								new TDisques((int)CDisques.TTypeDisques.Reseau, sn),
 								Color.Transparent,
 								  GetSmallIcon(@":network:"),
 								  groupReseau);
@@ -408,7 +408,7 @@ namespace MyFinder
 				pl = (IDravolixPluginDriveList)_param._lpluginsDrive[i];
 				//enregistre l'icone du plugin
 				iconeIndex = AddIcon(pl.GetIcon(), @":plugin_" + pl.Name + @":");
-				AddToList(pl.Name, new TDisques(4, pl), Color.Transparent, iconeIndex, groupPlugin);
+				AddToList(pl.Name, new TDisques((int)CDisques.TTypeDisques.Plugin, pl), Color.Transparent, iconeIndex, groupPlugin);
 			}
 
 			Cursor.Current = Cursors.Default;
@@ -435,7 +435,7 @@ namespace MyFinder
 				titreFav = _param._lFav[i].ToString();
 				cheminFav = _param._lFavPath[i].ToString();
 				AddToList(titreFav,
-						  new TDisques(1, cheminFav),
+						  new TDisques((int)CDisques.TTypeDisques.Favoris, cheminFav),
 						  Color.Transparent,
 						  -999,
 						  groupFavoris);
@@ -454,7 +454,7 @@ namespace MyFinder
 			{
 				ListViewItem li = _lv.Items[_lv.SelectedItems[0].Index + 1];
 				d = (TDisques)li.Tag;
-				if (d._type == 0) return d;
+				if (d._type == (int)CDisques.TTypeDisques.Disque) return d;
 			}
 			return d;
 		}
@@ -467,7 +467,7 @@ namespace MyFinder
 			{
 				ListViewItem li = _lv.Items[_lv.SelectedItems[0].Index - 1];
 				d = (TDisques)li.Tag;
-				if (d._type == 0) return d;
+				if (d._type == (int)CDisques.TTypeDisques.Disque) return d;
 			}
 			return d;
 		}
@@ -481,7 +481,7 @@ namespace MyFinder
 			foreach (ListViewItem l in _lv.Items)
 			{
 				d = (TDisques)l.Tag;
-				if (d._type == 1 && i == index) return d;
+				if (d._type == (int)CDisques.TTypeDisques.Favoris && i == index) return d;
 				i++;
 			}
 			return null;

@@ -329,7 +329,7 @@ namespace MyFinder
 
             // Type 2 is an FTP node; its children come from the server, not from
             // Directory.GetDirectories.
-            if (disque._type == 2)
+            if (disque._type == (int)CDisques.TTypeDisques.Ftp)
             {
                 this.LoadFtpNode(node, disque);
                 return;
@@ -355,7 +355,7 @@ namespace MyFinder
                     _param.GetColorFromAttributes(attrib, true, ref color, ref aff);
                     if (aff)
                     {
-                        TDisques sd = new TDisques(0, d);
+                        TDisques sd = new TDisques((int)CDisques.TTypeDisques.Disque, d);
                         // -9 gives every subfolder the icon of Application.StartupPath, avoiding a
                         // per-folder icon lookup.
                         TreeNode n1 = this.AddToList(Path.GetFileName(d), sd, Color.Transparent, -9, node);
@@ -397,7 +397,7 @@ namespace MyFinder
                             string nom = d.nom;
                             // Children share the server's CParamFtp instance. ConnectFtp compares
                             // by reference, so browsing deeper reuses the connection.
-                            TDisques sd = new TDisques(2, disque._ftp);
+                            TDisques sd = new TDisques((int)CDisques.TTypeDisques.Ftp, disque._ftp);
                             sd._path = d.cheminComplet;
                             TreeNode n1 = this.AddToList(nom, sd, Color.Transparent, -9, node);
                             this.AddToList("*", null, Color.Transparent, -1, n1);
@@ -487,7 +487,7 @@ namespace MyFinder
             {
                 // Type 5 marks the mobile device node. Only the last one created is kept, and
                 // UpdateMobileImageIndex needs it to exist.
-                if (disque._type == 5)
+                if (disque._type == (int)CDisques.TTypeDisques.MobileDevice)
                 {
                     this.itemMobile = item;
                 }
@@ -597,7 +597,7 @@ namespace MyFinder
                             // -999 resolves the drive icon from its path, e.g. "C:\", on the UI
                             // thread inside AddToList.
                             id2 = -999;
-                            TreeNode n1 = this.AddToList(CDisquesAbstract.FormatLabelVolume(_param.formatVolume, volumelabel, l), new TDisques(0, l), 
+                            TreeNode n1 = this.AddToList(CDisquesAbstract.FormatLabelVolume(_param.formatVolume, volumelabel, l), new TDisques((int)CDisques.TTypeDisques.Disque, l), 
                                 backcolor, id2, nodePosteTravail);
                             AddToList("*", null, Color.Transparent, -1, n1);
                         }
@@ -606,7 +606,7 @@ namespace MyFinder
                 }
 
                 id2 = GetSmallIcon(":pda2:");
-                this.AddToList(_param._trad.Get("mgAppareilMobile"), new TDisques(5, @"\"), Color.Transparent, id2, nodePosteTravail);
+                this.AddToList(_param._trad.Get("mgAppareilMobile"), new TDisques((int)CDisques.TTypeDisques.MobileDevice, @"\"), Color.Transparent, id2, nodePosteTravail);
                 string disqueTemp;
                 string disquePathTemp;
                 int id;
@@ -618,7 +618,7 @@ namespace MyFinder
                     // have at least as many entries as _lFav.
                     disqueTemp = _param._lFav[i].ToString();
                     disquePathTemp = _param._lFavPath[i].ToString();
-                    this.AddToList(disqueTemp, new TDisques(1, disquePathTemp), Color.Transparent, -999, nodeFavoris);
+                    this.AddToList(disqueTemp, new TDisques((int)CDisques.TTypeDisques.Favoris, disquePathTemp), Color.Transparent, -999, nodeFavoris);
                     if (e.Cancel)
                     { return; }
                 }
@@ -626,12 +626,12 @@ namespace MyFinder
                 // ftp
                 foreach (CParamFtp ftpItem in _param._lftp)
                 {
-                    this.AddToList(ftpItem.nom, new TDisques(2, ftpItem), Color.Transparent, -3, nodeFtp);
+                    this.AddToList(ftpItem.nom, new TDisques((int)CDisques.TTypeDisques.Ftp, ftpItem), Color.Transparent, -3, nodeFtp);
                     if (e.Cancel)
                     { return; }
                 }
 
-                this.AddToList("Parcourir", new TDisques(3, ""), Color.Transparent, -6, nodeReseau);
+                this.AddToList("Parcourir", new TDisques((int)CDisques.TTypeDisques.Reseau, ""), Color.Transparent, -6, nodeReseau);
                 // Only when loadFavoritesAtStartup is set are the domain's disk resources
                 // enumerated.
                 if (this._param.loadFavoritesAtStartup)
@@ -643,7 +643,7 @@ namespace MyFinder
                         {
                             // Backslashes are stripped for the label, e.g. "\\SRV" becomes "SRV";
                             // the full resource stays in the tag.
-                            this.AddToList(it.lpRemoteName.Replace(@"\", ""), new TDisques(3, it), Color.Transparent, -6, nodeReseau);
+                            this.AddToList(it.lpRemoteName.Replace(@"\", ""), new TDisques((int)CDisques.TTypeDisques.Reseau, it), Color.Transparent, -6, nodeReseau);
                         }
                     }
                 }
@@ -654,7 +654,7 @@ namespace MyFinder
                     // Each plugin's icon is registered under ":plugin_<Name>:" through AddIcon,
                     // which runs on the UI thread.
                     id = this.AddIcon(":plugin_" + pl.Name + ":", pl.GetIcon());
-                    this.AddToList(pl.Name, new TDisques(4, pl), Color.Transparent, id, nodePlugin);
+                    this.AddToList(pl.Name, new TDisques((int)CDisques.TTypeDisques.Plugin, pl), Color.Transparent, id, nodePlugin);
                 }
 
                 Cursor.Current = Cursors.Default;
@@ -788,7 +788,7 @@ namespace MyFinder
         {
             bool connected = false;
             TDisques d = node.Tag as TDisques;
-            if (d != null && d._type == 2)
+            if (d != null && d._type == (int)CDisques.TTypeDisques.Ftp)
             {
                 // Reference equality: only the same CParamFtp instance counts as already
                 // connected.
@@ -836,7 +836,7 @@ namespace MyFinder
             {
                 string disqueTemp = this._param._lFav[i].ToString();
                 string disquePathTemp = this._param._lFavPath[i].ToString();
-                AddToList(disqueTemp, new TDisques(1, disquePathTemp), Color.Transparent, -999, nodeFavoris);
+                AddToList(disqueTemp, new TDisques((int)CDisques.TTypeDisques.Favoris, disquePathTemp), Color.Transparent, -999, nodeFavoris);
             }
         }
 
@@ -862,7 +862,7 @@ namespace MyFinder
                 if (n != null && n.Tag != null)
                 {
                     t = (TDisques)n.Tag;
-                    if (t._type == 0)
+                    if (t._type == (int)CDisques.TTypeDisques.Disque)
                     {
                         this.tv.SelectedNode = n;
                         return null;
@@ -889,7 +889,7 @@ namespace MyFinder
                 if (n != null && n.Tag != null)
                 {
                     t = (TDisques)n.Tag;
-                    if (t._type == 0)
+                    if (t._type == (int)CDisques.TTypeDisques.Disque)
                     {
                         this.tv.SelectedNode = n;
                     }
@@ -909,7 +909,7 @@ namespace MyFinder
             foreach (TreeNode n in this.nodeFavoris.Nodes)
             {
                 TDisques sd = (TDisques)n.Tag;
-                if (sd._type == 1)
+                if (sd._type == (int)CDisques.TTypeDisques.Favoris)
                 {
                     if (nb == index)
                     {
@@ -973,7 +973,7 @@ namespace MyFinder
                     }
                     catch { }
 
-                    TreeNode n1 = this.AddToList(CDisquesAbstract.FormatLabelVolume(_param.formatVolume, volumelabel, d), new TDisques(0, d), Color.Transparent, id, nodePosteTravail);
+                    TreeNode n1 = this.AddToList(CDisquesAbstract.FormatLabelVolume(_param.formatVolume, volumelabel, d), new TDisques((int)CDisques.TTypeDisques.Disque, d), Color.Transparent, id, nodePosteTravail);
                     AddToList("*", null, Color.Transparent, -1, n1);
                 }
             }
