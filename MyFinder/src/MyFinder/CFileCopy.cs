@@ -262,10 +262,10 @@ namespace MyFinder
             shInfo.cbSize = Marshal.SizeOf(typeof(SHELLEXECUTEINFO));
             shInfo.lpFile = path;
             shInfo.lpVerb = "properties";
-            // 0x0C is SEE_MASK_INVOKEIDLIST. The "properties" verb is run through the item's ID
+            // The "properties" verb is run through the item's ID
             // list, so this mask is needed for the dialog to appear. The method returns true
             // whatever ShellExecuteEx reports.
-            shInfo.fMask = 0x0000000c;
+            shInfo.fMask = (int)ShellExecuteFlags.SEE_MASK_INVOKEIDLIST;
             CFileCopy.ShellExecuteEx(ref shInfo);
             return true;
         }
@@ -586,7 +586,7 @@ namespace MyFinder
             shFileOp.wFunc = (uint)CFileCopy.FO.FO_DELETE;
             // With FOF_ALLOWUNDO the shell moves items to the Recycle Bin. Without it (poubelle
             // false) they are deleted permanently, with the shell's normal confirmation.
-            if (poubelle) shFileOp.fFlags = 0x0040; //FOF_ALLOWUNDO
+            if (poubelle) shFileOp.fFlags = FOF_ALLOWUNDO;
             shFileOp.pFrom = liste + '\0' + '\0';
             shFileOp.fAnyOperationsAborted = 0;
             shFileOp.hNameMappings = IntPtr.Zero;
@@ -611,7 +611,7 @@ namespace MyFinder
             shFileOp.wFunc = (uint)CFileCopy.FO.FO_DELETE;
             // FOF_NOCONFIRMATION only, without FOF_ALLOWUNDO, so the items are removed permanently
             // and no prompt is shown.
-            shFileOp.fFlags = 0x0010;//no confirmation
+            shFileOp.fFlags = FOF_NOCONFIRMATION;
             shFileOp.pFrom = liste + '\0' + '\0';
             shFileOp.fAnyOperationsAborted = 0;
             shFileOp.hNameMappings = IntPtr.Zero;

@@ -31,9 +31,9 @@ namespace MyFinder
             foreach (ColumnHeader c in this.lv.Columns)
             {
                 if (c.Index == col)
-                    c.ImageIndex = sens == SortOrder.Ascending ? 0 : 1;
+                    c.ImageIndex = sens == SortOrder.Ascending ? CList.IconSortAsc : CList.IconSortDesc;
                 else
-                    c.ImageIndex = -1;
+                    c.ImageIndex = CList.IconSortNone;
             }
         }
         public int Compare(object x, object y)

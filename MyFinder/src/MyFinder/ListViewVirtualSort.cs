@@ -42,7 +42,7 @@ namespace MyFinder
             {
                 // Every header gets an image: index 0 on the sort column when ascending, 1 when
                 // descending, and -1 on all other columns so only one arrow shows.
-                c.ImageIndex = c.Index == col ? (sens == System.Windows.Forms.SortOrder.Ascending ? 0 : 1) : -1;
+                c.ImageIndex = c.Index == col ? (sens == System.Windows.Forms.SortOrder.Ascending ? CList.IconSortAsc : CList.IconSortDesc) : CList.IconSortNone;
             }
         }
 

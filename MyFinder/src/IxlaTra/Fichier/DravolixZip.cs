@@ -291,7 +291,7 @@ namespace IxlaTra.Fichier
                         int progString = 0;
                         //progress
                         long fTotalFileSize = zipfile[(int)zipIndex].Size;
-                        if (OnCopyProgress != null) OnCopyProgress(fTotalFileSize, 0, 0, 0, 0, 1, 0, 0, 0);
+                        if (OnCopyProgress != null) OnCopyProgress(fTotalFileSize, 0, 0, 0, 0, CALLBACK_STREAM_SWITCH, 0, 0, 0);
                         while (length > 0)
                         {
                             offset = 0;
@@ -302,7 +302,7 @@ namespace IxlaTra.Fichier
                                 fileDest.Write(buffer, 0, length);
                             }
                             //progress
-                            if (OnCopyProgress != null && OnCopyProgress(fTotalFileSize, progString, 0, 0, 0, 0, 0, 0, 0) == 1) break;
+                            if (OnCopyProgress != null && OnCopyProgress(fTotalFileSize, progString, 0, 0, 0, 0, 0, 0, 0) == PROGRESS_CANCEL) break;
                         }//while
 
                         fileDest.Flush();

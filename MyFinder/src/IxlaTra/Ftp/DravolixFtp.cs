@@ -253,7 +253,7 @@ namespace IxlaTra.Ftp
                             // The first callback announces the total size, with the sixth argument
                             // set to 1. Later calls report the running byte count with that
                             // argument set to 0.
-                            copyProgress(fileSize, 0, 0, 0, 0, 1, 0, 0, 0);
+                            copyProgress(fileSize, 0, 0, 0, 0, CALLBACK_STREAM_SWITCH, 0, 0, 0);
                         }
 
                         // Allocate a 32k buffer for copying
@@ -399,7 +399,7 @@ namespace IxlaTra.Ftp
                     if (copyProgress != null)
                     {
 
-                        copyProgress(length, 0, 0, 0, 0, 1, 0, 0, 0);
+                        copyProgress(length, 0, 0, 0, 0, CALLBACK_STREAM_SWITCH, 0, 0, 0);
                     }
 
                     // Allocate a 32k buffer for copying
@@ -504,7 +504,7 @@ namespace IxlaTra.Ftp
                         // Notify the caller what the full file size is
                         if (copyProgress != null)
                         {
-                            copyProgress(length, 0, 0, 0, 0, 1, 0, 0, 0);
+                            copyProgress(length, 0, 0, 0, 0, CALLBACK_STREAM_SWITCH, 0, 0, 0);
                         }
 
                         // Allocate a 32k buffer for copying
