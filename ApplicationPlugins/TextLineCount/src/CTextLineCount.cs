@@ -232,7 +232,7 @@ namespace ApplicationPlugins
 			// "Plugin.dll.Settings.xml".
 			string configFile = Assembly.GetExecutingAssembly().Location + ".Settings.xml";
 			CTextLineCountConfig config = new CTextLineCountConfig(configFile);
-			this.retourChariot = (string)config.Config.RetourChariot;
+			this.retourChariot = config.Config.RetourChariot;
 		}
 	}
 	

@@ -72,7 +72,7 @@ namespace MyFinder {
                     // A folder size of zero is left out, while file sizes are always shown, even
                     // "0".
                     if (this.tailleDossier > 0) {
-                        s.Append(" ("+CConversion.TailleFormat((double)this.tailleDossier, "") + ")");
+                        s.Append(" ("+CConversion.TailleFormat(this.tailleDossier, "") + ")");
                     }
                 }
 
@@ -82,7 +82,7 @@ namespace MyFinder {
                     }
                     s.Append(this.nbDossier.ToString() + " " + _param._trad.Get("labStatDossier").Replace("%s%", ""));
                     if (this.tailleDossier > 0) {
-                        s.Append(" (" + CConversion.TailleFormat((double)this.tailleDossier, "") + ")");
+                        s.Append(" (" + CConversion.TailleFormat(this.tailleDossier, "") + ")");
                     }
                 }
 
@@ -91,14 +91,14 @@ namespace MyFinder {
                     if (s.Length > 0) {
                         s.Append(", ");
                     }
-                    s.Append(this.nbFichier.ToString() + " " + _param._trad.Get("labStatFichier").Replace("%s%", "s") + " (" + CConversion.TailleFormat((double)this.tailleFichier, "") + ")");
+                    s.Append(this.nbFichier.ToString() + " " + _param._trad.Get("labStatFichier").Replace("%s%", "s") + " (" + CConversion.TailleFormat(this.tailleFichier, "") + ")");
                 }
 
                 if (this.nbFichier == 1) {
                     if (s.Length > 0) {
                         s.Append(", ");
                     }
-                    s.Append(this.nbFichier.ToString() + " " + _param._trad.Get("labStatFichier").Replace("%s%", "") + " (" + CConversion.TailleFormat((double)this.tailleFichier, "") + ")");
+                    s.Append(this.nbFichier.ToString() + " " + _param._trad.Get("labStatFichier").Replace("%s%", "") + " (" + CConversion.TailleFormat(this.tailleFichier, "") + ")");
                 }
 
                 // The separator appears only when something is selected; the selected parts after
@@ -135,7 +135,7 @@ namespace MyFinder {
                 // les totaux
                 if ((this.nbFichierSel + this.nbDossierSel) > 1) {
                     if (this.tailleFichierSel > 0) {
-                        s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", "s") + " (" + CConversion.TailleFormat((double)this.tailleFichierSel, "") + ") ");
+                        s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", "s") + " (" + CConversion.TailleFormat(this.tailleFichierSel, "") + ") ");
                     } else {
                         s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", "s"));
                     }
@@ -143,7 +143,7 @@ namespace MyFinder {
 
                 if ((this.nbFichierSel + this.nbDossierSel) == 1) {
                     if (this.tailleFichierSel > 0) {
-                        s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", "") + " (" + CConversion.TailleFormat((double)this.tailleFichierSel, "") + ")");
+                        s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", "") + " (" + CConversion.TailleFormat(this.tailleFichierSel, "") + ")");
                     } else {
                         s.Append(" " + _param._trad.Get("labStatSel").Replace("%s%", ""));
                     }

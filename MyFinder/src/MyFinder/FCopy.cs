@@ -2950,8 +2950,8 @@ namespace MyFinder
 		/// </summary>
 		private bool TestMustRename(string src, string dest)
 		{
-			string[] s1 = ((string)src).Split('\0');
-			string[] s2 = ((string)dest).Split('\0');
+			string[] s1 = src.Split('\0');
+			string[] s2 = dest.Split('\0');
 			return (Path.GetDirectoryName(s1[0]) == s2[0]);
 		}
 		/// <summary>
@@ -3772,8 +3772,8 @@ namespace MyFinder
 					}
 
 
-					lbDureeRestante.Text = "Durée restante " + CConversion.GetDuree((long)dureeRestanteEnCours);
-					lbDureeTotalRestante.Text = "Durée restante " + CConversion.GetDuree((long)dureeRestanteTotal);
+					lbDureeRestante.Text = "Durée restante " + CConversion.GetDuree(dureeRestanteEnCours);
+					lbDureeTotalRestante.Text = "Durée restante " + CConversion.GetDuree(dureeRestanteTotal);
 
 					lbTailleRestante.Text = "Taille restante " + CConversion.TailleFormat2(this.tailleEnCoursRestante, "taille dynamique");
 					lbTailleTotalRestante.Text = "Taille restante " + CConversion.TailleFormat2(this.tailleTotaleRestante, "taille dynamique");

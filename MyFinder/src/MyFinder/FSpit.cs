@@ -84,7 +84,7 @@ namespace MyFinder
                             binarywriter = new System.IO.BinaryWriter(filestreamDest);
 
                             octLirenIEcrire = 64400;
-                            if (octLirenIEcrire > taille) octLirenIEcrire = (Int32)taille;
+                            if (octLirenIEcrire > taille) octLirenIEcrire = taille;
 
                             Int64 geByteEcritDansFichierCourant = 0;
                             while (geByteEcrit < filestreamSrc.Length && geByteEcritDansFichierCourant < taille)

@@ -308,7 +308,7 @@ private static IntPtr[] ArrayListToIPArray(System.Collections.ArrayList alPIDLS)
 			while(enumerator.MoveNext())
 				pbuf[i++] = (IntPtr)enumerator.Current;
 		}
-		return (IntPtr[])pbuf;
+		return pbuf;
 	}
 private static IntPtr[] CreatePIDLList(IntPtr hwnd,string[] strFiles, ref  IShellFolder ParentFolder)
 	{

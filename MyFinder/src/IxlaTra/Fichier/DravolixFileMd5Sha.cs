@@ -118,13 +118,13 @@ namespace IxlaTra.Fichier
                 uint[] table = new uint[256];
                 // Reversed polynomial of the standard CRC-32; each table entry is the CRC of one
                 // byte value.
-                uint poly = ((uint)0xEDB88320);
+                uint poly = 0xEDB88320;
                 uint temp = 0;
 
                 uint i;
                 for (i = 0; i <= 255; i++)
                 {
-                    temp = (uint)i;
+                    temp = i;
                     for (int j = 8; j > 0; j--)
                     {
                         if ((temp & 1) == 1)

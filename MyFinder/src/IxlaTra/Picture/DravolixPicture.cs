@@ -345,7 +345,7 @@ namespace IxlaTra.Picture
 				{
 					// Every B, G and R byte gets the same offset, clamped to 0..255; for example
 					// 250 + 10 becomes 255.
-					int myval=(int)(*pix1 + (int)valeur);
+					int myval = *pix1 + valeur;
 					if(myval>255)
 						myval=255;
 					if(myval<0)
