@@ -180,8 +180,7 @@ namespace MyFinder
         /// </summary>
         public static string HeureToString(DateTime heure)
         {
-            int _h = heure.Hour;
-            return _h.ToString("00", CultureInfo.CurrentCulture) + ":" + heure.Minute.ToString("00", CultureInfo.CurrentCulture);
+            return heure.Hour.ToString("00", CultureInfo.CurrentCulture) + ":" + heure.Minute.ToString("00", CultureInfo.CurrentCulture);
         }
 
         /// <summary>

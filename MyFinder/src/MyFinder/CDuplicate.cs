@@ -868,13 +868,13 @@ namespace MyFinder
                             // without an extension keeps the empty MIME result.
                             if (mimeType.Length == 0 && extlow.Length > 0)
                             {
-                                string ppff = this._param._trad.Get("mgDocument") + " " + extlow.Substring(1).ToUpper(System.Globalization.CultureInfo.CurrentCulture);
+                                string libelleType = this._param._trad.Get("mgDocument") + " " + extlow.Substring(1).ToUpper(System.Globalization.CultureInfo.CurrentCulture);
                                 if (tagItem.dossier)
                                 {
-                                    ppff = this._param._trad.Get("mgDossier") + " " + extlow.Substring(1).ToUpper(System.Globalization.CultureInfo.CurrentCulture);
+                                    libelleType = this._param._trad.Get("mgDossier") + " " + extlow.Substring(1).ToUpper(System.Globalization.CultureInfo.CurrentCulture);
                                 }
 
-                                mimeType = ppff;
+                                mimeType = libelleType;
                             }
                             
                             this.UpdateListViewItem(j, mimeType, item);

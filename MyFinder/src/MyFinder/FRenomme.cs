@@ -137,10 +137,10 @@ namespace MyFinder
 					ExploreDir(name,subFolder);
 				}else{
 					if (File.Exists(name)){
-                        Shell32.FolderItem zz = GetFolderItem(name);
-                        if (zz != null)
+                        Shell32.FolderItem item = GetFolderItem(name);
+                        if (item != null)
                         {
-                            fichiers.Add(zz);
+                            fichiers.Add(item);
                         }                    
                     }
 				}
@@ -152,10 +152,10 @@ namespace MyFinder
 				// Any file that throws is skipped without a message. Directory.GetFiles and
 				// GetDirectories are outside this try.
 				try{
-                    Shell32.FolderItem zz = GetFolderItem(fic);
-                    if (zz != null)
+                    Shell32.FolderItem item = GetFolderItem(fic);
+                    if (item != null)
                     {
-                        fichiers.Add(zz);
+                        fichiers.Add(item);
                     }                    
 				}catch{
 				}
