@@ -22,11 +22,6 @@ namespace MyFinder
         ServerEnum.NETRESOURCE netressouceActu = null;
         
         /// <summary>
-        /// Lets GetItemInDirectory re-run itself on the list view's thread.
-        /// </summary>
-        private delegate void GetDirectoriesCallback(ServerEnum.NETRESOURCE ressource);
-
-        /// <summary>
         /// Lets resources read on the worker thread be shown on the list view's thread.
         /// </summary>
         private delegate void ShowItemsCallback(ServerEnum.NETRESOURCE ressource, ArrayList items);
@@ -321,50 +316,24 @@ namespace MyFinder
         {
             // Called from the worker thread. The network is read here, and only the display runs
             // on the UI thread through Invoke.
+            // An empty resource stands for the network root, on the first call and when null is
+            // passed.
+            if (ressource == null) ressource = new ServerEnum.NETRESOURCE();
+            ArrayList items = new ArrayList();
+            // Only disk resources are enumerated under ressource.
+            ServerEnum serverEnum = new ServerEnum(ressource, ResourceScope.RESOURCE_GLOBALNET, ResourceType.RESOURCETYPE_DISK, ResourceUsage.RESOURCEUSAGE_ALL, ResourceDisplayType.RESOURCEDISPLAYTYPE_DOMAIN);
+            foreach (ServerEnum.NETRESOURCE i in serverEnum)
+            {
+                items.Add(i);
+            }
             if (_clist.Listview.InvokeRequired)
             {
-                if (ressource == null) ressource = new ServerEnum.NETRESOURCE();
-                ArrayList items = new ArrayList();
-                ServerEnum serverEnum = new ServerEnum(ressource, ResourceScope.RESOURCE_GLOBALNET, ResourceType.RESOURCETYPE_DISK, ResourceUsage.RESOURCEUSAGE_ALL, ResourceDisplayType.RESOURCEDISPLAYTYPE_DOMAIN);
-                foreach (ServerEnum.NETRESOURCE i in serverEnum)
-                {
-                    items.Add(i);
-                }
                 ShowItemsCallback d = new ShowItemsCallback(this.ShowItems);
                 _clist.Listview.Invoke(d, new object[] { ressource, items });
-                return;
             }
             else
             {
-
-                try 
-                {
-                    _clist.Listview.BeginUpdate();
-                    // An empty resource stands for the network root, on the first call and when
-                    // null is passed.
-                    if (netressouceActu == null) netressouceActu = new ServerEnum.NETRESOURCE();
-                    if (ressource == null) ressource = new ServerEnum.NETRESOURCE();
-                    // The ".." item is built from the previous resource before netressouceActu
-                    // moves to the new one.
-                    CreateUpItem(netressouceActu);
-                    netressouceActu = ressource;
-                    // Only disk resources are enumerated under ressource.
-                    ServerEnum server = new ServerEnum(ressource, ResourceScope.RESOURCE_GLOBALNET, ResourceType.RESOURCETYPE_DISK, ResourceUsage.RESOURCEUSAGE_ALL, ResourceDisplayType.RESOURCEDISPLAYTYPE_DOMAIN);
-
-                    foreach (ServerEnum.NETRESOURCE i in server)                
-                    {
-                        FileAdd(i, null);
-                    }
-                }
-                finally
-                {
-                    // In finally, so an enumeration error does not leave the list view stuck in
-                    // BeginUpdate.
-                    _clist.Listview.EndUpdate();
-                }
-                // Status text is refreshed after the listing finishes.
-                _stat.TexteGet();
-
+                ShowItems(ressource, items);
             }
 
         }
@@ -378,6 +347,8 @@ namespace MyFinder
             {
                 _clist.Listview.BeginUpdate();
                 if (netressouceActu == null) netressouceActu = new ServerEnum.NETRESOURCE();
+                // The ".." item is built from the previous resource before netressouceActu
+                // moves to the new one.
                 CreateUpItem(netressouceActu);
                 netressouceActu = ressource;
                 foreach (ServerEnum.NETRESOURCE i in items)
@@ -387,8 +358,10 @@ namespace MyFinder
             }
             finally
             {
+                // In finally, so an error does not leave the list view stuck in BeginUpdate.
                 _clist.Listview.EndUpdate();
             }
+            // Status text is refreshed after the listing finishes.
             _stat.TexteGet();
         }
 
