@@ -62,5 +62,15 @@ namespace MyFinder
 				return Color.LightCoral;
 			return Color.Transparent;
 		}
+
+		/// <summary>
+		/// The image list is the view's: the worker reads and adds icons on the view's thread.
+		/// </summary>
+		protected static int SurLeFilDe(Control vue, Func<int> icone)
+		{
+			if (vue.InvokeRequired)
+				return (int)vue.Invoke(icone);
+			return icone();
+		}
 	}
 }

@@ -242,29 +242,14 @@ namespace MyFinder
 		}
 
 
-		/// <summary>
-		/// The image list is the list view's: the worker reads and adds icons on the UI thread.
-		/// </summary>
 		private int GetSmallIcon(string path)
 		{
-			int result = 0;
-			if (_lv.InvokeRequired)
-			{
-				_lv.Invoke((MethodInvoker)delegate { result = GetSmallIcon(path); });
-				return result;
-			}
-			return _iconeList.GetIcon(path, DravolixFileInfoIcon.IconSize.Small, true);
+			return SurLeFilDe(_lv, delegate { return _iconeList.GetIcon(path, DravolixFileInfoIcon.IconSize.Small, true); });
 		}
 
 		private int AddIcon(Image icon, string key)
 		{
-			int result = 0;
-			if (_lv.InvokeRequired)
-			{
-				_lv.Invoke((MethodInvoker)delegate { result = AddIcon(icon, key); });
-				return result;
-			}
-			return _iconeList.AddIcon(icon, key);
+			return SurLeFilDe(_lv, delegate { return _iconeList.AddIcon(icon, key); });
 		}
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

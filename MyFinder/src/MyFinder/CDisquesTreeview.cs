@@ -664,13 +664,7 @@ namespace MyFinder
 
         private int GetSmallIcon(string name)
         {
-            int result = 0;
-            if (this.tv.InvokeRequired)
-            {
-                this.tv.Invoke((MethodInvoker)delegate { result = GetSmallIcon(name); });
-                return result;
-            }
-            return this._iconeList.GetIcon(name, DravolixFileInfoIcon.IconSize.Small, true);
+            return SurLeFilDe(this.tv, delegate { return this._iconeList.GetIcon(name, DravolixFileInfoIcon.IconSize.Small, true); });
         }
 
         public delegate int AddIconCallback(string name, Image icon);
