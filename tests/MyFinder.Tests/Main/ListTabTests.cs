@@ -52,19 +52,26 @@ namespace MyFinder.Tests
             }
         }
 
+        /// <summary>
+        /// Compresser on the named items of the left list, then Explorer l'archive on the zip made;
+        /// gives the archive's list.
+        /// </summary>
+        private CList CompresseEtExplore(string zip, params string[] noms)
+        {
+            Selectionne(l, noms);
+            f.DoAction(ActionMenu.Compresser);
+            Attendre(() => File.Exists(Path.Combine(dir, zip)) && !Application.OpenForms.OfType<FCompress>().Any());
+            l.RefreshList();
+            Attendre(() => Noms(l).Contains(zip + ";"));
+            Selectionne(l, zip);
+            f.DoAction(ActionMenu.ExploreArchive);
+            return tab.GetListOngletActif();
+        }
+
         [Fact]
         public void Compresser_ThenExploreArchive_ListsTheZipInANewTab()
         {
-            Selectionne(l, "docs", "a.txt");
-            f.DoAction(ActionMenu.Compresser);
-            string zip = Path.Combine(dir, "docs.zip");   // named after the first selected item
-            Attendre(() => File.Exists(zip) && !Application.OpenForms.OfType<FCompress>().Any());
-
-            l.RefreshList();
-            Attendre(() => Noms(l).Contains("docs.zip;"));
-            Selectionne(l, "docs.zip");
-            f.DoAction(ActionMenu.ExploreArchive);
-            CList z = tab.GetListOngletActif();
+            CList z = CompresseEtExplore("docs.zip", "docs", "a.txt");   // named after the first selected item
             Attendre(() => Noms(z) == "docs;a.txt;");
             Assert.Equal(CFileList.TOnglet.Zip, z._type);
 
@@ -87,14 +94,7 @@ namespace MyFinder.Tests
                 File.WriteAllText(Path.Combine(dir, "lot", "n" + i.ToString("00") + ".txt"), "n");
             l.RefreshList();
             Attendre(() => Noms(l).Contains("lot;"));
-            Selectionne(l, "lot");
-            f.DoAction(ActionMenu.Compresser);
-            Attendre(() => File.Exists(Path.Combine(dir, "lot.zip")) && !Application.OpenForms.OfType<FCompress>().Any());
-            l.RefreshList();
-            Attendre(() => Noms(l).Contains("lot.zip;"));
-            Selectionne(l, "lot.zip");
-            f.DoAction(ActionMenu.ExploreArchive);
-            CList z = tab.GetListOngletActif();
+            CList z = CompresseEtExplore("lot.zip", "lot");
             Attendre(() => Noms(z) == "lot;");
             Selectionne(z, "lot");
             z.DoAction(ActionMenu.Ouvrir);
