@@ -252,9 +252,16 @@ namespace MyFinder
                 }
                 // Depth starts at 0 for the root and a folder is entered while its depth is at
                 // most the limit, so a limit of 1 lists entries down to three levels below the
-                // root; 0 means no limit.
+                // root; 0 means no limit. Nothing is listed below a folder that cannot be read, and
+                // the scan goes on with the next folder.
                 if ((profondeur <= _param.aplatProfondeurMaxi) || (_param.aplatProfondeurMaxi == 0))
-                    ExploreDirectory(di, profondeur +1);
+                {
+                    try
+                    {
+                        ExploreDirectory(di, profondeur +1);
+                    }
+                    catch (UnauthorizedAccessException) { }
+                }
             }
         }
      

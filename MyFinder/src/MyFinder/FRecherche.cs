@@ -563,7 +563,8 @@ namespace MyFinder
 
         /// <summary>
         /// Bytes are decoded one at a time as ASCII and lower-cased, so letters compare
-        /// case-insensitively only within the ASCII range. Bytes above 127 decode as '?'.
+        /// case-insensitively only within the ASCII range. Bytes above 127 decode as '?'. A file
+        /// that cannot be opened or read, such as one another program holds locked, does not match.
         /// </summary>
         private bool CritContient(string fic)
         {
@@ -613,6 +614,7 @@ namespace MyFinder
                     nb++;
                 }
 			}
+			catch{}
 			finally
 			{
 				if( stream != null )

@@ -95,6 +95,36 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void FRecherche_ParContenu_PasseUnFichierVerrouilleEtFouilleLesSousDossiers()
+        {
+            string dir = Dossier();
+            File.WriteAllText(Path.Combine(dir, "verrou.txt"), "une aiguille");
+            File.WriteAllText(Path.Combine(dir, "sous", "botte.txt"), "une aiguille dans le foin");
+            CParam param = new CParam();   // with the messages the program shows, read beside MyFinder.exe
+            param._trad.LoadFile(Path.Combine(Path.GetDirectoryName(typeof(FRecherche).Assembly.Location), "lang", "francais.txt"));
+            FRecherche r = new FRecherche(dir, param);
+            try
+            {
+                r.Show();
+                r.chkNom.Checked = false;
+                r.tbContient.Text = "aiguille";
+
+                // verrou.txt is held open by another program that shares it with no one
+                using (new FileStream(Path.Combine(dir, "verrou.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    r.btnRecRechercher.PerformClick();
+                    Attendre(() => r.sbResultat.Text == param._trad.Get("mgRechercheTermine"));
+                }
+                Assert.Equal("botte.txt", string.Join(";", r.lvResultat.Items.Cast<ListViewItem>().Select(i => i.Text)));
+            }
+            finally
+            {
+                r.Close();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void Recherche_ChaqueProprieteGardeSonChoix()
         {
             DansFMain(Dossier(), (f, listes) =>

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using MyFinder.interfaces;
 using Xunit;
@@ -129,6 +131,44 @@ namespace MyFinder.Tests
             Attendre(() => Noms(p).Contains("y.txt;"));
             Assert.Equal(CFileList.TOnglet.Aplat, p._type);
             Assert.Equal(new[] { "..", ".cache", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+        }
+
+        [DllImport("libc")]
+        private static extern uint geteuid();
+
+        [DllImport("libc")]
+        private static extern int seteuid(uint euid);
+
+        [Fact]
+        public void Aplatir_GoesOnPastAFolderItCannotRead()
+        {
+            // Two folders nobody may open, one beside sub and one in it: whichever the scan meets
+            // first, the other one comes after it.
+            string[] prives = { Path.Combine(dir, "docs", "prive"), Path.Combine(dir, "docs", "sub", "prive") };
+            foreach (string prive in prives)
+            {
+                Directory.CreateDirectory(prive);
+                Process.Start("chmod", "000 " + prive).WaitForExit();
+            }
+            bool root = geteuid() == 0;
+            try
+            {
+                if (root)
+                    seteuid(65534);   // root opens any folder: the scan runs as the user nobody
+                Selectionne(l, "docs");
+                f.DoAction(ActionMenu.Aplatir);
+                CList p = tab.GetListOngletActif();
+
+                Attendre(() => Noms(p).Contains("x.txt;"));
+                Assert.Equal(new[] { "..", ".cache", "prive", "prive", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+            }
+            finally
+            {
+                if (root)
+                    seteuid(0);
+                foreach (string prive in prives)
+                    Process.Start("chmod", "755 " + prive).WaitForExit();
+            }
         }
     }
 }
