@@ -875,7 +875,7 @@ unsafe
             return OutFunctionResult("ACESetComments", Res);
         }
 
-        public static bool CallAceEncryptFiles(string ArchiveName, string FileList)
+        public static bool CallAceEncryptFiles(string ArchiveName, string FileList, string Password)
         {
             int Res;
             AceFnc.sACEEncryptFilesStruc Helper = new AceFnc.sACEEncryptFilesStruc();
@@ -883,7 +883,7 @@ unsafe
             Helper.Files.FileList = FileList;
             Helper.Files.ExcludeList = "";
             Helper.Files.FullMatch = false;
-            Helper.EncryptPassword = "testpassword";
+            Helper.EncryptPassword = Password;
             Helper.DecryptPassword = "";
             Helper.TimeSet = 0;
          

@@ -392,12 +392,12 @@ namespace Exif
 				YCbCrSubSampling.RawValue = img.GetPropertyItem(YCbCrSubSampling.Hex).Value;
 				YCbCrSubSampling.Type = img.GetPropertyItem(YCbCrSubSampling.Hex).Type.ToString();
 
-				// Reads a UInt16 at byte 0 and another at byte 4. A first value of 2 with a value
-				// of 1 at byte 4 gives "YCbCr4:2:2". A first value of 2 with any other value at
-				// byte 4 gives "YCbCr4:2:0". Any first value other than 2 gives "reserved".
+				// Reads a UInt16 at byte 0 and another at byte 2. A first value of 2 with a value
+				// of 1 at byte 2 gives "YCbCr4:2:2". A first value of 2 with any other value at
+				// byte 2 gives "YCbCr4:2:0". Any first value other than 2 gives "reserved".
 				if( BitConverter.ToUInt16(YCbCrSubSampling.RawValue, 0) == 2)
 				{
-					if( BitConverter.ToUInt16(YCbCrSubSampling.RawValue, 4) == 1 )
+					if( BitConverter.ToUInt16(YCbCrSubSampling.RawValue, 2) == 1 )
 					{
 						YCbCrSubSampling.DisplayValue = "YCbCr4:2:2";
 					}
@@ -824,15 +824,13 @@ namespace Exif
 				ComponentsConfiguration.Hex = 0x9101;
 				ComponentsConfiguration.RawValue = img.GetPropertyItem(ComponentsConfiguration.Hex).Value;
 				ComponentsConfiguration.Type = img.GetPropertyItem(ComponentsConfiguration.Hex).Type.ToString();
-				// Reads a UInt16 at byte offsets 0, 4, 8, 12 and 16 and appends each number's
-				// digits to DisplayValue, which starts out null (null + string gives the string).
-				// For example, values 1, 2, 3 and 0 at offsets 0 to 12 give "1230" before the
-				// offset 16 read. The read at offset 16 needs at least 18 bytes. On a shorter
-				// array BitConverter throws an ArgumentException subtype, which the catch below
-				// swallows, leaving whatever digits were already appended.
-				for (int i=0;i <= 16;i += 4)
+				// Reads the four bytes, one per component, and appends each number's digits to
+				// DisplayValue, which starts out null (null + string gives the string). For
+				// example, bytes 1, 2, 3 and 0 give "1230". On a shorter array the index throws,
+				// which the catch below swallows, leaving whatever digits were already appended.
+				for (int i=0;i < 4;i++)
 				{
-					ComponentsConfiguration.DisplayValue = ComponentsConfiguration.DisplayValue + BitConverter.ToUInt16(ComponentsConfiguration.RawValue, i).ToString();
+					ComponentsConfiguration.DisplayValue = ComponentsConfiguration.DisplayValue + ComponentsConfiguration.RawValue[i].ToString();
 
 				}
 				// Only a concatenated result of exactly "4560" or "1230" is replaced by a label.
@@ -1786,6 +1784,7 @@ namespace Exif
 				// The identifier is kept as ASCII text, including any terminating NUL.
 				ImageUniqueID.DisplayValue = ascii.GetString(ImageUniqueID.RawValue);
 			} catch (Exception) { ; }
+			img.Dispose();
 		}
 	}
 }

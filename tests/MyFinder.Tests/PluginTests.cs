@@ -34,6 +34,21 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void BorderPicture_KeepsATiffFileInTiff()
+        {
+            string file = Path.Combine(dir, "photo.tiff");
+            using (Bitmap bmp = new Bitmap(40, 30)) { bmp.Save(file, System.Drawing.Imaging.ImageFormat.Tiff); }
+
+            Assert.Equal(ExecuteResult.Ok, new CBorderPicture().Execute(new ArrayList { file }));
+
+            using (Image img = Image.FromFile(file))
+            {
+                Assert.Equal(new Size(70, 60), img.Size);
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Tiff, img.RawFormat);
+            }
+        }
+
+        [Fact]
         public void CleanFolder_DeletesEmptySubfoldersOnly()
         {
             Directory.CreateDirectory(Path.Combine(dir, "vide", "vide2"));
@@ -100,6 +115,17 @@ namespace MyFinder.Tests
 
             Assert.True(res == ExecuteResult.Ok, erreur);
             Assert.Equal("deuxun", File.ReadAllText(sortie));
+        }
+
+        [Fact]
+        public void ConcatFile_DialogClosedWithoutAFile_IsCancelled()
+        {
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "un");
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            // The dialog is closed on its Cancel button
+            Attente.Quand(f => f.Modal && f.CancelButton != null, f => f.CancelButton.PerformClick());
+
+            Assert.Equal(ExecuteResult.Cancelled, new CConcatFile().Execute(new ArrayList { Path.Combine(dir, "a.txt") }));
         }
     }
 }

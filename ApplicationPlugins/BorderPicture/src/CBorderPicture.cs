@@ -189,18 +189,20 @@ namespace ApplicationPlugins
                             break;
                         case ".JPG":
                             // Description data read before loading is reapplied so JPEG and TIFF
-                            // output keeps it. BMP, GIF and PNG are saved without it.
-                            foreach (PropertyItem prop in arr) { imageTransform.SetPropertyItem(prop); }
+                            // output keeps it. BMP, GIF and PNG are saved without it. Mono refuses
+                            // every property on a new bitmap: the picture is then saved without it.
+                            foreach (PropertyItem prop in arr) { try { imageTransform.SetPropertyItem(prop); } catch (NotSupportedException) { } }
                             imageTransform.Save(file, ImageFormat.Jpeg);  
                             break;
                         case ".TIF":
-                            foreach (PropertyItem prop in arr) { imageTransform.SetPropertyItem(prop); }
+                        case ".TIFF":
+                            foreach (PropertyItem prop in arr) { try { imageTransform.SetPropertyItem(prop); } catch (NotSupportedException) { } }
                             imageTransform.Save(file, ImageFormat.Tiff);      
                             break;
-                        // Any other extension, including .JPEG and .TIFF, is written as JPEG under
-                        // the original name.
+                        // Any other extension, including .JPEG, is written as JPEG under the
+                        // original name.
                         default:
-                            foreach (PropertyItem prop in arr) { imageTransform.SetPropertyItem(prop); }
+                            foreach (PropertyItem prop in arr) { try { imageTransform.SetPropertyItem(prop); } catch (NotSupportedException) { } }
                             imageTransform.Save(file, ImageFormat.Jpeg);
                             break;
                     }

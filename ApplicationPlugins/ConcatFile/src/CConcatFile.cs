@@ -57,9 +57,7 @@ namespace ApplicationPlugins {
 				progress.CurrentTask	= 0;
 				progress.CurrentItem	= 0;
 				cancel = false;
-				DoWork(param);
-
-				if (cancel) {
+				if (DoWork(param) == ExecuteResult.Cancelled) {
 					return ExecuteResult.Cancelled;
 				} else {
 					return ExecuteResult.Ok;

@@ -238,6 +238,36 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void ExifMetadata_JpegWithSubsamplingAndComponents_NamesThem()
+        {
+            // APP1 block: "Exif", then a little-endian TIFF header, an IFD with YCbCrSubSampling 2,1 and
+            // the Exif IFD at 38, which holds ComponentsConfiguration 1,2,3,0
+            MemoryStream exif = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(exif);
+            w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
+            w.Write(8);
+            w.Write((short)2);
+            w.Write((short)0x212); w.Write((short)3); w.Write(2); w.Write((short)2); w.Write((short)1);
+            w.Write((ushort)0x8769); w.Write((short)4); w.Write(1); w.Write(38);
+            w.Write(0);
+            w.Write((short)1);
+            w.Write((ushort)0x9101); w.Write((short)7); w.Write(4); w.Write(new byte[] { 1, 2, 3, 0 });
+            w.Write(0);
+            MemoryStream jpeg = new MemoryStream();
+            using (Bitmap b = new Bitmap(20, 10))
+                b.Save(jpeg, ImageFormat.Jpeg);
+            byte[] image = jpeg.ToArray();
+            int longueur = (int)exif.Length + 2;
+            string fic = Path.Combine(dir, "photo.jpg");
+            File.WriteAllBytes(fic, image.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(longueur >> 8), (byte)longueur }).Concat(exif.ToArray()).Concat(image.Skip(2)).ToArray());
+
+            Exif.ExifMetadata meta = new Exif.ExifMetadata(fic);
+
+            Assert.Equal("YCbCr", meta.ComponentsConfiguration.DisplayValue);
+            Assert.Equal("YCbCr4:2:2", meta.YCbCrSubSampling.DisplayValue);
+        }
+
+        [Fact]
         public void CFiche_DriveRoot_ShowsItsCard()
         {
             using (ListView lv = new ListView())
