@@ -1279,8 +1279,9 @@ public class CList : object, IDisposable
                     {
                         item3.Selected = true;
                     }
-                    // In checkbox mode the check mark is made to mirror the selection.
-                    if (this._param.LvSelectionCase)
+                    // In checkbox mode the check mark of a matching item is made to mirror the
+                    // selection; the other items were checked or unchecked above.
+                    if (this._param.LvSelectionCase && list.IndexOf(tag3.ext.ToLower()) >= 0)
                     {
                         item3.Checked = item3.Selected;
                     }
@@ -3023,20 +3024,23 @@ public class CList : object, IDisposable
     /// <summary>
     /// This replaces the backend for the new tab type. Virtual mode is switched off and the list
     /// cleared before the old backend is disposed, so no virtual item request reaches a disposed
-    /// backend.
+    /// backend. A Plugin tab has no list view.
     /// </summary>
     public void SetListType(CFileList.TOnglet typeListe, CParamFtp paramFtp)
     {
         this.apercu.TypeOnglet = typeListe;
         this._type = typeListe;
         this._paramftp = paramFtp;
-        this.Listview.VirtualListSize = 0;
-        this.Listview.VirtualMode = false;
-        this.Listview.Clear();
-        // Clear keeps the groups (Poste de travail has some) and the comparer of a sorted listing
-        // (FTP): Mono refuses both in the virtual list that may follow.
-        this.Listview.Groups.Clear();
-        this.Listview.ListViewItemSorter = null;
+        if (this.Listview != null)
+        {
+            this.Listview.VirtualListSize = 0;
+            this.Listview.VirtualMode = false;
+            this.Listview.Clear();
+            // Clear keeps the groups (Poste de travail has some) and the comparer of a sorted listing
+            // (FTP): Mono refuses both in the virtual list that may follow.
+            this.Listview.Groups.Clear();
+            this.Listview.ListViewItemSorter = null;
+        }
         if (this._clist != null)
         {
             this._clist.Dispose();

@@ -37,8 +37,8 @@ namespace MyFinder {
         }
 
         /// <summary>
-        /// Clears every item before rebuilding, so buttons added by a drop that are not in
-        /// param.lToolbar disappear after the editor closes with OK.
+        /// Clears every item before rebuilding from param.lToolbar, which also holds the buttons
+        /// added by a drop.
         /// </summary>
         public void LoadToolBar() {
 
@@ -552,8 +552,8 @@ namespace MyFinder {
                 System.Windows.Forms.ToolStripItem item = toolBar.GetItemAt(p);
 
                 foreach (string path in S) {
-                    // The new command is added only to the toolbar items, not to param.lToolbar,
-                    // so the next LoadToolBar drops it.
+                    // The new command goes into param.lToolbar at the same place as its button, so
+                    // the next LoadToolBar and the saved settings keep it.
                     ToolBarCommand command = new ToolBarCommand(path, "", System.IO.Path.GetFileName(path), "", MyFinder.interfaces.ActionMenu.CommandeExterne);
                     command.titre = System.IO.Path.GetFileName(path);
                     command.tooltips = command.titre;
@@ -571,11 +571,13 @@ namespace MyFinder {
 
                     if (item == null) {
                         this.toolBar.Items.Add(newItem);
+                        this.param.lToolbar.Add(command);
                     } else {
                         // The index is looked up again for each path, so the target item moves
                         // right as buttons go in, and dropped files keep their order.
                         int index = this.toolBar.Items.IndexOf(item);
                         this.toolBar.Items.Insert(index, newItem);
+                        this.param.lToolbar.Insert(index, command);
                     }
                 }
 

@@ -282,8 +282,8 @@ namespace MyFinder
 		//=========================================================================
 		private void btEditTbValider_Click(object sender, EventArgs e)
 		{
-			// Only this handler writes to _param.lToolbar, replacing its contents in display
-			// order. Cancel keeps the previous list because all edits live in the ListView tags.
+			// In the editor only this handler writes to _param.lToolbar, replacing its contents in
+			// display order. Cancel keeps the previous list because all edits live in the ListView tags.
 			_param.lToolbar.Clear();
 			foreach(ListViewItem item in lvToolbarCommand.Items)
 			{

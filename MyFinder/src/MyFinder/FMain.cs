@@ -1010,7 +1010,12 @@ namespace MyFinder
 			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
 				foreach (string path in (string[])e.Data.GetData(DataFormats.FileDrop))
-					toolbar.AddItem(new CToolbar.ToolBarCommand(path, "", Path.GetFileName(path), Path.GetFileName(path), ActionMenu.CommandeExterne));
+				{
+					CToolbar.ToolBarCommand commande = new CToolbar.ToolBarCommand(path, "", Path.GetFileName(path), Path.GetFileName(path), ActionMenu.CommandeExterne);
+					// Kept in param.lToolbar too, so the editor's OK and param.xml keep the button.
+					param.lToolbar.Add(commande);
+					toolbar.AddItem(commande);
+				}
 			}
 		}
 

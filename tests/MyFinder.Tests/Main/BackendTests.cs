@@ -86,6 +86,20 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void PluginTab_IsCreated_WithItsBackend()
+        {
+            Panel panel = new Panel();
+            panel.Name = "Gauche";
+            CFileList fl = new CFileList(panel, param, new CFileCopy(IntPtr.Zero, param), null, 0, null, null, new FilterControl());
+            panel.Tag = fl;
+            param._lPanel.Add(panel);
+
+            fl.OngletAdd("plugin", CFileList.TOnglet.Plugin, true);
+
+            Assert.IsType<CListPlugin>(fl.GetListOngletActif()._clist);
+        }
+
+        [Fact]
         public void DiskTab_CopyToTheOtherPane_Lands_AndTheOtherListShowsIt()
         {
             CList gauche = Panneau("Gauche", Path.Combine(dir, "src"), CFileList.TOnglet.Disque, null);

@@ -131,6 +131,37 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void BarreOutils_FichierDepose_GardeSonBoutonApresLEditeurEtDansParamXml()
+        {
+            ToolStrip barre = (ToolStrip)f.Controls.Find("tbToolbar", true)[0];
+            string programme = Path.Combine(dir, "outil.exe"), autre = Path.Combine(dir, "autre.exe");
+            File.WriteAllText(programme, "");
+            File.WriteAllText(autre, "");
+            // One file dropped on the toolbar's first button, the other on the bar itself
+            ToolStripItem cible = barre.Items[0];
+            System.Drawing.Point p = barre.PointToScreen(new System.Drawing.Point(cible.Bounds.X + 2, cible.Bounds.Y + 2));
+            DragEventArgs depot = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { programme }), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(ToolStripItem).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cible, new object[] { depot });
+            p = barre.PointToScreen(new System.Drawing.Point(barre.Width - 2, 2));
+            depot = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { autre }), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barre, new object[] { depot });
+            Func<string, bool> bouton = c => barre.Items.Cast<ToolStripItem>().Any(b => b.Tag is CToolbar.ToolBarCommand && ((CToolbar.ToolBarCommand)b.Tag).commande == c);
+            Assert.True(bouton(programme));
+            Assert.True(bouton(autre));
+
+            // A right click on the toolbar, and its editor confirmed with OK
+            Quand(x => x is FEditToolbar, d => ((Button)d.Controls.Find("btEditTbValider", true)[0]).PerformClick());
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barre, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0) });
+
+            Assert.True(bouton(programme));
+            Assert.True(bouton(autre));
+            f.Close();
+            CParam relu = new CParam();
+            Assert.Contains(relu.lToolbar, c => c.actionMenu == ActionMenu.CommandeExterne && c.commande == programme);
+            Assert.Contains(relu.lToolbar, c => c.actionMenu == ActionMenu.CommandeExterne && c.commande == autre);
+        }
+
+        [Fact]
         public void AppareilMobile_OngletListeSonDossier_EtCopieVersLAutrePanneau()
         {
             // The device's storage is the folder named in the tests' App.config

@@ -10,7 +10,8 @@ using Xunit;
 namespace MyFinder.Tests
 {
     /// <summary>
-    /// Rules carried by the own classes: natural order, file encryption round trip, icon index reuse.
+    /// Rules carried by the own classes: natural order, file encryption round trip, icon index reuse,
+    /// a file copied into the isolated store.
     /// </summary>
     public class OwnClassesTests
     {
@@ -44,6 +45,33 @@ namespace MyFinder.Tests
                 Assert.ThrowsAny<Exception>(() => DravolixCrypto.DecryptFile(crypte, retour, "zzzzzzzz"));
             }
             finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void DravolixIsolatedStorage_TransfertOfABinaryFile_KeepsItsBytes()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string nom = Guid.NewGuid().ToString("N") + ".exe";
+            DravolixIsolatedStorage coffre = new DravolixIsolatedStorage();
+            try
+            {
+                byte[] contenu = new byte[5000];
+                new Random(7).NextBytes(contenu);
+                File.WriteAllBytes(Path.Combine(dir, nom), contenu);
+
+                Assert.True(coffre.Transfert(Path.Combine(dir, nom), false));
+
+                MemoryStream copie = new MemoryStream();
+                using (Stream lu = coffre.GetReader(nom))
+                    lu.CopyTo(copie);
+                Assert.Equal(contenu, copie.ToArray());
+            }
+            finally
+            {
+                coffre.DeleteFile(nom);
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

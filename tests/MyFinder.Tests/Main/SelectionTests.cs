@@ -56,6 +56,30 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void SelectionParAutreExtension_EnModeCases_ChecksTheOtherExtensions()
+        {
+            // In the basket's tab: Mono's virtual list of a disk tab has no checked indices
+            Avec(new[] { "a.doc", "b.txt", "c.doc", "d.txt" }, (f, liste, dir) =>
+            {
+                foreach (string nom in new[] { "a.doc", "b.txt", "c.doc", "d.txt" })
+                    liste.FindByName(nom).Selected = true;
+                f.DoAction(ActionMenu.PanierAdd);
+                f.DoAction(ActionMenu.PanierAfficher);
+                CList panier = Gauche(f).GetListOngletActif();
+                Attendre(() => Noms(panier) == "a.doc;b.txt;c.doc;d.txt;");
+                // Selection by check boxes (LvSelectionCase of param.xml)
+                Gauche(f)._param.LvSelectionCase = true;
+                panier.LvParamMaj();
+                panier.FindByName("b.txt").Checked = true;
+
+                // Ctrl+Shift+E
+                panier.LvSelectExt(false);
+
+                Assert.Equal(new[] { "a.doc", "c.doc" }, panier.GetArrayListOfNameItemSel(true));
+            });
+        }
+
+        [Fact]
         public void Finaliseurs_LeaveTheControlsAlone()
         {
             // Dispose(false) is what ~CList and ~CFileList run, on the finalizer thread

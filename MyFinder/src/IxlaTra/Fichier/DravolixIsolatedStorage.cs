@@ -143,17 +143,15 @@ namespace IxlaTra.Fichier
                 if (!onlyIfNoExist || (onlyIfNoExist && !Exist(filename)))
                 {
                     // transfert du fichier
-                    using (StreamReader FiStreamToCrypt = new StreamReader(source))
+                    using (FileStream FiStreamToCrypt = File.OpenRead(source))
                     {
-                        using (StreamWriter stream = new StreamWriter(GetWriter(filename)))
+                        using (IsolatedStorageFileStream stream = GetWriter(filename))
                         {
-                            // The source is read whole as text, so binary content can change in
-                            // the copy and large files sit fully in memory.
-                            stream.Write(FiStreamToCrypt.ReadToEnd());
-                            stream.Flush();
+                            // The source is copied byte for byte, so binary content stays as it is.
+                            FiStreamToCrypt.CopyTo(stream);
                             // OpenOrCreate keeps the old bytes, so truncating at the write
                             // position drops any tail left from a longer previous file.
-                            stream.BaseStream.SetLength(stream.BaseStream.Position);
+                            stream.SetLength(stream.Position);
                         }
                     }
                 }
