@@ -93,8 +93,9 @@ namespace MyFinder
         public void SetZipFile(string zipFile)
         {
             this.zipFile = zipFile;
-            // The previous archive handle is released before a new one is opened for the new file.
-            if (fpczip != null)
+            // The previous archive handle is released before a new one is opened for the new file,
+            // unless the copy source still reads from it for a paste to come.
+            if (fpczip != null && fpczip != _param.copySource.zipFichier)
                 fpczip.Dispose();
             fpczip = new DravolixZip(this.zipFile);
         }
@@ -110,7 +111,7 @@ namespace MyFinder
         protected virtual void Dispose(bool disposing)
         {
             
-            if (fpczip != null)
+            if (fpczip != null && fpczip != _param.copySource.zipFichier)
                 fpczip.Dispose();
             if (worker != null)
                 worker.Dispose();
@@ -152,8 +153,8 @@ namespace MyFinder
         {
             if (lfic == null)
                 lfic = _clist.GetArrayListOfTagItemSel;
-            // The copy source keeps the open archive handle, so it must stay valid until the paste
-            // happens. The system clipboard is emptied and does not hold the selection.
+            // The copy source keeps the open archive handle, so this list leaves it open until the
+            // paste happens. The system clipboard is emptied and does not hold the selection.
             _param.copySource = new FCopy.TCopyInfoSource(CFileList.TOnglet.Zip,deplacement, lfic, fpczip, null);
             Clipboard.Clear();
         }

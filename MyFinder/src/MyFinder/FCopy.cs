@@ -1425,7 +1425,7 @@ namespace MyFinder
 
 								if (dir.dossier)
 								{
-									this.fcopy.Supprime(dir.path);
+									copyinfoSource.mobile.DeleteDirectory(dir.path);
 								}
 							}
 						}
@@ -1500,7 +1500,7 @@ namespace MyFinder
 
 								if (dir.dossier)
 								{
-									this.copyInfoDestination.mobile.DeleteDirectory(dir.path);
+									this.fcopy.Supprime(dir.path);
 								}
 							}
 						}
@@ -1783,12 +1783,12 @@ namespace MyFinder
 
 		/// <summary>
 		/// Example: root C:\src\, file C:\src\sub\x.txt and destination root D:\dst\ give
-		/// D:\dst\sub\x.txt. Replace removes every occurrence of the root, not only the leading
-		/// one.
+		/// D:\dst\sub\x.txt. Only the leading root is cut, so the root "\" of a mobile device keeps
+		/// the separators inside the path.
 		/// </summary>
 		private string DiskBuildDestination(string source)
 		{
-			string temp = source.Replace(this.racineSource, "");
+			string temp = source.StartsWith(this.racineSource, StringComparison.Ordinal) ? source.Substring(this.racineSource.Length) : source;
 			string dest = this.racineDestination;
 			return Path.Combine(dest, temp);
 		}
@@ -2641,7 +2641,7 @@ namespace MyFinder
 
 		private string PDABuildDestination(string source)
 		{
-			string temp = source.Replace(this.racineSource, "");
+			string temp = source.StartsWith(this.racineSource, StringComparison.Ordinal) ? source.Substring(this.racineSource.Length) : source;
 			string dest = this.racineDestination;
 			return IxlaTra.Ftp.DravolixFtp.Combine(dest, temp);
 		}
@@ -3863,13 +3863,14 @@ namespace MyFinder
 
 		/// <summary>
 		/// Checks every second whether the worker has reported the end (nbFichierRestant of 0). It
-		/// then starts the shutdown if asked, hands the undo record to the list, and closes the
-		/// form if the settings say so.
+		/// then stops, starts the shutdown if asked, hands the undo record to the list, and closes
+		/// the form if the settings say so.
 		/// </summary>
 		private void tmClose_Tick(object sender, EventArgs e)
 		{
 			if (this.nbFichierRestant == 0)
 			{
+				this.tmClose.Enabled = false;
 				if (shutdownAtEnd)
 				{
 					try

@@ -50,6 +50,19 @@ namespace MyFinder.Tests
         }
 
         /// <summary>
+        /// Only the entries named noms are selected in the list.
+        /// </summary>
+        public static void Selectionne(CList liste, params string[] noms)
+        {
+            liste.LvSelectNone();
+            for (int i = 0; i < liste.Listview.Items.Count; i++)
+            {
+                if (noms.Contains(liste.Listview.Items[i].Text))
+                    liste.Listview.Items[i].Selected = true;
+            }
+        }
+
+        /// <summary>
         /// The control named nom inside f.
         /// </summary>
         public static T Controle<T>(Control f, string nom) where T : Control

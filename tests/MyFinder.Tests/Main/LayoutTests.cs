@@ -194,6 +194,93 @@ namespace MyFinder.Tests
             }
         }
 
+        /// <summary>
+        /// The entry nom of liste is copied, or moved, to the other pane, and the copy dialog
+        /// closes once the file copie is there.
+        /// </summary>
+        private void Envoie(CList liste, string nom, bool deplacement, string copie)
+        {
+            Selectionne(liste, nom);
+            bool gauche = liste._filelist.onglet.Parent.Name == "Gauche";
+            f.DoAction(deplacement ? (gauche ? ActionMenu.DeplacerListeDroite : ActionMenu.DeplacerListeGauche) : (gauche ? ActionMenu.CopierListeDroite : ActionMenu.CopierListeGauche));
+            Attendre(() => File.Exists(copie) && !Application.OpenForms.OfType<FCopy>().Any());
+        }
+
+        [Fact]
+        public void AppareilMobile_DeplacerUnDossierVersLAutrePanneau_LeRetireDeLAppareil()
+        {
+            string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
+            Directory.CreateDirectory(Path.Combine(appareil, "album"));
+            File.WriteAllText(Path.Combine(appareil, "album", "p.txt"), "photo");
+            try
+            {
+                CList liste = param.lvActif;
+                liste._filelist.GetOtherPanel().GetListOngletActif().SetPath(dir, true);
+                liste.SetPath("**mobile**", true);
+                Attendre(() => Noms(liste).Contains("album;"));
+
+                string copie = Path.Combine(dir, "album", "p.txt");
+                Envoie(liste, "album", true, copie);
+                Assert.Equal("photo", File.ReadAllText(copie));
+                Assert.False(Directory.Exists(Path.Combine(appareil, "album")));
+            }
+            finally
+            {
+                Directory.Delete(appareil, true);
+            }
+        }
+
+        [Fact]
+        public void AppareilMobile_CopierUnDossierVersUnDossierDeLAppareil_GardeSonDossier()
+        {
+            string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
+            Directory.CreateDirectory(Path.Combine(appareil, "album"));
+            Directory.CreateDirectory(Path.Combine(appareil, "copies"));
+            File.WriteAllText(Path.Combine(appareil, "album", "p.txt"), "photo");
+            try
+            {
+                CList liste = param.lvActif;
+                CList autre = liste._filelist.GetOtherPanel().GetListOngletActif();
+                autre.SetPath("**mobile**", true);
+                autre.SetPath("/copies", true);
+                liste.SetPath("**mobile**", true);
+                Attendre(() => Noms(liste).Contains("album;"));
+
+                string copie = Path.Combine(appareil, "copies", "album", "p.txt");
+                Envoie(liste, "album", false, copie);
+                Assert.Equal("photo", File.ReadAllText(copie));
+            }
+            finally
+            {
+                Directory.Delete(appareil, true);
+            }
+        }
+
+        [Fact]
+        public void AppareilMobile_DeplacerUnDossierDuDisqueVersLAppareil_LeRetireDuDisque()
+        {
+            string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
+            Directory.CreateDirectory(appareil);
+            Directory.CreateDirectory(Path.Combine(dir, "envoi"));
+            File.WriteAllText(Path.Combine(dir, "envoi", "f.txt"), "fichier");
+            try
+            {
+                CList liste = param.lvActif;
+                liste._filelist.GetOtherPanel().GetListOngletActif().SetPath("**mobile**", true);
+                liste.SetPath(dir, true);
+                Attendre(() => Noms(liste).Contains("envoi;"));
+
+                string copie = Path.Combine(appareil, "envoi", "f.txt");
+                Envoie(liste, "envoi", true, copie);
+                Assert.Equal("fichier", File.ReadAllText(copie));
+                Assert.False(Directory.Exists(Path.Combine(dir, "envoi")));
+            }
+            finally
+            {
+                Directory.Delete(appareil, true);
+            }
+        }
+
         [Fact]
         public void Licence_LeNomEtLeTexteSaisisSontEnregistres()
         {

@@ -44,16 +44,6 @@ namespace MyFinder.Tests
             Directory.Delete(dir, true);
         }
 
-        private static void Selectionne(CList liste, params string[] noms)
-        {
-            liste.LvSelectNone();
-            for (int i = 0; i < liste.Listview.Items.Count; i++)
-            {
-                if (noms.Contains(liste.Listview.Items[i].Text))
-                    liste.Listview.Items[i].Selected = true;
-            }
-        }
-
         /// <summary>
         /// Compresser on the named items of the left list, then Explorer l'archive on the zip made;
         /// gives the archive's list.
@@ -86,6 +76,31 @@ namespace MyFinder.Tests
             z.DoAction(ActionMenu.Ouvrir);
             Attendre(() => Noms(z) == "docs;a.txt;");
             Assert.Equal("docs;a.txt;", Noms(z));
+        }
+
+        [Fact]
+        public void ExploreArchive_CopyThenCloseTheTabAndOpenAnother_PasteExtractsTheEntry()
+        {
+            CList z = CompresseEtExplore("docs.zip", "docs", "a.txt");
+            Attendre(() => Noms(z) == "docs;a.txt;");
+            Selectionne(z, "a.txt");
+            z.DoAction(ActionMenu.Copier);
+
+            // The archive's tab closes and another archive opens before the paste
+            f.DoAction(ActionMenu.FermerOnglet);
+            Attendre(() => tab.GetListOngletActif() == l);
+            CList y = CompresseEtExplore("a.zip", "a.txt");
+            Attendre(() => Noms(y) == "a.txt;");
+
+            string dst = Path.Combine(dir, "dst");
+            Directory.CreateDirectory(dst);
+            CList droite = tab.GetOtherPanel().GetListOngletActif();
+            droite.SetPath(dst, true);
+            droite.DoAction(ActionMenu.Coller);
+
+            string copie = Path.Combine(dst, "a.txt");
+            Attendre(() => File.Exists(copie) && !Application.OpenForms.OfType<FCopy>().Any());
+            Assert.Equal("a", File.ReadAllText(copie));
         }
 
         [Fact]
