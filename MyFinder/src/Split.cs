@@ -51,13 +51,13 @@ public class Split
 					writebloc = new BinaryWriter(bloc);
 					// The .crc companion is written once, with the first part.
 					// BinaryWriter.Write(string) prefixes each string with its length. Example:
-					// 2500 / 1000 + 1 = 3 parts recorded.
+					// (2500 - 1) / 1000 + 1 = 3 parts recorded, and 2 for 2000.
 					if(i==0)
 					{
 						txt = new FileStream(nom + ".crc",FileMode.Create);
 						writetxt = new BinaryWriter(txt);
 						writetxt.Write("filename=" + Path.GetFileName(nom));
-						writetxt.Write("part=" + ((int)fic.Length / taille + 1));
+						writetxt.Write("part=" + ((fic.Length - 1) / taille + 1));
 						writetxt.Close();
 						txt.Close();
 					}
@@ -103,10 +103,10 @@ public class Split
 		BinaryWriter writenewfich;
 		bool operat=true;
 
-		// Example: chemin "a.txt.spl0" gives extrait "a.txt.spl", to which each part number is
-		// appended, and final "a.txt".
-		string extrait = chemin.Substring(0,chemin.Length-1);
-		string final = chemin.Substring(0,chemin.Length-5);
+		// Example: chemin "a.txt.000", as Decomposer names the first part, gives extrait "a.txt.",
+		// to which each part number is appended on three digits, and final "a.txt".
+		string extrait = chemin.Substring(0,chemin.Length-3);
+		string final = chemin.Substring(0,chemin.Length-4);
 		//Si le fichier existe, on demande la permission d'écraser celui ci
 		if(File.Exists(final))
 		{
@@ -125,7 +125,7 @@ public class Split
 		if(operat==true)
 		{
 			bool suppr = false;
-			if(MessageBox.Show(fenetre,"Voulez-vous supprimer les fichiers .spl après la reconstitution?","My Splitter .net",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
+			if(MessageBox.Show(fenetre,"Voulez-vous supprimer les morceaux après la reconstitution?","My Splitter .net",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.Yes)
 			{
 				suppr = true;
 			}
@@ -137,17 +137,21 @@ public class Split
 			//On créé le fichier final
 			newfich = new FileStream(final,FileMode.CreateNew);
 			writenewfich = new BinaryWriter(newfich);
-			//On ouvre le premier morceau pour voir le nombre total de morceaux
-			bloc = new FileStream(extrait+cpt.ToString(),FileMode.Open,FileAccess.Read);
+			//On lit le nombre total de morceaux dans le .crc de Decomposer ("filename=...", puis "part=n")
+			readbloc = new BinaryReader(new FileStream(final+".crc",FileMode.Open,FileAccess.Read));
+			readbloc.ReadString();
+			int nbrfichier = System.Convert.ToInt32(readbloc.ReadString().Substring("part=".Length));
+			readbloc.Close();
+			//On ouvre le premier morceau
+			bloc = new FileStream(extrait+cpt.ToString("000"),FileMode.Open,FileAccess.Read);
 			readbloc = new BinaryReader(bloc);
-			int nbrfichier = System.Convert.ToInt32(readbloc.ReadUInt32().ToString());
 			//Avant toute opération, on teste l'existence de tous les morceaux
 			bool notfound = false;
 			// Every part is checked before any data is copied, so a missing part leaves no
 			// half-built file.
 			for(long j=0;j<nbrfichier;j++)
 			{
-				if(!File.Exists(extrait+j.ToString()))
+				if(!File.Exists(extrait+j.ToString("000")))
 				{
 					notfound=true;
 				}
@@ -160,7 +164,7 @@ public class Split
 				barre.Maximum=nbrfichier;
 				barre.Value=1;
 				barre.Step=1;
-				for(long j=4;j<bloc.Length;j++)		//attention aux 4 premiers caractères (pour la taille totale du fichier
+				for(long j=0;j<bloc.Length;j++)
 				{
 					writenewfich.Write(readbloc.ReadByte());
 				}
@@ -171,7 +175,7 @@ public class Split
 				//On recolle les morceaux
 				for(;cpt<nbrfichier;cpt++)
 				{
-					bloc = new FileStream(extrait+cpt.ToString(),FileMode.Open,FileAccess.Read);
+					bloc = new FileStream(extrait+cpt.ToString("000"),FileMode.Open,FileAccess.Read);
 					readbloc = new BinaryReader(bloc);
 					for(long j=0;j<bloc.Length;j++)
 					{
@@ -194,7 +198,7 @@ public class Split
 					for(;cpt<nbrfichier;cpt++)
 					{
 						// Parts are deleted only after the final file is fully written and closed.
-						File.Delete(extrait+cpt.ToString());
+						File.Delete(extrait+cpt.ToString("000"));
 					}
 				}
 				MessageBox.Show(fenetre,"La reconstitution a réussie.","My Splitter .net",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -209,7 +213,7 @@ public class Split
 				newfich.Close();
 				// The empty output file created above is removed when a part is missing.
 				File.Delete(final);
-				MessageBox.Show(fenetre,"Reconstitution impossible. Il manque un ou plusieurs fichier(s) spl.","My Splitter .net",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				MessageBox.Show(fenetre,"Reconstitution impossible. Il manque un ou plusieurs morceau(x).","My Splitter .net",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}
 		}

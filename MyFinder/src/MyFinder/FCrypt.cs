@@ -25,6 +25,11 @@ namespace MyFinder
         /// rather than the text box.
         /// </summary>
         private string pathDestination;
+        /// <summary>
+        /// Path of each file of listFile below the folder of its selected item, kept under
+        /// pathDestination so that files of the same name in different subfolders stay apart.
+        /// </summary>
+        private Dictionary<string, string> listNomDest = new Dictionary<string, string>();
 
         public FCrypt(ModeCrypt mode, CParam param)
         {
@@ -163,9 +168,11 @@ namespace MyFinder
                 return;
 
             listFile.Clear();
+            listNomDest.Clear();
 
             foreach(TFIC item in list)
             {
+                int premier = listFile.Count;
                 if (item.dossier)
                 {
                     if (tbDestination.Text.Length == 0)
@@ -180,6 +187,8 @@ namespace MyFinder
 
                     listFile.Add(item.path);
                 }
+                for (int i = premier; i < listFile.Count; i++)
+                    listNomDest[listFile[i]] = listFile[i].Substring(System.IO.Path.GetDirectoryName(item.path).Length).TrimStart('\\', '/');
             }
             btCryptoValider.Enabled = listFile.Count > 0;
 
@@ -276,9 +285,9 @@ namespace MyFinder
             if (cle.Length < 8)
                 cle = cle.PadRight(8, 'x');
 
-            // Only the file name is kept, so files from subfolders land flat in pathDestination,
-            // and files with the same name map to one destFile.
-            string destFile = System.IO.Path.Combine(pathDestination, System.IO.Path.GetFileName(file));
+            // A selected file lands in pathDestination, and a selected folder lands there with its
+            // subfolders, so files with the same name in different subfolders stay apart.
+            string destFile = System.IO.Path.Combine(pathDestination, listNomDest[file]);
 
             if (destFile == file)
             {
@@ -286,6 +295,7 @@ namespace MyFinder
                 return;
             }
 
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destFile));
             DravolixCrypto.EncryptFile(file, destFile, cle);
 		}
 
@@ -294,7 +304,7 @@ namespace MyFinder
             if (cle.Length < 8)
                 cle = cle.PadRight(8, 'x');
 
-            string destFile = System.IO.Path.Combine(pathDestination, System.IO.Path.GetFileName(file));
+            string destFile = System.IO.Path.Combine(pathDestination, listNomDest[file]);
 
             if (destFile == file)
             {
@@ -302,6 +312,7 @@ namespace MyFinder
                 return;
             }
 
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destFile));
             DravolixCrypto.DecryptFile(file, destFile, cle);
         }
     }

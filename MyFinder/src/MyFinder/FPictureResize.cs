@@ -418,7 +418,16 @@ namespace MyFinder
 				// Property items are read from a separate open of the file and kept in a shared
 				// field, so this must run before RedimensionneAndRotate, which copies them into
 				// JPG and TIF results.
-				GetDescriptionInImage(f);
+				try
+				{
+					GetDescriptionInImage(f);
+				}
+				catch
+				{
+					// A file that cannot be read as a picture shows in red and the run goes on.
+					ListViewUpdate(f,true);
+					continue;
+				}
 				if (RedimensionneAndRotate(f,imgWidth,imgHeight,traitementcopie)) ListViewUpdate(f,false);
 				else ListViewUpdate(f,true);
 			}

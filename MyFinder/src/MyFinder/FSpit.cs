@@ -50,7 +50,7 @@ namespace MyFinder
 
         #region Fonction
 
-        public bool Decomposer(int taille)
+        public bool Decomposer(Int64 taille)
         {
             bool bRes = false;
             Int32 octLirenIEcrire = 64400;
@@ -84,7 +84,7 @@ namespace MyFinder
                             binarywriter = new System.IO.BinaryWriter(filestreamDest);
 
                             octLirenIEcrire = 64400;
-                            if (octLirenIEcrire > taille) octLirenIEcrire = taille;
+                            if (octLirenIEcrire > taille) octLirenIEcrire = (Int32)taille;
 
                             Int64 geByteEcritDansFichierCourant = 0;
                             while (geByteEcrit < filestreamSrc.Length && geByteEcritDansFichierCourant < taille)
@@ -152,12 +152,16 @@ namespace MyFinder
                 string nomSansExt = Path.Combine(Path.GetDirectoryName(fichier), Path.GetFileNameWithoutExtension(fichier));
 
                 string nomFichierDest = Path.Combine(Path.GetDirectoryName(fichier), Path.GetFileNameWithoutExtension(fichier) + ".ukn");
+                // Without a .crc (-1), the parts found in a row are joined; with one, the parts it
+                // counts, and a missing one ends in the error message.
+                int nbPart = -1;
 
                 if (File.Exists(nomCrc))
                 {
                     string info_recompose = File.ReadAllText(nomCrc);
                     nomFichierDest = Path.Combine(Path.GetDirectoryName(fichier),
                         Path.GetFileName(toolbox.GetItemInParamString(info_recompose, "filename=", "\n").TrimEnd('\r')));
+                    nbPart = Convert.ToInt32(toolbox.GetItemInParamString(info_recompose, "part=", "\n").TrimEnd('\r'));
                 }
 
                 if (File.Exists(nomFichierDest))
@@ -177,7 +181,7 @@ namespace MyFinder
                     int numFichier = 0;
                     filestreamDest = new System.IO.FileStream(nomFichierDest, System.IO.FileMode.CreateNew);
                     binarywriter = new System.IO.BinaryWriter(filestreamDest);
-                    while (File.Exists(nomSansExt + "." + numFichier.ToString("000")))
+                    while (nbPart < 0 ? File.Exists(nomSansExt + "." + numFichier.ToString("000")) : numFichier < nbPart)
                     {
                         filestreamSrc = new System.IO.FileStream(nomSansExt + "." + numFichier.ToString("000"), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         binaryreader = new System.IO.BinaryReader(filestreamSrc);
@@ -227,7 +231,7 @@ namespace MyFinder
 
         private void btValider_Click(object sender, System.EventArgs e)
         {
-            Int32 taille = 0;
+            Int64 taille = 0;
             try
             {
                 taille = Convert.ToInt32(tbTaille.Text);

@@ -76,6 +76,68 @@ namespace MyFinder.Tests
             Assert.Equal(contenu, File.ReadAllBytes(fic));
         }
 
+        private void Fractionne(string fic, string taille, string unite)
+        {
+            using (FSpit f = new FSpit(param, fic, ""))
+            {
+                f.Show();
+                Controle<TextBox>(f, "tbTaille").Text = taille;
+                Controle<ComboBox>(f, "cbTaille").Text = unite;
+                Controle<Button>(f, "btValider").PerformClick();
+            }
+        }
+
+        [Fact]
+        public void FSpit_4097MoParts_CutNoFileSmallerThanOnePart()
+        {
+            string fic = Path.Combine(dir, "big.bin");
+            File.WriteAllBytes(fic, new byte[1500000]);
+
+            using (Timer t = FermeLesMessages())
+                Fractionne(fic, "4097", "Mo");
+
+            Assert.False(File.Exists(Path.Combine(dir, "big.000")));
+        }
+
+        [Fact]
+        public void FSpit_SplitAgainIntoFewerParts_RecomposerLeavesTheOldLastPartOut()
+        {
+            byte[] contenu = new byte[250000];
+            new Random(5).NextBytes(contenu);
+            string fic = Path.Combine(dir, "big.bin");
+            File.WriteAllBytes(fic, contenu);
+
+            using (Timer t = FermeLesMessages())
+            {
+                Fractionne(fic, "100", "Ko");
+                Fractionne(fic, "200", "Ko");
+                File.Delete(fic);
+
+                string part = Path.Combine(dir, "big.000");
+                Assert.True(new FSpit(param, part, "").Recomposer(part));
+            }
+            Assert.Equal(contenu, File.ReadAllBytes(fic));
+        }
+
+        [Fact]
+        public void Split_Decomposer_ThenReconstituer_GivesTheFileBack()
+        {
+            foreach (int longueur in new[] { 2500, 2000 })
+            {
+                byte[] contenu = Enumerable.Range(0, longueur).Select(i => (byte)(i / 100)).ToArray();
+                string fic = Path.Combine(dir, longueur + ".bin");
+                File.WriteAllBytes(fic, contenu);
+
+                using (Timer t = FermeLesMessages())
+                {
+                    Assert.True(new Split(fic).Decomposer(1000));
+                    File.Delete(fic);
+                    Assert.True(new Split(fic + ".000").Reconstituer(null, new ProgressBar()));
+                }
+                Assert.Equal(contenu, File.ReadAllBytes(fic));
+            }
+        }
+
         [Fact]
         public void FCompareContenu_CountsDifferentCharacters_AndACaretMoveSelectsTheLine()
         {
@@ -182,6 +244,27 @@ namespace MyFinder.Tests
             foreach (string copie in new[] { "img 30x40.gif", "photo 30x40.jpg" })
                 using (Image i = Image.FromFile(Path.Combine(dir, copie)))
                     Assert.Equal(new Size(30, 40), i.Size);
+        }
+
+        [Fact]
+        public void FPictureResize_AFileThatIsNoPicture_ShowsInRedAndTheNextOneIsDone()
+        {
+            string faux = Path.Combine(dir, "faux.jpg"), png = Path.Combine(dir, "vrai.png");
+            File.WriteAllText(faux, "pas une image");
+            using (Bitmap b = new Bitmap(40, 30))
+                b.Save(png, ImageFormat.Png);
+
+            using (FPictureResize f = new FPictureResize(new ArrayList { faux, png }, param))
+            {
+                f.Show();
+                Controle<TextBox>(f, "tbLargeur").Text = "20";
+                Controle<TextBox>(f, "tbHauteur").Text = "15";
+                Controle<Button>(f, "btPicDemarrer").PerformClick();
+                ListView lv = Controle<ListView>(f, "lvImages");
+                Attendre(() => lv.Items.Cast<ListViewItem>().All(i => i.BackColor == Color.PaleGreen || i.BackColor == Color.Tomato));
+                Assert.Equal(new[] { Color.Tomato, Color.PaleGreen }, lv.Items.Cast<ListViewItem>().Select(i => i.BackColor));
+            }
+            Assert.True(File.Exists(Path.Combine(dir, "vrai 20x15.png")));
         }
 
         [Fact]
@@ -304,6 +387,23 @@ namespace MyFinder.Tests
             Crypte(FCrypt.ModeCrypt.Decrypter, crypte, "cle");
 
             Assert.Equal(contenu, File.ReadAllBytes(Path.Combine(dir, "Crypt", "Decrypt", "a.bin")));
+        }
+
+        [Fact]
+        public void FCrypt_AFolderWithTheSameNameInTwoSubfolders_KeepsBothFiles()
+        {
+            string photos = Path.Combine(dir, "photos");
+            Directory.CreateDirectory(Path.Combine(photos, "a"));
+            Directory.CreateDirectory(Path.Combine(photos, "b"));
+            File.WriteAllText(Path.Combine(photos, "a", "note.txt"), "note A");
+            File.WriteAllText(Path.Combine(photos, "b", "note.txt"), "note B, plus longue");
+
+            Crypte(FCrypt.ModeCrypt.Crypter, photos, "cle");
+            Crypte(FCrypt.ModeCrypt.Decrypter, Path.Combine(dir, "Crypt", "photos"), "cle");
+
+            string clair = Path.Combine(dir, "Crypt", "Decrypt", "photos");
+            Assert.Equal("note A", File.ReadAllText(Path.Combine(clair, "a", "note.txt")));
+            Assert.Equal("note B, plus longue", File.ReadAllText(Path.Combine(clair, "b", "note.txt")));
         }
 
         [Fact]
