@@ -290,19 +290,17 @@ namespace MyFinder.Tests
                 Assert.Equal(new Size(20, 15), i.Size);
         }
 
-        [Fact]
-        public void CFiche_JpegWithExif_ShowsCameraModelAndOrientation()
+        /// <summary>
+        /// A 20x10 JPEG photo.jpg whose APP1 block holds "Exif", then a little-endian TIFF header
+        /// whose first IFD, at 8, ifd writes.
+        /// </summary>
+        private string JpegAvecExif(Action<BinaryWriter> ifd)
         {
-            // APP1 block: "Exif", then a little-endian TIFF header and one IFD with Model and Orientation 6
             MemoryStream exif = new MemoryStream();
             BinaryWriter w = new BinaryWriter(exif);
             w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
             w.Write(8);
-            w.Write((short)2);
-            w.Write((short)0x110); w.Write((short)2); w.Write(13); w.Write(38);
-            w.Write((short)0x112); w.Write((short)3); w.Write(1); w.Write(6);
-            w.Write(0);
-            w.Write(Encoding.ASCII.GetBytes("TestCam X100\0"));
+            ifd(w);
             MemoryStream jpeg = new MemoryStream();
             using (Bitmap b = new Bitmap(20, 10))
                 b.Save(jpeg, ImageFormat.Jpeg);
@@ -310,6 +308,21 @@ namespace MyFinder.Tests
             int longueur = (int)exif.Length + 2;
             string fic = Path.Combine(dir, "photo.jpg");
             File.WriteAllBytes(fic, image.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(longueur >> 8), (byte)longueur }).Concat(exif.ToArray()).Concat(image.Skip(2)).ToArray());
+            return fic;
+        }
+
+        [Fact]
+        public void CFiche_JpegWithExif_ShowsCameraModelAndOrientation()
+        {
+            // One IFD with Model and Orientation 6
+            string fic = JpegAvecExif(w =>
+            {
+                w.Write((short)2);
+                w.Write((short)0x110); w.Write((short)2); w.Write(13); w.Write(38);
+                w.Write((short)0x112); w.Write((short)3); w.Write(1); w.Write(6);
+                w.Write(0);
+                w.Write(Encoding.ASCII.GetBytes("TestCam X100\0"));
+            });
 
             using (ListView lv = new ListView())
             {
@@ -323,26 +336,18 @@ namespace MyFinder.Tests
         [Fact]
         public void ExifMetadata_JpegWithSubsamplingAndComponents_NamesThem()
         {
-            // APP1 block: "Exif", then a little-endian TIFF header, an IFD with YCbCrSubSampling 2,1 and
-            // the Exif IFD at 38, which holds ComponentsConfiguration 1,2,3,0
-            MemoryStream exif = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(exif);
-            w.Write(Encoding.ASCII.GetBytes("Exif\0\0II*\0"));
-            w.Write(8);
-            w.Write((short)2);
-            w.Write((short)0x212); w.Write((short)3); w.Write(2); w.Write((short)2); w.Write((short)1);
-            w.Write((ushort)0x8769); w.Write((short)4); w.Write(1); w.Write(38);
-            w.Write(0);
-            w.Write((short)1);
-            w.Write((ushort)0x9101); w.Write((short)7); w.Write(4); w.Write(new byte[] { 1, 2, 3, 0 });
-            w.Write(0);
-            MemoryStream jpeg = new MemoryStream();
-            using (Bitmap b = new Bitmap(20, 10))
-                b.Save(jpeg, ImageFormat.Jpeg);
-            byte[] image = jpeg.ToArray();
-            int longueur = (int)exif.Length + 2;
-            string fic = Path.Combine(dir, "photo.jpg");
-            File.WriteAllBytes(fic, image.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(longueur >> 8), (byte)longueur }).Concat(exif.ToArray()).Concat(image.Skip(2)).ToArray());
+            // An IFD with YCbCrSubSampling 2,1 and the Exif IFD at 38, which holds
+            // ComponentsConfiguration 1,2,3,0
+            string fic = JpegAvecExif(w =>
+            {
+                w.Write((short)2);
+                w.Write((short)0x212); w.Write((short)3); w.Write(2); w.Write((short)2); w.Write((short)1);
+                w.Write((ushort)0x8769); w.Write((short)4); w.Write(1); w.Write(38);
+                w.Write(0);
+                w.Write((short)1);
+                w.Write((ushort)0x9101); w.Write((short)7); w.Write(4); w.Write(new byte[] { 1, 2, 3, 0 });
+                w.Write(0);
+            });
 
             Exif.ExifMetadata meta = new Exif.ExifMetadata(fic);
 
