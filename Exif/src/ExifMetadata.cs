@@ -1410,9 +1410,8 @@ namespace Exif
 				FileSource.Hex = 0xA300;
 				FileSource.RawValue = img.GetPropertyItem(FileSource.Hex).Value;
 				FileSource.Type = img.GetPropertyItem(FileSource.Hex).Type.ToString();
-				// The tag is usually a single byte. Reading 16 bits requires at least 2 bytes, so
-				// a 1-byte value makes BitConverter throw and leaves DisplayValue null.
-				UInt16 Value = BitConverter.ToUInt16(FileSource.RawValue, 0);
+				// The tag is a single byte.
+				byte Value = FileSource.RawValue[0];
 
 				if (Value == 0x3)
 					FileSource.DisplayValue = "DSC";
@@ -1428,9 +1427,8 @@ namespace Exif
 				SceneType.Hex = 0xA301;
 				SceneType.RawValue = img.GetPropertyItem(SceneType.Hex).Value;
 				SceneType.Type = img.GetPropertyItem(SceneType.Hex).Type.ToString();
-				// Read as 16 bits, like FileSource, so a 1-byte value throws into the catch and
-				// DisplayValue stays null.
-				UInt16 Value = BitConverter.ToUInt16(SceneType.RawValue, 0);
+				// A single byte, like FileSource.
+				byte Value = SceneType.RawValue[0];
 
 				if (Value == 0x1)
 					SceneType.DisplayValue = "A directly photographed image";
@@ -1554,9 +1552,8 @@ namespace Exif
 				FocalLengthIn35mmFilm.Nom = "FocalLengthIn35mmFilm";
 				FocalLengthIn35mmFilm.Hex = 0xA405;
 				FocalLengthIn35mmFilm.RawValue = img.GetPropertyItem(FocalLengthIn35mmFilm.Hex).Value;
-				// Decoded as a UInt32 from offset 0. A 2-byte value is too short, and the catch
-				// leaves DisplayValue null.
-				FocalLengthIn35mmFilm.DisplayValue = BitConverter.ToUInt32(FocalLengthIn35mmFilm.RawValue, 0).ToString();
+				// A 16-bit value.
+				FocalLengthIn35mmFilm.DisplayValue = BitConverter.ToUInt16(FocalLengthIn35mmFilm.RawValue, 0).ToString();
 			} catch (Exception) { ; }
 
 			

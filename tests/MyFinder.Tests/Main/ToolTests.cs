@@ -334,18 +334,22 @@ namespace MyFinder.Tests
         }
 
         [Fact]
-        public void ExifMetadata_JpegWithSubsamplingAndComponents_NamesThem()
+        public void ExifMetadata_JpegWithExifTags_ReadsEachAtItsSize()
         {
             // An IFD with YCbCrSubSampling 2,1 and the Exif IFD at 38, which holds
-            // ComponentsConfiguration 1,2,3,0
+            // ComponentsConfiguration 1,2,3,0, the one-byte FileSource 3 and SceneType 1, and the
+            // 16-bit FocalLengthIn35mmFilm 50
             string fic = JpegAvecExif(w =>
             {
                 w.Write((short)2);
                 w.Write((short)0x212); w.Write((short)3); w.Write(2); w.Write((short)2); w.Write((short)1);
                 w.Write((ushort)0x8769); w.Write((short)4); w.Write(1); w.Write(38);
                 w.Write(0);
-                w.Write((short)1);
+                w.Write((short)4);
                 w.Write((ushort)0x9101); w.Write((short)7); w.Write(4); w.Write(new byte[] { 1, 2, 3, 0 });
+                w.Write((ushort)0xA300); w.Write((short)7); w.Write(1); w.Write(3);
+                w.Write((ushort)0xA301); w.Write((short)7); w.Write(1); w.Write(1);
+                w.Write((ushort)0xA405); w.Write((short)3); w.Write(1); w.Write(50);
                 w.Write(0);
             });
 
@@ -353,6 +357,9 @@ namespace MyFinder.Tests
 
             Assert.Equal("YCbCr", meta.ComponentsConfiguration.DisplayValue);
             Assert.Equal("YCbCr4:2:2", meta.YCbCrSubSampling.DisplayValue);
+            Assert.Equal("DSC", meta.FileSource.DisplayValue);
+            Assert.Equal("A directly photographed image", meta.SceneType.DisplayValue);
+            Assert.Equal("50", meta.FocalLengthIn35mmFilm.DisplayValue);
         }
 
         [Fact]
