@@ -721,6 +721,7 @@ namespace MyFinder
 
 			worker = new BackgroundWorker();
 			worker.DoWork += worker_DoWork;
+			worker.RunWorkerCompleted += worker_RunWorkerCompleted;
 			worker.WorkerSupportsCancellation = true;
 		}
 		public FCopy(CParam param) : this(param, param.undoList)
@@ -1589,6 +1590,26 @@ namespace MyFinder
 			}
 
 			#endregion
+		}
+
+		/// <summary>
+		/// An exception that ended the worker, such as a folder that cannot be read, is reported
+		/// as the other errors are, and the run ends so that tmClose finishes the dialog.
+		/// </summary>
+		private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			if (e.Error == null || this.IsDisposed)
+				return;
+
+			if (_copyStopOnError)
+			{
+				FMessageBox.Show(param._trad.Get("ErrorUnknown") + " " + e.Error.Message, param.delayMessage, MessageBoxIcon.Hand);
+			}
+			else
+			{
+				AddError(" ", e.Error.Message);
+			}
+			this.nbFichierRestant = 0;
 		}
 
 		/// <summary>
@@ -2615,7 +2636,7 @@ namespace MyFinder
 
 				folderHaveFile = true;
 				string dest = PDABuildDestination(file);
-				if (!TestCopie(file, dest))
+				if (!TestCopieDisqueToPda(file, dest))
 				{
 					continue;
 				}
@@ -2789,9 +2810,9 @@ namespace MyFinder
 					}
 					else
 					{
-						AddError(destination, ftp.GetError());
+						AddError(destination, ftpDest.GetError());
 					}
-					return false;
+					return true;
 				}
 
 				if (!this.ftp.Ftp2Ftp(source, ftpDest, destination))
@@ -3478,7 +3499,7 @@ namespace MyFinder
 			}
 			else
 			{
-				if (copyInfoSource.mobile.FileExist(filedest))
+				if (System.IO.File.Exists(filedest))
 				{
 					//non on ne remplace pas
 					retour = param._copyConfirmEcraserFichierExistant == 1 ? true : false;

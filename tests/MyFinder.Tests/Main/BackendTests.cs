@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace MyFinder.Tests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "backtest_" + Guid.NewGuid().ToString("N"));
         private readonly CParam param = new CParam();
-        private Process serveur;
+        private readonly List<Process> serveurs = new List<Process>();
 
         public BackendTests()
         {
@@ -35,7 +36,7 @@ namespace MyFinder.Tests
 
         public void Dispose()
         {
-            if (serveur != null && !serveur.HasExited)
+            foreach (Process serveur in serveurs.Where(s => !s.HasExited))
                 serveur.Kill();
             try { Directory.Delete(dir, true); } catch { }
         }
@@ -116,12 +117,7 @@ namespace MyFinder.Tests
         [Fact]
         public void FtpTab_ListsTheServer_EntersAFolder_AndDownloadsToTheOtherPane()
         {
-            CParamFtp ftp = new CParamFtp();
-            ftp.nom = "local";
-            ftp.serveur = ServeurFtp();
-            ftp.login = "u";
-            ftp.motdepasse = "p";
-            ftp.modePassif = true;
+            CParamFtp ftp = Connexion("local", ServeurFtp());
 
             CList gauche = Panneau("Gauche", ftp.serveur, CFileList.TOnglet.Ftp, ftp);
             CList droite = Panneau("Droite", Path.Combine(dir, "dst"), CFileList.TOnglet.Disque, null);
@@ -146,6 +142,33 @@ namespace MyFinder.Tests
 
             Attendre(() => File.Exists(Path.Combine(dir, "dst", "c.txt")) && new FileInfo(Path.Combine(dir, "dst", "c.txt")).Length == 6 && Noms(droite).Contains("c.txt") && !Application.OpenForms.OfType<FCopy>().Any());
             Assert.Equal("in sub", File.ReadAllText(Path.Combine(dir, "dst", "c.txt")));
+        }
+
+        [Fact]
+        public void FtpToFtp_IntoAServerThatRefusesTheFolder_ListsTheFileInError()
+        {
+            CParamFtp source = Connexion("source", ServeurFtp());
+            CParamFtp lecture = Connexion("lecture", ServeurFtp("dst", false));
+            CList gauche = Panneau("Gauche", source.serveur, CFileList.TOnglet.Ftp, source);
+            Panneau("Droite", lecture.serveur, CFileList.TOnglet.Ftp, lecture);
+            Attendre(() => Noms(gauche).Contains("sub;"));
+            string[] erreurs = null;
+            int icone = -1;
+            Quand(x => x is FCopyError, d =>
+            {
+                erreurs = d.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text + " : " + i.SubItems[1].Text).ToArray();
+                icone = Controle<ListView>(Application.OpenForms.OfType<FCopy>().Single(), "lvQueue").Items[0].ImageIndex;
+                d.Close();
+            });
+
+            Selectionne(gauche, "sub");
+            gauche.CopyToOtherPanel("Gauche", "Droite", false);
+
+            Attendre(() => erreurs != null && !Application.OpenForms.OfType<FCopy>().Any());
+            string erreur = Assert.Single(erreurs);
+            Assert.Contains("c.txt : ", erreur);
+            Assert.Contains("550", erreur);
+            Assert.Equal(0, icone);   // the queue's error icon
         }
 
         [Fact]
@@ -179,14 +202,26 @@ namespace MyFinder.Tests
             Assert.Equal("local", File.ReadAllText(Path.Combine(dir, "dst", "a.txt")));
         }
 
+        private static CParamFtp Connexion(string nom, string serveur)
+        {
+            CParamFtp ftp = new CParamFtp();
+            ftp.nom = nom;
+            ftp.serveur = serveur;
+            ftp.login = "u";
+            ftp.motdepasse = "p";
+            ftp.modePassif = true;
+            return ftp;
+        }
+
         /// <summary>
-        /// Serves dir/src on a free port of 127.0.0.1 (user u, password p) and gives its address.
+        /// Serves dir/dossier on a free port of 127.0.0.1 (user u, password p), read only unless
+        /// ecriture, and gives its address.
         /// </summary>
-        private string ServeurFtp()
+        private string ServeurFtp(string dossier = "src", bool ecriture = true)
         {
             int port = PortLibre();
             string python = File.Exists("/usr/bin/python3") ? "/usr/bin/python3" : "python3";
-            serveur = Process.Start(new ProcessStartInfo(python, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -u u -P p -d \"" + Path.Combine(dir, "src") + "\"") { UseShellExecute = false });
+            serveurs.Add(Process.Start(new ProcessStartInfo(python, "-m pyftpdlib -i 127.0.0.1 -p " + port + (ecriture ? " -w" : "") + " -u u -P p -d \"" + Path.Combine(dir, dossier) + "\"") { UseShellExecute = false }));
             Attendre(() => PortOuvert(port));
             return "ftp://127.0.0.1:" + port;
         }

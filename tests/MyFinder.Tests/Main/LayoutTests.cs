@@ -282,6 +282,37 @@ namespace MyFinder.Tests
         }
 
         [Fact]
+        public void AppareilMobile_NePasRemplacer_GardeLeFichierDeChaqueCote()
+        {
+            // The folder envoi on both sides, with its own f.txt
+            string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
+            string surAppareil = Path.Combine(appareil, "envoi", "f.txt");
+            string surDisque = Path.Combine(dir, "envoi", "f.txt");
+            Directory.CreateDirectory(Path.Combine(appareil, "envoi"));
+            Directory.CreateDirectory(Path.Combine(dir, "envoi"));
+            File.WriteAllText(surAppareil, "appareil");
+            File.WriteAllText(surDisque, "disque");
+            param._copyConfirmEcraserFichierExistant = 2;   // Ne pas remplacer
+            try
+            {
+                CList liste = param.lvActif;
+                CList autre = liste._filelist.GetOtherPanel().GetListOngletActif();
+                autre.SetPath(dir, true);
+                liste.SetPath("**mobile**", true);
+                Attendre(() => Noms(liste).Contains("envoi;") && Noms(autre).Contains("envoi;"));
+
+                Envoie(liste, "envoi", false, surDisque);
+                Envoie(autre, "envoi", false, surAppareil);
+                Assert.Equal("disque", File.ReadAllText(surDisque));
+                Assert.Equal("appareil", File.ReadAllText(surAppareil));
+            }
+            finally
+            {
+                Directory.Delete(appareil, true);
+            }
+        }
+
+        [Fact]
         public void Licence_LeNomEtLeTexteSaisisSontEnregistres()
         {
             // Only what is typed, stored as the dialog stores it; no key is made or checked here.

@@ -154,12 +154,12 @@ namespace MyFinder.Tests
         [DllImport("libc")]
         private static extern int seteuid(uint euid);
 
-        [Fact]
-        public void Aplatir_GoesOnPastAFolderItCannotRead()
+        /// <summary>
+        /// Makes the folders prives unreadable and runs job as the user nobody when the tests run
+        /// as root, who opens any folder.
+        /// </summary>
+        private static void SansDroitSur(string[] prives, Action job)
         {
-            // Two folders nobody may open, one beside sub and one in it: whichever the scan meets
-            // first, the other one comes after it.
-            string[] prives = { Path.Combine(dir, "docs", "prive"), Path.Combine(dir, "docs", "sub", "prive") };
             foreach (string prive in prives)
             {
                 Directory.CreateDirectory(prive);
@@ -169,13 +169,8 @@ namespace MyFinder.Tests
             try
             {
                 if (root)
-                    seteuid(65534);   // root opens any folder: the scan runs as the user nobody
-                Selectionne(l, "docs");
-                f.DoAction(ActionMenu.Aplatir);
-                CList p = tab.GetListOngletActif();
-
-                Attendre(() => Noms(p).Contains("x.txt;"));
-                Assert.Equal(new[] { "..", ".cache", "prive", "prive", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+                    seteuid(65534);
+                job();
             }
             finally
             {
@@ -184,6 +179,44 @@ namespace MyFinder.Tests
                 foreach (string prive in prives)
                     Process.Start("chmod", "755 " + prive).WaitForExit();
             }
+        }
+
+        [Fact]
+        public void Aplatir_GoesOnPastAFolderItCannotRead()
+        {
+            // Two folders nobody may open, one beside sub and one in it: whichever the scan meets
+            // first, the other one comes after it.
+            SansDroitSur(new[] { Path.Combine(dir, "docs", "prive"), Path.Combine(dir, "docs", "sub", "prive") }, () =>
+            {
+                Selectionne(l, "docs");
+                f.DoAction(ActionMenu.Aplatir);
+                CList p = tab.GetListOngletActif();
+
+                Attendre(() => Noms(p).Contains("x.txt;"));
+                Assert.Equal(new[] { "..", ".cache", "prive", "prive", "sub", "x.txt", "y.txt" }, Noms(p).TrimEnd(';').Split(';').OrderBy(n => n));
+            });
+        }
+
+        [Fact]
+        public void Copier_UnDossierQuiEnTientUnIllisible_FinitEtMontreLErreur()
+        {
+            string cible = Path.Combine(dir, "cible");
+            Directory.CreateDirectory(cible);
+            tab.GetOtherPanel().GetListOngletActif().SetPath(cible, true);
+            string[] erreurs = null;
+            Quand(x => x is FCopyError, d =>
+            {
+                erreurs = d.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                d.Close();
+            });
+
+            SansDroitSur(new[] { Path.Combine(dir, "docs", "prive") }, () =>
+            {
+                Selectionne(l, "docs");
+                f.DoAction(ActionMenu.CopierListeDroite);
+                Attendre(() => erreurs != null && !Application.OpenForms.OfType<FCopy>().Any());
+            });
+            Assert.Contains(erreurs, e => e.Contains(Path.Combine(dir, "docs", "prive")));
         }
     }
 }
