@@ -2519,6 +2519,11 @@ namespace MyFinder
 						dest = DiskBuildDestination(item.path);
 					}
 
+					if (!TestCopiePdaToDisque(item.path, dest))
+					{
+						continue;
+					}
+
 					listSource.Add(item);
 					listDestination.Add(dest);
 					tailleTotale += (long)((TFIC)item).taille;

@@ -284,7 +284,7 @@ namespace MyFinder.Tests
         [Fact]
         public void AppareilMobile_NePasRemplacer_GardeLeFichierDeChaqueCote()
         {
-            // The folder envoi on both sides, with its own f.txt
+            // The folder envoi and the file doc.txt on both sides, each with its own text
             string appareil = ConfigurationManager.AppSettings["mobileDeviceFolder"];
             string surAppareil = Path.Combine(appareil, "envoi", "f.txt");
             string surDisque = Path.Combine(dir, "envoi", "f.txt");
@@ -292,6 +292,8 @@ namespace MyFinder.Tests
             Directory.CreateDirectory(Path.Combine(dir, "envoi"));
             File.WriteAllText(surAppareil, "appareil");
             File.WriteAllText(surDisque, "disque");
+            File.WriteAllText(Path.Combine(appareil, "doc.txt"), "appareil");
+            File.WriteAllText(Path.Combine(dir, "doc.txt"), "disque");
             param._copyConfirmEcraserFichierExistant = 2;   // Ne pas remplacer
             try
             {
@@ -302,8 +304,10 @@ namespace MyFinder.Tests
                 Attendre(() => Noms(liste).Contains("envoi;") && Noms(autre).Contains("envoi;"));
 
                 Envoie(liste, "envoi", false, surDisque);
+                Envoie(liste, "doc.txt", false, Path.Combine(dir, "doc.txt"));
                 Envoie(autre, "envoi", false, surAppareil);
                 Assert.Equal("disque", File.ReadAllText(surDisque));
+                Assert.Equal("disque", File.ReadAllText(Path.Combine(dir, "doc.txt")));
                 Assert.Equal("appareil", File.ReadAllText(surAppareil));
             }
             finally
